@@ -1,5 +1,3 @@
-using Newtonsoft.Json;
-
 namespace IxvoNo.Internal
 {
     internal static class BufferUtils

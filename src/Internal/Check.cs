@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
+using System.Runtime.CompilerServices;
 
 namespace IxvoNo.Internal;
 
@@ -25,7 +26,7 @@ public static class Check
     /// Returns value on success so the check can be used inline. On failure, the message starts
     /// with the value, e.g. "Invalid value '5'. must be even".
     /// </summary>
-    public static T Requires<T>(bool condition, T value, string parameterName, string message = "")
+    public static T Requires<T>(bool condition, T value, [CallerArgumentExpression(nameof(value))] string parameterName = "", string message = "")
     {
         if (!condition)
         {
@@ -48,7 +49,7 @@ public static class Check
     /// Throws InvalidOperationException with the text "&lt;name&gt; is null", not
     /// ArgumentNullException.
     /// </summary>
-    public static T RequiresNotNull<T>(T? value, string parameterName)
+    public static T RequiresNotNull<T>(T? value, [CallerArgumentExpression(nameof(value))] string parameterName = "")
     {
         if (value == null)
         {
@@ -95,7 +96,7 @@ public static class Check
     }
 
     [return: NotNull]
-    public static T NotNull<T>(T? value, string parameterName)
+    public static T NotNull<T>(T? value, [CallerArgumentExpression(nameof(value))] string parameterName = "")
     {
         if (value == null)
         {
@@ -122,7 +123,7 @@ public static class Check
 
     #pragma warning disable CA1062 // validated
 
-    public static IReadOnlyList<T> NotEmpty<T>(IReadOnlyList<T>? value, string parameterName)
+    public static IReadOnlyList<T> NotEmpty<T>(IReadOnlyList<T>? value, [CallerArgumentExpression(nameof(value))] string parameterName = "")
     {
         // A null list throws ArgumentNullException before the emptiness test.
         NotNull(value, parameterName);
@@ -142,7 +143,7 @@ public static class Check
     /// Whitespace-only strings count as empty. For example, "  " fails the check while " a " passes
     /// and is returned untrimmed.
     /// </summary>
-    public static string NotEmpty(string? value, string parameterName)
+    public static string NotEmpty(string? value, [CallerArgumentExpression(nameof(value))] string parameterName = "")
     {
         Exception? ex = null;
         if (value == null)
@@ -169,7 +170,7 @@ public static class Check
     /// Null is allowed and returned. Only a zero-length string is rejected, so whitespace such as "
     /// " passes.
     /// </summary>
-    public static string? NullButNotEmpty(string? value, string parameterName)
+    public static string? NullButNotEmpty(string? value, [CallerArgumentExpression(nameof(value))] string parameterName = "")
     {
         if (value is { Length: 0 })
         {
@@ -180,7 +181,7 @@ public static class Check
         return value;
     }
 
-    public static IReadOnlyList<T> HasNoNulls<T>(IReadOnlyList<T>? value, string parameterName)
+    public static IReadOnlyList<T> HasNoNulls<T>(IReadOnlyList<T>? value, [CallerArgumentExpression(nameof(value))] string parameterName = "")
         where T : class
     {
         value = NotNull(value, parameterName);

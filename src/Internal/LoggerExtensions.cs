@@ -437,6 +437,15 @@ public static partial class LoggerExtensions
     }
 
     #pragma warning restore CA1801 // args not used
+
+    /// <summary>
+    /// Wraps a value in a function returning it, for the Log0 overloads that take a message
+    /// function.
+    /// </summary>
+    internal static Func<T> AsFunc<T>(this T value) where T : class
+    {
+        return () => value;
+    }
 }
 
 #pragma warning restore CA2017 // args count

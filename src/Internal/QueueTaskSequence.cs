@@ -14,7 +14,7 @@ public class QueueTaskSequence<TKey> : QueueTaskSequence<TKey, object>, ITaskSeq
     /// </summary>
     /// <param name="asyncAction">The asynchronous action.</param>
     /// <param name="maxConcurrency">The maximum concurrency.</param>
-    public QueueTaskSequence(Func<TKey, CancellationToken, Task> asyncAction, int maxConcurrency)
+    public QueueTaskSequence(Func<TKey, CancellationToken, Task> asyncAction, int maxConcurrency = 1)
     {
         // The void-style action is adapted to the result-returning signature, and the null result
         // is discarded.

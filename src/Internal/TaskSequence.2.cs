@@ -136,3 +136,17 @@ public interface ITaskSequence<TKey, TArg, TResult> : IDisposable
     /// <param name="key"></param>
     StatusInTaskSequence GetRealtimeStatus(TKey key);
 }
+
+/// <summary>
+/// Task sequence whose tasks take no argument and give no result.
+/// </summary>
+public interface ITaskSequence<TKey> : ITaskSequence<TKey, object, object>
+{
+}
+
+/// <summary>
+/// Task sequence whose tasks take an argument and give no result.
+/// </summary>
+public interface ITaskSequence<TKey, TArg> : ITaskSequence<TKey, TArg, object>
+{
+}

@@ -49,7 +49,7 @@ public static class StringExtensions
     /// Counts leading characters until the first letter or digit, or a character listed in exclude;
     /// a string made only of such characters becomes empty.
     /// </summary>
-    public static string? TrimStartNonWordChars(this string? str, bool includeWhiteSpace, params char[] exclude)
+    public static string? TrimStartNonWordChars(this string? str, bool includeWhiteSpace = false, params char[] exclude)
     {
         if (String.IsNullOrEmpty(str)) return str;
 
@@ -75,7 +75,7 @@ public static class StringExtensions
     /// <summary>
     /// Mirror of TrimStartNonWordChars working from the end; e.g. "abc!!" gives "abc".
     /// </summary>
-    public static string? TrimEndNonWordChars(this string? str, bool includeWhiteSpace, params char[] exclude)
+    public static string? TrimEndNonWordChars(this string? str, bool includeWhiteSpace = false, params char[] exclude)
     {
         if (String.IsNullOrEmpty(str)) return str;
 
@@ -101,7 +101,7 @@ public static class StringExtensions
     /// Trims the start first and then the end; a null or empty result from the first step passes
     /// straight through.
     /// </summary>
-    public static string? TrimNonWordChars(this string? str, bool includeWhiteSpace, params char[] exclude)
+    public static string? TrimNonWordChars(this string? str, bool includeWhiteSpace = false, params char[] exclude)
     {
         return TrimEndNonWordChars(TrimStartNonWordChars(str, includeWhiteSpace, exclude), includeWhiteSpace, exclude);
     }
@@ -795,5 +795,16 @@ public static class StringExtensions
             return s;
 
         return s.Remove(0, start.Length); //removing start and returning
+    }
+
+    /// <summary>
+    /// Case-insensitive wildcard match of the whole string: "*" stands for any run of characters,
+    /// "?" for one character (e.g. "b?t*" matches "butter").
+    /// </summary>
+    public static bool IsLike(this string? str, string? pattern)
+    {
+        if (str == null || pattern == null) return false;
+        var regex = "^" + Regex.Escape(pattern).Replace(@"\*", ".*").Replace(@"\?", ".") + "$";
+        return Regex.IsMatch(str, regex, RegexOptions.IgnoreCase | RegexOptions.Singleline);
     }
 }

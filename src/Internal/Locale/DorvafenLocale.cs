@@ -285,7 +285,7 @@ namespace IxvoNo.Internal.Locale
 		{
 			if (string.IsNullOrEmpty(text))
 				return CreateLocale(defaultLang);
-			return text.Any(c => c >= 0x4E00 && c <= 0x2FA1F) ?
+			return text.Any(c => c.IsHan()) ?
 				CreateLocale("zh") : CreateLocale("en");
 		}
 
