@@ -21,6 +21,6 @@ namespace IxvoNo.Common
         /// <summary>
         /// 裁剪单词，使用指定的函数判断单词是否已定义。
         /// </summary>
-        string Trim(string word, Func<string, bool> isDefinedFunc);
+        string Trim(string word, Func<string, bool> onTrimmed);
     }
 }
