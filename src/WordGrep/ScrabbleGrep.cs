@@ -6,11 +6,15 @@ namespace IxvoNo.WordGrep;
 public class ScrabbleGrep : RegexGrep
 {
 
-    public ScrabbleGrep(ILogger<ScrabbleGrep> logger) : base(logger)
+    public ScrabbleGrep(ILogger<ScrabbleGrep> logger) : this(logger, false)
     {
-        // Not an anagram test: a word may use fewer of each tile than the pattern supplies, but
+    }
+
+    protected ScrabbleGrep(ILogger logger, bool isAnagram) : base(logger)
+    {
+        // Unless isAnagram, a word may use fewer of each tile than the pattern supplies, but
         // never more.
-        PostCheckFunc += (wordToCheck, pattern) => ScrabbleUtils.CheckScrabble(wordToCheck, pattern, false);
+        PostCheckFunc += (wordToCheck, pattern) => ScrabbleUtils.CheckScrabble(wordToCheck, pattern, isAnagram);
     }
 
     public override IEnumerable<string> Grep(string? searchString, IEnumerable<string> wordList,

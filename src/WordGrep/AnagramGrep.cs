@@ -1,0 +1,13 @@
+using Microsoft.Extensions.Logging;
+
+namespace IxvoNo.WordGrep;
+
+/// <summary>
+/// A scrabble search whose words use exactly the given letters, each as often as given.
+/// </summary>
+public class AnagramGrep : ScrabbleGrep
+{
+    public AnagramGrep(ILogger<AnagramGrep> logger) : base(logger, true)
+    {
+    }
+}
