@@ -1,4 +1,6 @@
+using IxvoNo.Internal.File;
 using IxvoNo.WordGrep;
+using IxvoNo.WordNet;
 using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
 
@@ -97,5 +99,74 @@ public class WordGrepTests
         Assert.Empty(grep.Grep("", Words, false));
         var pending = grep.Grep("cat", null!, false);
         Assert.Throws<ArgumentNullException>(() => pending.ToList());
+    }
+}
+
+public class WordListProviderTests : IDisposable
+{
+    private static readonly IWordListProviderFactory Lists = new WordListProviderFactory(NullLoggerFactory.Instance);
+    private readonly TempDir _dir = new();
+    private readonly IFileStore _fileStore;
+
+    public WordListProviderTests()
+    {
+        _fileStore = new FileStore(NullLogger<FileStore>.Instance, new FileStoreOptions { AppDataRoot = _dir.Path });
+    }
+
+    public void Dispose() => _dir.Dispose();
+
+    private IWnDb WriteWordNet()
+    {
+        _dir.File("wn/index.noun", "ice_cream n 1 0 1 0 07611046\ndog n 1 0 1 0 02084071\n");
+        _dir.File("wn/index.verb", "run v 1 0 1 0 01926311\n");
+        return new WnDbFactory().OpenWnDb(_fileStore, Path.Combine(_dir.Path, "wn"));
+    }
+
+    [Fact]
+    public void WordNet_LemmasOfAllParts_OrOfOne_UnderscoresBecomeSpaces()
+    {
+        using (var all = Lists.CreateWnWordListProvider(WriteWordNet()))
+            Assert.Equal(["ice cream", "dog", "run"], all.WordList);
+        using var verbs = Lists.CreateWnWordListProvider(WriteWordNet(), PartOfSpeech.Of(PartOfSpeechFlag.Verb));
+        Assert.Equal(["run"], verbs.WordList);
+    }
+
+    [Fact]
+    public void WordNet_DisposingTheProviderClosesTheDatabase()
+    {
+        var provider = Lists.CreateWnWordListProvider(WriteWordNet());
+        provider.Dispose();
+        Assert.Empty(provider.WordList);
+    }
+
+    [Fact]
+    public void Scrabble_ReadsEveryLetterFile_OrTheFirstLettersOne()
+    {
+        foreach (var letter in "abcdefghijklmnopqrstuvwxyz")
+            _dir.File($"lst/{letter}.lst", letter is 'a' or 'c' ? $"{letter}1\n{letter}2\n" : "");
+        var dataDir = Path.Combine(_dir.Path, "lst");
+
+        using var all = Lists.CreateScrabbleWordListProvider(dataDir, _fileStore);
+        Assert.Equal(["a1", "a2", "c1", "c2"], all.WordList);
+        using var c = Lists.CreateScrabbleWordListProvider(dataDir, _fileStore, 'c');
+        Assert.Equal(["c1", "c2"], c.WordList);
+    }
+
+    [Fact]
+    public void Hunspell_SkipsTheCountAndCutsFlagsAndFields()
+    {
+        var dic = _dir.File("en.dic", "4\nhello/MS\nworld\n1\\/2/N\nrun/G\tpo:verb\n");
+
+        using var provider = Lists.CreateHunspellWordListProvider(dic);
+        Assert.Equal(["hello", "world", "1/2", "run"], provider.WordList);
+    }
+
+    [Fact]
+    public void Jieba_FirstFieldOfEachLine()
+    {
+        var dict = _dir.File("dict.txt", "\u4e2d\u56fd 100 ns\n\u4f60\u597d 50 l\n");
+
+        using var provider = Lists.CreateJiebaWordListProvider(dict, _fileStore);
+        Assert.Equal(["\u4e2d\u56fd", "\u4f60\u597d"], provider.WordList);
     }
 }
