@@ -3,16 +3,15 @@
 // are read back as ushorts. Own compact rules: silent letters (KN, GN, PN, WR, PS at the start, MB at
 // the end, GH before a consonant, W and H before a consonant), PH and V as F, C as K or S, soft G as
 // J, TH, SH, CH, doubled letters once, vowels only as the first letter. The first four sounds, one of
-// 15 symbols each, fill four bits each. The alternate key reads CH as K, soft G as K and a silent GH
-// as F.
+// 15 symbols each, fill four bits each.
 
 using System.Text;
 
 namespace IxvoNo.Metaphone;
 
 /// <summary>
-/// Computes a primary and an alternate phonetic key of a word; words spelled differently but
-/// sounding alike share a key.
+/// Computes the primary phonetic key of a word; words spelled differently but sounding alike
+/// share a key.
 /// </summary>
 public class ShortDoubleMetaphone
 {
@@ -23,15 +22,11 @@ public class ShortDoubleMetaphone
     /// <summary>The primary key of the last word given to <see cref="computeKeys"/>.</summary>
     public ushort PrimaryShortKey { get; private set; }
 
-    /// <summary>The alternate key of the last word given to <see cref="computeKeys"/>.</summary>
-    public ushort AlternateShortKey { get; private set; }
-
-    /// <summary>Computes the keys of word; letters other than A-Z are ignored.</summary>
+    /// <summary>Computes the key of word; letters other than A-Z are ignored.</summary>
     public void computeKeys(string word)
     {
         var w = new string(word.ToUpperInvariant().Where(ch => ch is >= 'A' and <= 'Z').ToArray());
         var primary = new StringBuilder();
-        var alternate = new StringBuilder();
         var start = w.Length > 1 && w[..2] is "KN" or "GN" or "PN" or "WR" or "PS" ? 1 : 0;
 
         for (var i = start; i < w.Length; i++)
@@ -41,21 +36,20 @@ public class ShortDoubleMetaphone
             if (c == next && c != 'C') continue;
 
             string p;
-            string a = null;
             switch (c)
             {
                 case var _ when IsVowel(w, i): p = i == 0 ? "A" : ""; break;
                 case 'B': p = i == w.Length - 1 && At(w, i - 1) == 'M' ? "" : "B"; break;
-                case 'C' when next == 'H': p = "X"; a = "K"; i++; break;
+                case 'C' when next == 'H': p = "X"; i++; break;
                 case 'C': p = "EIY".Contains(next) ? At(w, i - 1) == 'S' ? "" : "S" : "K"; break;
                 case 'D' when next == 'G' && "EIY".Contains(At(w, i + 2)): p = "J"; i++; break;
                 case 'G' when next == 'H':
                     i++;
                     if (i == 1 || IsVowel(w, i + 1)) p = "K";
-                    else { p = ""; a = "F"; }
+                    else p = "";
                     break;
                 case 'G' when next == 'N' && (i + 2 == w.Length || w[(i + 2)..] == "ED"): p = ""; break;
-                case 'G': p = "EIY".Contains(next) ? "J" : "K"; a = "K"; break;
+                case 'G': p = "EIY".Contains(next) ? "J" : "K"; break;
                 case 'H' or 'W': p = IsVowel(w, i + 1) ? "H" : ""; break;
                 case 'K': p = At(w, i - 1) == 'C' ? "" : "K"; break;
                 case 'P' when next == 'H': p = "F"; i++; break;
@@ -73,11 +67,9 @@ public class ShortDoubleMetaphone
             }
 
             primary.Append(p);
-            alternate.Append(a ?? p);
         }
 
         PrimaryShortKey = Pack(primary.ToString());
-        AlternateShortKey = Pack(alternate.ToString());
     }
 
     private static char At(string w, int i) => i >= 0 && i < w.Length ? w[i] : '\0';
