@@ -1,7 +1,13 @@
 namespace IxvoNo.DataManager;
 
+/// <summary>
+/// Phases reported during download, extraction, and installation operations.
+/// </summary>
 public enum DownloadPhase
 {
+    /// <summary>
+    /// Values are implicit from Resolving = 0, so reordering changes any stored number.
+    /// </summary>
     Resolving,
     Downloading,
     Extracting,

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace IxvoNo.Ebook.Epub
+{
+    /// <summary>
+    /// One entry of an EPUB 3 nav document's toc list; nested lists become ReadlSubitems.
+    /// </summary>
+    public class EpubNaviItem : ITocItem
+    {
+        public string Label { get; set; }
+        public string Href { get; set; } = string.Empty;
+        public int SpinePos { get; set; }
+        public string Cfi { get; set; }
+        public IReadOnlyList<ITocItem> TocItems => ReadlSubitems;
+        public List<EpubNaviItem> ReadlSubitems { get; set; } = new List<EpubNaviItem>();
+    }
+}
