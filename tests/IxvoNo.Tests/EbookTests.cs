@@ -118,18 +118,11 @@ public sealed class EbookTests : IDisposable
 
         Assert.True(Parser(path).Parse(out var info));
 
-        Assert.Equal("Pride and Prejudice", info.Title);
-        Assert.Equal("Jane Austen", info.Author);
-        Assert.Equal("A novel.", info.Description);
-        Assert.Equal("1813-01-28", info.PubDate);
-        Assert.Equal("T. Egerton", info.Publisher);
-        Assert.Equal("urn:test:1342", info.Identifier);
-        Assert.Equal("en", info.Language);
-        Assert.Equal("Public domain", info.Rights);
-        Assert.Equal("2022-06-13T12:53:35Z", info.ModifiedDate);
-        Assert.Equal("OEBPS", info.ContentDir);
-        Assert.Equal("images/cover.png", info.CoverPath);
-        Assert.Equal("epub", info.FileType);
+        Assert.Equal(
+            ["Pride and Prejudice", "Jane Austen", "A novel.", "1813-01-28", "T. Egerton", "urn:test:1342", "en",
+             "Public domain", "2022-06-13T12:53:35Z", "OEBPS", "images/cover.png", "epub"],
+            [info.Title, info.Author, info.Description, info.PubDate, info.Publisher, info.Identifier, info.Language,
+             info.Rights, info.ModifiedDate, info.ContentDir, info.CoverPath, info.FileType]);
         Assert.Equal(new FileInfo(path).Length, info.FileSize);
         var md5 = Convert.ToHexStringLower(System.Security.Cryptography.MD5.HashData(File.ReadAllBytes(path)));
         Assert.Equal(md5, info.FileHash);
