@@ -34,6 +34,53 @@ namespace MessagePack
 
                         internal sealed partial class AveragePerceptronEntityRecognizerModelFormatter : global::MessagePack.Formatters.IMessagePackFormatter<global::IxvoNo.Catalyst.Models.EntityRecognition.AveragePerceptronEntityRecognizerModel>
                         {
+                            private static System.ReadOnlySpan<byte> GetSpan_TrainedTime() { return new byte[] {171, 84, 114, 97, 105, 110, 101, 100, 84, 105, 109, 101}; }
+                            private static System.ReadOnlySpan<byte> GetSpan_Weights() { return new byte[] {167, 87, 101, 105, 103, 104, 116, 115}; }
+                            private static System.ReadOnlySpan<byte> GetSpan_Tags() { return new byte[] {164, 84, 97, 103, 115}; }
+                            private static System.ReadOnlySpan<byte> GetSpan_EntityTypes() { return new byte[] {171, 69, 110, 116, 105, 116, 121, 84, 121, 112, 101, 115}; }
+                            private static System.ReadOnlySpan<byte> GetSpan_IgnoreCase() { return new byte[] {170, 73, 103, 110, 111, 114, 101, 67, 97, 115, 101}; }
+                            private static System.ReadOnlySpan<byte> GetSpan_TagHashes() { return new byte[] {169, 84, 97, 103, 72, 97, 115, 104, 101, 115}; }
+                            private static System.ReadOnlySpan<byte> GetSpan_Gazeteers() { return new byte[] {169, 71, 97, 122, 101, 116, 101, 101, 114, 115}; }
+                            private static System.ReadOnlySpan<byte> GetSpan_TagTagHashes() { return new byte[] {172, 84, 97, 103, 84, 97, 103, 72, 97, 115, 104, 101, 115}; }
+                            private static System.ReadOnlySpan<byte> GetSpan_IndexToEntityTag() { return new byte[] {176, 73, 110, 100, 101, 120, 84, 111, 69, 110, 116, 105, 116, 121, 84, 97, 103}; }
+                            private static System.ReadOnlySpan<byte> GetSpan_IndexToEntityType() { return new byte[] {177, 73, 110, 100, 101, 120, 84, 111, 69, 110, 116, 105, 116, 121, 84, 121, 112, 101}; }
+
+                            /// <summary>
+                            /// Writes the model as a map of exactly ten named entries, in the order of
+                            /// the spans above.
+                            /// </summary>
+                            public void Serialize(ref MessagePackWriter writer, global::IxvoNo.Catalyst.Models.EntityRecognition.AveragePerceptronEntityRecognizerModel value, MessagePackSerializerOptions options)
+                            {
+                                if (value == null)
+                                {
+                                    writer.WriteNil();
+                                    return;
+                                }
+
+                                var formatterResolver = options.Resolver;
+                                writer.WriteMapHeader(10);
+                                writer.WriteRaw(GetSpan_TrainedTime());
+                                formatterResolver.GetFormatterWithVerify<global::System.DateTime>().Serialize(ref writer, value.TrainedTime, options);
+                                writer.WriteRaw(GetSpan_Weights());
+                                formatterResolver.GetFormatterWithVerify<global::System.Collections.Concurrent.ConcurrentDictionary<int, float[]>>().Serialize(ref writer, value.Weights, options);
+                                writer.WriteRaw(GetSpan_Tags());
+                                formatterResolver.GetFormatterWithVerify<string[]>().Serialize(ref writer, value.Tags, options);
+                                writer.WriteRaw(GetSpan_EntityTypes());
+                                formatterResolver.GetFormatterWithVerify<string[]>().Serialize(ref writer, value.EntityTypes, options);
+                                writer.WriteRaw(GetSpan_IgnoreCase());
+                                writer.Write(value.IgnoreCase);
+                                writer.WriteRaw(GetSpan_TagHashes());
+                                formatterResolver.GetFormatterWithVerify<int[]>().Serialize(ref writer, value.TagHashes, options);
+                                writer.WriteRaw(GetSpan_Gazeteers());
+                                formatterResolver.GetFormatterWithVerify<global::System.Collections.Generic.List<global::System.Collections.Generic.HashSet<int>>>().Serialize(ref writer, value.Gazeteers, options);
+                                writer.WriteRaw(GetSpan_TagTagHashes());
+                                formatterResolver.GetFormatterWithVerify<int[][]>().Serialize(ref writer, value.TagTagHashes, options);
+                                writer.WriteRaw(GetSpan_IndexToEntityTag());
+                                formatterResolver.GetFormatterWithVerify<global::System.Collections.Generic.Dictionary<int, global::IxvoNo.Catalyst.Base.EntityTag>>().Serialize(ref writer, value.IndexToEntityTag, options);
+                                writer.WriteRaw(GetSpan_IndexToEntityType());
+                                formatterResolver.GetFormatterWithVerify<global::System.Collections.Generic.Dictionary<int, string>>().Serialize(ref writer, value.IndexToEntityType, options);
+                            }
+
                             /// <summary>
                             /// Reads a string-keyed map into a new model, one property per
                             /// recognised key. Keys that are unknown, or match only in length, are

@@ -779,6 +779,50 @@ namespace MessagePack
                         }
                     }
 
+
+                    /// <summary>
+                    /// Identifier stored as a one-element positional array holding its value.
+                    /// </summary>
+                    internal sealed class UID64Formatter : global::MessagePack.Formatters.IMessagePackFormatter<global::IxvoNo.Catalyst.UID.UID64>
+                    {
+
+                        public void Serialize(ref MessagePackWriter writer, global::IxvoNo.Catalyst.UID.UID64 value, MessagePackSerializerOptions options)
+                        {
+
+                            writer.WriteArrayHeader(1);
+                            writer.Write(value.Value);
+                        }
+
+                        public global::IxvoNo.Catalyst.UID.UID64 Deserialize(ref MessagePackReader reader, MessagePackSerializerOptions options)
+                        {
+                            if (reader.TryReadNil())
+                            {
+                                throw new global::System.InvalidOperationException("typecode is null, struct not supported");
+                            }
+
+                            options.Security.DepthStep(ref reader);
+                            var length = reader.ReadArrayHeader();
+                            var __Value__ = default(ulong);
+
+                            for (int i = 0; i < length; i++)
+                            {
+                                switch (i)
+                                {
+                                    case 0:
+                                        __Value__ = reader.ReadUInt64();
+                                        break;
+                                    default:
+                                        reader.Skip();
+                                        break;
+                                }
+                            }
+
+                            var ____result = new global::IxvoNo.Catalyst.UID.UID64(__Value__);
+                            reader.Depth--;
+                            return ____result;
+                        }
+                    }
+
                 }
             }
         }

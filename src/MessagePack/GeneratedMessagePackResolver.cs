@@ -238,7 +238,7 @@ namespace MessagePack
                     case 59: return new IxvoNo.Catalyst.Base.PatternUnitTypeFormatter();
                     case 60: return new IxvoNo.Catalyst.Base.QuantizationTypeFormatter();
                     case 61: return new IxvoNo.Catalyst.Mosaik.Core.LanguageFormatter();
-                    case 62: return new System.Threading.ThreadPriorityFormatter();
+                    case 62: return new global::MessagePack.Formatters.GenericEnumFormatter<global::System.Threading.ThreadPriority>();
                     case 63: return new IxvoNo.Catalyst.Interfaces.IDocumentFormatter();
                     case 64: return new IxvoNo.Catalyst.Mosaik.Core.StorableObjectDataFormatter();
                     case 65: return new IxvoNo.Catalyst.Models.Base.Lookups.EntryFormatter();

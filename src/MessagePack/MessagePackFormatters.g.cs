@@ -459,6 +459,229 @@ namespace MessagePack
                             private static global::System.ReadOnlySpan<byte> GetSpan_LossType() => new byte[9] { 168, 76, 111, 115, 115, 84, 121, 112, 101 };
 
                             private static global::System.ReadOnlySpan<byte> GetSpan_NegativeSamplingSearchLimit() => new byte[28] { 187, 78, 101, 103, 97, 116, 105, 118, 101, 83, 97, 109, 112, 108, 105, 110, 103, 83, 101, 97, 114, 99, 104, 76, 105, 109, 105, 116 };
+
+                            public void Serialize(ref global::MessagePack.MessagePackWriter writer, global::IxvoNo.Catalyst.Models.Embeddings.StarSpaceModel value, global::MessagePack.MessagePackSerializerOptions options)
+                            {
+                                if (value == null)
+                                {
+                                    writer.WriteNil();
+                                    return;
+                                }
+
+                                IFormatterResolver formatterResolver = options.Resolver;
+                                writer.WriteMapHeader(15);
+                                writer.WriteRaw(GetSpan_Type());
+                                global::MessagePack.FormatterResolverExtensions.GetFormatterWithVerify<global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.ModelType>(formatterResolver).Serialize(ref writer, value.Type, options);
+                                writer.WriteRaw(GetSpan_ContextWindow());
+                                writer.Write(value.ContextWindow);
+                                writer.WriteRaw(GetSpan_InvariantCase());
+                                writer.Write(value.InvariantCase);
+                                writer.WriteRaw(GetSpan_Epoch());
+                                writer.Write(value.Epoch);
+                                writer.WriteRaw(GetSpan_IsTrained());
+                                writer.Write(value.IsTrained);
+                                writer.WriteRaw(GetSpan_ThreadPriority());
+                                global::MessagePack.FormatterResolverExtensions.GetFormatterWithVerify<global::System.Threading.ThreadPriority>(formatterResolver).Serialize(ref writer, value.ThreadPriority, options);
+                                writer.WriteRaw(GetSpan_EntryHashToIndex());
+                                global::MessagePack.FormatterResolverExtensions.GetFormatterWithVerify<global::System.Collections.Generic.Dictionary<uint, int>>(formatterResolver).Serialize(ref writer, value.EntryHashToIndex, options);
+                                writer.WriteRaw(GetSpan_Entries());
+                                global::MessagePack.FormatterResolverExtensions.GetFormatterWithVerify<global::System.Collections.Generic.Dictionary<int, global::IxvoNo.Catalyst.Models.Embeddings.FastText.Entry>>(formatterResolver).Serialize(ref writer, value.Entries, options);
+                                writer.WriteRaw(GetSpan_MinimumCount());
+                                writer.Write(value.MinimumCount);
+                                writer.WriteRaw(GetSpan_EntryCount());
+                                writer.Write(value.EntryCount);
+                                writer.WriteRaw(GetSpan_ThreadCount());
+                                writer.Write(value.ThreadCount);
+                                writer.WriteRaw(GetSpan_TrainWordEmbeddings());
+                                writer.Write(value.TrainWordEmbeddings);
+                                writer.WriteRaw(GetSpan_BatchSize());
+                                writer.Write(value.BatchSize);
+                                writer.WriteRaw(GetSpan_LossType());
+                                global::MessagePack.FormatterResolverExtensions.GetFormatterWithVerify<global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.LossType>(formatterResolver).Serialize(ref writer, value.LossType, options);
+                                writer.WriteRaw(GetSpan_NegativeSamplingSearchLimit());
+                                writer.Write(value.NegativeSamplingSearchLimit);
+                            }
+
+                            public global::IxvoNo.Catalyst.Models.Embeddings.StarSpaceModel Deserialize(ref global::MessagePack.MessagePackReader reader, global::MessagePack.MessagePackSerializerOptions options)
+                            {
+                                if (reader.TryReadNil()) return null;
+
+                                options.Security.DepthStep(ref reader);
+                                IFormatterResolver formatterResolver = options.Resolver;
+                                int length = reader.ReadMapHeader();
+                                global::IxvoNo.Catalyst.Models.Embeddings.StarSpaceModel result = new global::IxvoNo.Catalyst.Models.Embeddings.StarSpaceModel();
+
+                                for (int i = 0; i < length; i++)
+                                {
+                                    global::System.ReadOnlySpan<byte> stringKey = global::MessagePack.Internal.CodeGenHelpers.ReadStringSpan(ref reader);
+                                    switch (stringKey.Length)
+                                    {
+                                        case 4:
+                                            if (global::MessagePack.Internal.AutomataKeyGen.GetKey(ref stringKey) != 1701869908ul) { break; }
+
+                                            result.Type = global::MessagePack.FormatterResolverExtensions.GetFormatterWithVerify<global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.ModelType>(formatterResolver).Deserialize(ref reader, options);
+                                            continue;
+
+                                        case 5:
+                                            if (global::MessagePack.Internal.AutomataKeyGen.GetKey(ref stringKey) != 448344846405ul) { break; }
+
+                                            result.Epoch = reader.ReadInt32();
+                                            continue;
+
+                                        case 7:
+                                            if (global::MessagePack.Internal.AutomataKeyGen.GetKey(ref stringKey) != 32481125887929925ul) { break; }
+
+                                            result.Entries = global::MessagePack.FormatterResolverExtensions.GetFormatterWithVerify<global::System.Collections.Generic.Dictionary<int, global::IxvoNo.Catalyst.Models.Embeddings.FastText.Entry>>(formatterResolver).Deserialize(ref reader, options);
+                                            continue;
+
+                                        case 8:
+                                            if (global::MessagePack.Internal.AutomataKeyGen.GetKey(ref stringKey) != 7309475598843473740ul) { break; }
+
+                                            result.LossType = global::MessagePack.FormatterResolverExtensions.GetFormatterWithVerify<global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.LossType>(formatterResolver).Deserialize(ref reader, options);
+                                            continue;
+
+                                        case 9:
+                                            ulong stringKeyUInt09 = global::MessagePack.Internal.AutomataKeyGen.GetKey(ref stringKey);
+
+                                            switch (stringKeyUInt09)
+                                            {
+                                                case 7308895112519775049ul:
+                                                    if (global::MessagePack.Internal.AutomataKeyGen.GetKey(ref stringKey) != 100ul) { break; }
+
+                                                    result.IsTrained = reader.ReadBoolean();
+                                                    continue;
+                                                case 8820673052992102722ul:
+                                                    if (global::MessagePack.Internal.AutomataKeyGen.GetKey(ref stringKey) != 101ul) { break; }
+
+                                                    result.BatchSize = reader.ReadInt32();
+                                                    continue;
+                                            }
+
+                                            break;
+
+                                        case 10:
+                                            if (!global::System.MemoryExtensions.SequenceEqual<byte>(stringKey, GetSpan_EntryCount().Slice(1))) { break; }
+
+                                            result.EntryCount = reader.ReadInt32();
+                                            continue;
+
+                                        case 11:
+                                            if (!global::System.MemoryExtensions.SequenceEqual<byte>(stringKey, GetSpan_ThreadCount().Slice(1))) { break; }
+
+                                            result.ThreadCount = reader.ReadInt32();
+                                            continue;
+
+                                        case 12:
+                                            if (!global::System.MemoryExtensions.SequenceEqual<byte>(stringKey, GetSpan_MinimumCount().Slice(1))) { break; }
+
+                                            result.MinimumCount = reader.ReadInt32();
+                                            continue;
+
+                                        case 13:
+                                            ulong stringKeyUInt013 = global::MessagePack.Internal.AutomataKeyGen.GetKey(ref stringKey);
+
+                                            switch (stringKeyUInt013)
+                                            {
+                                                case 6301794155738591043ul:
+                                                    if (global::MessagePack.Internal.AutomataKeyGen.GetKey(ref stringKey) != 512969961065ul) { break; }
+
+                                                    result.ContextWindow = reader.ReadInt32();
+                                                    continue;
+                                                case 7953754356895346249ul:
+                                                    if (global::MessagePack.Internal.AutomataKeyGen.GetKey(ref stringKey) != 435727450996ul) { break; }
+
+                                                    result.InvariantCase = reader.ReadBoolean();
+                                                    continue;
+                                            }
+
+                                            break;
+
+                                        case 14:
+                                            if (!global::System.MemoryExtensions.SequenceEqual<byte>(stringKey, GetSpan_ThreadPriority().Slice(1))) { break; }
+
+                                            result.ThreadPriority = global::MessagePack.FormatterResolverExtensions.GetFormatterWithVerify<global::System.Threading.ThreadPriority>(formatterResolver).Deserialize(ref reader, options);
+                                            continue;
+
+                                        case 16:
+                                            if (!global::System.MemoryExtensions.SequenceEqual<byte>(stringKey, GetSpan_EntryHashToIndex().Slice(1))) { break; }
+
+                                            result.EntryHashToIndex = global::MessagePack.FormatterResolverExtensions.GetFormatterWithVerify<global::System.Collections.Generic.Dictionary<uint, int>>(formatterResolver).Deserialize(ref reader, options);
+                                            continue;
+
+                                        case 19:
+                                            if (!global::System.MemoryExtensions.SequenceEqual<byte>(stringKey, GetSpan_TrainWordEmbeddings().Slice(1))) { break; }
+
+                                            result.TrainWordEmbeddings = reader.ReadBoolean();
+                                            continue;
+
+                                        case 27:
+                                            if (!global::System.MemoryExtensions.SequenceEqual<byte>(stringKey, GetSpan_NegativeSamplingSearchLimit().Slice(1))) { break; }
+
+                                            result.NegativeSamplingSearchLimit = reader.ReadInt32();
+                                            continue;
+                                    }
+
+                                    reader.Skip();
+                                }
+
+                                reader.Depth--;
+                                return result;
+                            }
+                        }
+
+                        internal partial class StarSpace
+                        {
+                            internal sealed class InputTypeFormatter : global::MessagePack.Formatters.IMessagePackFormatter<global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.InputType>
+                            {
+                                public void Serialize(ref global::MessagePack.MessagePackWriter writer, global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.InputType value, global::MessagePack.MessagePackSerializerOptions options)
+                                {
+                                    writer.Write((int)value);
+                                }
+
+                                public global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.InputType Deserialize(ref global::MessagePack.MessagePackReader reader, global::MessagePack.MessagePackSerializerOptions options)
+                                {
+                                    return (global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.InputType)reader.ReadInt32();
+                                }
+                            }
+
+                            internal sealed class LossTypeFormatter : global::MessagePack.Formatters.IMessagePackFormatter<global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.LossType>
+                            {
+                                public void Serialize(ref global::MessagePack.MessagePackWriter writer, global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.LossType value, global::MessagePack.MessagePackSerializerOptions options)
+                                {
+                                    writer.Write((int)value);
+                                }
+
+                                public global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.LossType Deserialize(ref global::MessagePack.MessagePackReader reader, global::MessagePack.MessagePackSerializerOptions options)
+                                {
+                                    return (global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.LossType)reader.ReadInt32();
+                                }
+                            }
+
+                            internal sealed class ModelTypeFormatter : global::MessagePack.Formatters.IMessagePackFormatter<global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.ModelType>
+                            {
+                                public void Serialize(ref global::MessagePack.MessagePackWriter writer, global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.ModelType value, global::MessagePack.MessagePackSerializerOptions options)
+                                {
+                                    writer.Write((int)value);
+                                }
+
+                                public global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.ModelType Deserialize(ref global::MessagePack.MessagePackReader reader, global::MessagePack.MessagePackSerializerOptions options)
+                                {
+                                    return (global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.ModelType)reader.ReadInt32();
+                                }
+                            }
+
+                            internal sealed class SimilarityTypeFormatter : global::MessagePack.Formatters.IMessagePackFormatter<global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.SimilarityType>
+                            {
+                                public void Serialize(ref global::MessagePack.MessagePackWriter writer, global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.SimilarityType value, global::MessagePack.MessagePackSerializerOptions options)
+                                {
+                                    writer.Write((int)value);
+                                }
+
+                                public global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.SimilarityType Deserialize(ref global::MessagePack.MessagePackReader reader, global::MessagePack.MessagePackSerializerOptions options)
+                                {
+                                    return (global::IxvoNo.Catalyst.Models.Embeddings.StarSpace.SimilarityType)reader.ReadInt32();
+                                }
+                            }
                         }
                     }
                 }

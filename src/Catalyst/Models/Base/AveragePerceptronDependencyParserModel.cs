@@ -22,5 +22,17 @@ namespace IxvoNo.Catalyst.Models.Base
         /// The head model is the second stage of the parsing process
         /// </summary>
         public PerceptronModel HeadModel { get; set; }
+
+        public DateTime TrainedTime { get; set; }
+
+        /// <summary>
+        /// The weights of the parser's move classifier, one array of move weights per feature hash
+        /// </summary>
+        public ConcurrentDictionary<int, float[]> Weights { get; set; }
+
+        public Dictionary<int, string> Actions { get; set; }
+        public Dictionary<string, int> Action2Index { get; set; }
+        public Dictionary<int, int> Index2Move { get; set; }
+        public Dictionary<int, string> Index2Label { get; set; }
     }
 }

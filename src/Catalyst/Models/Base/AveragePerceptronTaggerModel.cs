@@ -15,11 +15,14 @@ namespace IxvoNo.Catalyst.Models.Base
     {
         #region Member variables
         /// <summary>
-        /// This property stores the weights for the currently trained model.  It is a list of vectors.  Each vector (which is a compact jagged double array)
-        /// is really a sparse array.  That means the values are offset by the index saved in the Key property for the AveragedPerceptronVector.  This means
-        /// each value is computed as val[key + i] where key is the first key of the vector, and i is the index into the vectors value itself (i.e. not to total class size)
+        /// This property stores the weights for the currently trained model: one array of class weights per feature hash.
         /// </summary>
-        public Vector<double>[] Weights { get; set; }
+        public Dictionary<int, float[]> Weights { get; set; }
+
+        /// <summary>
+        /// Tokens that always take one tag, mapped to that tag's index
+        /// </summary>
+        public Dictionary<int, int> TokenToSingleTag { get; set; }
 
         /// <summary>
         /// The are the currently available classes for this model

@@ -17,5 +17,12 @@ namespace IxvoNo.Catalyst.Models.Base
         /// The sentence delimiter characters stored by the model
         /// </summary>
         public Dictionary<char[], int> EndOfSentenceCharacters { get; set; }
+
+        public DateTime TrainedTime { get; set; }
+
+        /// <summary>
+        /// The weights of the sentence boundary classifier, one array per feature hash
+        /// </summary>
+        public Dictionary<int, float[]> Weights { get; set; }
     }
 }

@@ -13,5 +13,6 @@ namespace IxvoNo.Catalyst.Models.EntityRecognition
     [MessagePackObject(keyAsPropertyName: true)]
     public class PatternSpotterModel : SpotterModel
     {
+        public List<MatchingPattern> Patterns { get; set; }
     }
 }

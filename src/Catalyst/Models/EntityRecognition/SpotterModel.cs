@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using MessagePack;
 using IxvoNo.Catalyst.Base;
+using IxvoNo.Catalyst.Mosaik.Core;
 
 namespace IxvoNo.Catalyst.Models.EntityRecognition
 {
@@ -9,7 +10,7 @@ namespace IxvoNo.Catalyst.Models.EntityRecognition
     /// one breaks reading of existing files.
     /// </summary>
     [MessagePackObject(keyAsPropertyName: true)]
-    public class SpotterModel
+    public class SpotterModel : StorableObjectData<SpotterModel>
     {
         public HashSet<ulong> Hashes { get; set; }
         public List<HashSet<ulong>> MultiGramHashes { get; set; }

@@ -1,6 +1,13 @@
 using System.Collections.Generic;
 using MessagePack;
 using IxvoNo.Catalyst.Mosaik.Core;
+using System.Collections.Concurrent;
+using IxvoNo.Catalyst.Base;
+using IxvoNo.Catalyst.External;
+using IxvoNo.Catalyst.Interfaces;
+using IxvoNo.Catalyst.Internal;
+using IxvoNo.Catalyst.Models.Base;
+using IxvoNo.Catalyst.Utilities.VectorMath;
 
 namespace IxvoNo.Catalyst.Models.Special
 {
@@ -8,9 +15,28 @@ namespace IxvoNo.Catalyst.Models.Special
     /// Stored keyed by property name; the inner dictionaries' keys are Language values.
     /// </summary>
     [MessagePackObject(keyAsPropertyName: true)]
-    public class LanguageDetectorModel
+    public partial class LanguageDetectorModel
     {
         public Dictionary<int, Dictionary<Language, double>> WordLanguageProbabilities { get; set; }
         public List<Language> Languages { get; set; }
+    }
+
+    /// <summary>
+    /// This class is a model wrapper for the data for the language detector pipeline component
+    /// </summary>
+    public partial class LanguageDetectorModel : StorableObjectData<LanguageDetectorModel>
+    {
+        /// <summary>
+        /// The language detector model
+        /// </summary>
+        public CaseInsensitiveTrie LanguageFrequency { get; set; }
+        /// <summary>
+        /// A collection of language specific stop words as defined by "The Stopwords ISO" https://github.com/stopwords-iso
+        /// Users can target stop word language collections specific to the Languages they target by removing languages or modifying
+        /// the words in a specific language.  It is important to note that different natural languages can share words.  The collection
+        /// of stop words therefore isn't dedicated to a given language, but instead is a collection of collections specific to a natural language.
+        /// This means target languages might overlap. 
+        /// </summary>
+        public Dictionary<string, HashSet<string>> AvailableStopWords { get; set; }
     }
 }

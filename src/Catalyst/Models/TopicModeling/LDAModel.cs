@@ -1,6 +1,14 @@
 using System;
 using System.Collections.Generic;
 using MessagePack;
+using System.Collections.Concurrent;
+using IxvoNo.Catalyst.Base;
+using IxvoNo.Catalyst.External;
+using IxvoNo.Catalyst.Interfaces;
+using IxvoNo.Catalyst.Internal;
+using IxvoNo.Catalyst.Mosaik.Core;
+using IxvoNo.Catalyst.Models.Base;
+using IxvoNo.Catalyst.Utilities.VectorMath;
 
 namespace IxvoNo.Catalyst.Models.TopicModeling
 {
@@ -9,12 +17,12 @@ namespace IxvoNo.Catalyst.Models.TopicModeling
     /// files load the default value for it.
     /// </summary>
     [MessagePackObject(keyAsPropertyName: true)]
-    public class LDAModel
+    public partial class LDAModel
     {
         /// <summary>
-        /// Goes through the resolver's DateTimeOffset formatter, not a plain integer write.
+        /// Goes through the resolver's DateTime formatter, not a plain integer write.
         /// </summary>
-        public DateTimeOffset TrainedTime { get; set; }
+        public DateTime TrainedTime { get; set; }
         public int VocabularyBuckets { get; set; }
 
         /// <summary>
@@ -22,8 +30,8 @@ namespace IxvoNo.Catalyst.Models.TopicModeling
         /// configuration used to train it.
         /// </summary>
         public int NumberOfTopics { get; set; }
-        public double AlphaSum { get; set; }
-        public double Beta { get; set; }
+        public float AlphaSum { get; set; }
+        public float Beta { get; set; }
         public int SamplingStepCount { get; set; }
         public int MaximumNumberOfIterations { get; set; }
         public int LikelihoodInterval { get; set; }
@@ -31,18 +39,42 @@ namespace IxvoNo.Catalyst.Models.TopicModeling
         public int MinimumTokenCountPerDocument { get; set; }
         public int NumberOfSummaryTermsPerTopic { get; set; }
         public int NumberOfBurninIterations { get; set; }
-        public int MemBlockSize { get; set; }
-        public int AliasMemBlockSize { get; set; }
+        public long MemBlockSize { get; set; }
+        public long AliasMemBlockSize { get; set; }
 
         /// <summary>
-        /// Nested object serialized through its own formatter in the resolver.
+        /// Jagged array of pairs serialized through the resolver's array formatters.
         /// </summary>
-        public LDA_Data LDA_Data { get; set; }
+        public KeyValuePair<int, int>[][] LDA_Data { get; set; }
 
         /// <summary>
-        /// Keyed by int. Vocabulary and StopWords are separate maps.
+        /// Vocabulary is keyed by int; StopWords is a separate set.
         /// </summary>
-        public Dictionary<int, string> Vocabulary { get; set; }
-        public Dictionary<int, bool> StopWords { get; set; }
+        public ConcurrentDictionary<int, string> Vocabulary { get; set; }
+        public HashSet<uint> StopWords { get; set; }
+    }
+
+    /// <summary>
+    /// This class defines the model data required for performing topic modeling against target documents
+    /// </summary>
+    public partial class LDAModel : StorableObjectData<LDAModel>
+    {
+        #region Member variables
+        /// <summary>
+        /// The high level topics for the model as defined by the model text
+        /// </summary>
+        public List<string> Topics { get; set; }
+
+        /// <summary>
+        /// The embeddings produced by training.  These retain the layout expected in LDA were
+        /// each vector contains the total topic count of values representing the inference against each topic 
+        /// </summary>
+        public Vector<double>[] Embeddings { get; set; }
+
+        /// <summary>
+        /// The collection of words in the given model containing the word, the number of documents in which it appears and a jagged array containing the count of the word appearances by topic 
+        /// </summary>
+        public CaseInsensitiveTrie WordCounts { get; set; }
+        #endregion
     }
 }

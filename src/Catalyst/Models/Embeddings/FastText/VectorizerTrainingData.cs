@@ -28,5 +28,10 @@ namespace IxvoNo.Catalyst.Models.Embeddings.FastText
        /// The learning rate to use for the training (dependingupon the epoch training used) This is commonly a very small number like 0.0005
        /// </summary>
        public double LearningRate { get; set; }
+
+       /// <summary>
+       /// The training lines, each with the indexes of its entries and its labels
+       /// </summary>
+       public List<Line> Lines { get; set; }
     }
 }
