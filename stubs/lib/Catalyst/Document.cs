@@ -1,5 +1,6 @@
 // Stands in for the document model of the Catalyst NLP library (no registry serves it), shaped as the
-// generated MessagePack formatters in src/MessagePack read and write it.
+// generated MessagePack formatters in src/MessagePack read and write it, with the spans and tokens that
+// tokenizers add.
 using MessagePack;
 using IxvoNo.Catalyst.Base;
 using IxvoNo.Catalyst.Mosaik.Core;
@@ -13,6 +14,20 @@ namespace IxvoNo.Catalyst.Interfaces
     [Union(0, typeof(Document))]
     public interface IDocument
     {
+        /// <summary>
+        /// The number of characters of the text.
+        /// </summary>
+        int Length { get; }
+
+        /// <summary>
+        /// The spans (sentences) of the text, in order.
+        /// </summary>
+        IEnumerable<Span> Spans { get; }
+
+        /// <summary>
+        /// Adds a span from character <paramref name="begin"/> to <paramref name="end"/> (inclusive).
+        /// </summary>
+        Span AddSpan(int begin, int end);
     }
 }
 
@@ -38,6 +53,14 @@ namespace IxvoNo.Catalyst.Base
             TokenMetadata = tokenMetadata;
         }
 
+        /// <summary>
+        /// A text with no spans or tokens yet.
+        /// </summary>
+        public Document(string value, Language language)
+            : this(language, value, [], [], [], default, [], [], [])
+        {
+        }
+
         public Language Language { get; set; }
         public string Value { get; set; }
         /// <summary>
@@ -56,6 +79,51 @@ namespace IxvoNo.Catalyst.Base
         /// </summary>
         public Dictionary<long, List<EntityType>> EntityData { get; set; }
         public Dictionary<long, Dictionary<string, string>> TokenMetadata { get; set; }
+
+        public int Length => Value.Length;
+
+        public IEnumerable<Span> Spans => Enumerable.Range(0, SpanBounds.Count).Select(i => new Span(this, i));
+
+        public Span AddSpan(int begin, int end)
+        {
+            SpanBounds.Add([begin, end]);
+            TokensData.Add([]);
+            return new Span(this, SpanBounds.Count - 1);
+        }
+    }
+
+    /// <summary>
+    /// A span (sentence) of a document: a view on its bounds and tokens there.
+    /// </summary>
+    public class Span
+    {
+        private readonly Document _document;
+        private readonly int _index;
+
+        public Span(Document document, int index)
+        {
+            _document = document;
+            _index = index;
+        }
+
+        /// <summary>
+        /// The first and last character index of the span in the document.
+        /// </summary>
+        public int Begin => _document.SpanBounds[_index][0];
+        public int End => _document.SpanBounds[_index][1];
+
+        public string Value => _document.Value.Substring(Begin, End - Begin + 1);
+
+        public int TokensCount => _document.TokensData[_index].Count;
+
+        /// <summary>
+        /// Adds a token from character <paramref name="begin"/> to <paramref name="end"/> (inclusive) of
+        /// <see cref="Value"/>; the document keeps its bounds in the document's text.
+        /// </summary>
+        public void AddToken(int begin, int end)
+        {
+            _document.TokensData[_index].Add(new TokenData([Begin + begin, Begin + end], PartOfSpeech.NONE, 0, 0, -1, 0, null, null));
+        }
     }
 
     /// <summary>

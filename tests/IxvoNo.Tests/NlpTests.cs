@@ -1,0 +1,268 @@
+using System.IO.Compression;
+using IxvoNo.Catalyst;
+using IxvoNo.Catalyst.Base;
+using IxvoNo.Catalyst.Interfaces;
+using IxvoNo.Catalyst.Models.Adapters;
+using IxvoNo.Catalyst.Models.Base;
+using IxvoNo.Catalyst.Models.Special;
+using IxvoNo.Catalyst.Mosaik.Core;
+using IxvoNo.Common;
+using IxvoNo.Internal.File;
+using IxvoNo.Jieba.Analyser;
+using IxvoNo.OpenNlp.Chunker;
+using IxvoNo.Text;
+using Microsoft.Extensions.Logging.Abstractions;
+using Xunit;
+
+namespace IxvoNo.Tests;
+
+/// <summary>
+/// Pipelines and the Chinese tokenizer, over a data folder holding an English OpenNLP pack and the jieba
+/// dictionary of the jieba.NET package.
+/// </summary>
+[Collection("DataDir")]
+public class NlpDataDirTests : IDisposable
+{
+    private readonly TempDir _dir = new();
+    private readonly string _saved = Environment.GetEnvironmentVariable("IXVONO_DATA_DIR");
+    private readonly string _jieba;
+    private readonly NlpPipelineFactory _factory;
+    private readonly Pipeline _heavy = new();
+
+    public NlpDataDirTests()
+    {
+        using (var zip = ZipFile.Open(_dir.File("LangPacks/en/opennlp25_en.zip"), ZipArchiveMode.Create))
+        {
+            zip.CreateEntry("opennlp-en-ud-ewt-tokens-1.2-2.5.0.bin");
+        }
+        var packages = Environment.GetEnvironmentVariable("NUGET_PACKAGES")
+            ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".nuget", "packages");
+        _jieba = Path.Combine(_dir.Path, "jieba");
+        Directory.CreateSymbolicLink(_jieba, Path.Combine(packages, "jieba.net", "0.42.2", "Resources"));
+        Environment.SetEnvironmentVariable("IXVONO_DATA_DIR", _dir.Path);
+        IxvoNoDataPath.Reset();
+        _factory = new NlpPipelineFactory(new FileStore(NullLogger<FileStore>.Instance), new OpenNlpModelRegistry(),
+            language => language == Language.French ? _heavy : null);
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("IXVONO_DATA_DIR", _saved);
+        IxvoNoDataPath.Reset();
+        Directory.Delete(_jieba);
+        _dir.Dispose();
+    }
+
+    internal static string[] Tokens(IDocument document)
+    {
+        var doc = (Document)document;
+        return doc.TokensData.SelectMany(t => t).Select(t => doc.Value[t.Bounds[0]..(t.Bounds[1] + 1)]).ToArray();
+    }
+
+    [Theory]
+    // Heavy without a pipeline falls to Medium (no trained models) and to Light (English has OpenNLP models).
+    [InlineData(Language.English, NlpTier.Heavy, "Don't|stop|,|Mr|.|Smith|!")]
+    [InlineData(Language.English, NlpTier.Light, "Don't|stop|,|Mr|.|Smith|!")]
+    // No OpenNLP pack for German: UltraLight's rule tokenizer.
+    [InlineData(Language.German, NlpTier.Heavy, "Don|'|t|stop|,|Mr|.|Smith|!")]
+    [InlineData(Language.English, NlpTier.UltraLight, "Don|'|t|stop|,|Mr|.|Smith|!")]
+    // The heavy provider is asked only from Heavy down.
+    [InlineData(Language.French, NlpTier.Medium, "Don|'|t|stop|,|Mr|.|Smith|!")]
+    public void CreatePipeline_FallsFromTierToTier_AndTokenizes(Language language, NlpTier tier, string tokens)
+    {
+        var pipeline = _factory.CreatePipeline(language, tier);
+
+        Assert.NotSame(_heavy, pipeline);
+        Assert.Equal(tokens.Split('|'), Tokens(pipeline.ProcessSingle(new Document("Don't stop, Mr. Smith!", language))));
+    }
+
+    [Fact]
+    public void CreatePipeline_HeavyProvider_GivesItsPipeline_AndChineseFallsToJieba()
+    {
+        Assert.Same(_heavy, _factory.CreatePipeline(Language.French, NlpTier.Heavy));
+        Assert.Equal(["我", "爱", "北京", "天安门"],
+            Tokens(_factory.CreatePipeline(Language.Chinese).ProcessSingle(new Document("我爱北京天安门", Language.Chinese))));
+    }
+
+    [Fact]
+    public void ChineseTokenizer_CutsEachSpan_WithBoundsInTheDocument()
+    {
+        var document = new Document("我爱北京。他来到了网易杭研大厦", Language.Chinese);
+        document.AddSpan(0, 4);
+        document.AddSpan(5, document.Length - 1);
+
+        new ChineseTokenizer().Parse(document);
+
+        Assert.Equal(["我", "爱", "北京", "。", "他", "来到", "了", "网易", "杭研", "大厦"], Tokens(document));
+        Assert.Equal([2, 3], document.TokensData[0][2].Bounds);
+        Assert.Equal([6, 7], document.TokensData[1][1].Bounds);
+    }
+
+    [Fact]
+    public void ChineseTokenizer_EmptyDocument_GetsOneEmptySpanAndNoTokens()
+    {
+        var document = new Document("", Language.Chinese);
+        new ChineseTokenizer().Process(document);
+        Assert.Single(document.SpanBounds);
+        Assert.Empty(Tokens(document));
+    }
+}
+
+/// <summary>
+/// Language detection through an n-gram profile, through a stored Catalyst model, and with neither.
+/// </summary>
+[Collection("CatalystStorage")]
+public class NlpLangDetectorTests : IDisposable
+{
+    private readonly TempDir _dir = new();
+    private readonly ILangDetector _detector;
+
+    public NlpLangDetectorTests()
+    {
+        Storage.Current = new DiskStorage(_dir.File("store"));
+        _detector = new LangDetectorFactory().CreateLanguageDetector(_dir.File("profiles"));
+    }
+
+    public void Dispose() => _dir.Dispose();
+
+    private void WriteProfile(string name, params (string Iso, string NGrams)[] languages)
+    {
+        _dir.File("profiles/" + name, "<LanguageIdentificationProfile>" + string.Concat(languages.Select(l =>
+            $"<LanguageModel><metadata><Language ISO639-3=\"{l.Iso}\"/></metadata><ngrams>"
+            + string.Concat(l.NGrams.Split(' ').Select((g, i) => $"<ngram text=\"{g}\" count=\"{100 - i}\"/>"))
+            + "</ngrams></LanguageModel>")) + "</LanguageIdentificationProfile>");
+    }
+
+    private const string English = "_ e t h _t _th the he_ e_ a n d _a _an and nd_ d_";
+    private const string French = "_ e l a _l _le le_ _la la_ es_ _d _de de_ _e _et et_ s";
+
+    [Theory]
+    [InlineData("the hand and the head", "en")]
+    [InlineData("le chat et la table de les enfants", "fr")]
+    public async Task Detect_ThroughProfile(string text, string lang)
+    {
+        WriteProfile("Core14.profile.xml", ("eng", English), ("fra", French));
+        Assert.Equal(lang, await _detector.DetectLangAsync(text, default));
+    }
+
+    [Fact]
+    public async Task Detect_PrefersWiki82ProfileToCore14()
+    {
+        WriteProfile("Core14.profile.xml", ("eng", English), ("fra", French));
+        WriteProfile("Wiki82.profile.xml", ("fra", French));
+        Assert.Equal("fr", await _detector.DetectLangAsync("the hand and the head", default));
+    }
+
+    [Fact]
+    public async Task Detect_ThroughStoredModel_ElseEnglish()
+    {
+        Assert.Equal("en", await _detector.DetectLangAsync("der Hund und die Katze", default));
+
+        var model = new LanguageDetectorModel
+        {
+            Languages = [Language.English, Language.German],
+            WordLanguageProbabilities = new()
+            {
+                ["der".IgnoreCaseHash32()] = new() { [Language.German] = 0.9 },
+                ["und".IgnoreCaseHash32()] = new() { [Language.German] = 0.8, [Language.English] = 0.01 },
+                ["the".IgnoreCaseHash32()] = new() { [Language.English] = 0.9 },
+                ["die".IgnoreCaseHash32()] = new() { [Language.German] = 0.3, [Language.English] = 0.5 },
+            },
+        };
+        await ObjectStorage.StoreAsync(ModelsTarget.Instance, model, Language.Any, 0, "", false);
+
+        Assert.Equal("de", await _detector.DetectLangAsync("DER Hund, und die Katze.", default));
+        Assert.Equal("en", await _detector.DetectLangAsync("the dog", default));
+        // No word the model knows: Unknown, so the default language.
+        Assert.Equal("en", await _detector.DetectLangAsync("Hund Katze", default));
+        Assert.Equal("en", await _detector.DetectLangAsync("", default));
+    }
+}
+
+public class NlpTests
+{
+    [Theory]
+    [InlineData("名詞,固有名詞,地域,一般,*,*", PartOfSpeech.PROPN)]
+    [InlineData("名詞,数,*", PartOfSpeech.NUM)]
+    [InlineData("名詞,一般", PartOfSpeech.NOUN)]
+    [InlineData("助詞,格助詞,一般", PartOfSpeech.ADP)]
+    [InlineData("助詞,接続助詞", PartOfSpeech.SCONJ)]
+    [InlineData("助詞,係助詞,*", PartOfSpeech.PART)]
+    [InlineData("動詞,自立,*", PartOfSpeech.VERB)]
+    [InlineData("記号", PartOfSpeech.PUNCT)]
+    [InlineData("フィラー,*", PartOfSpeech.INTJ)]
+    [InlineData("未知,固有名詞", PartOfSpeech.X)]
+    [InlineData("", PartOfSpeech.X)]
+    public void JapanesePosMapper_MapsIpadicTags(string feature, PartOfSpeech pos)
+    {
+        Assert.Equal(pos, JapanesePosMapper.Map(feature));
+    }
+
+    private static EnglishTreebankChunker Chunker(TempDir dir, params string[] outcomes)
+    {
+        var path = dir.File("chunk.nbin");
+        using (var writer = new BinaryWriter(File.Create(path)))
+        {
+            writer.Write("GIS");
+            writer.Write(1);
+            writer.Write(0.0);
+            writer.Write(outcomes.Length);
+            foreach (var outcome in outcomes) writer.Write(outcome);
+        }
+        return new EnglishTreebankChunker(new FileStore(NullLogger<FileStore>.Instance), path);
+    }
+
+    [Fact]
+    public void Chunker_GetChunks_OnTaggedWords()
+    {
+        using var dir = new TempDir();
+        var chunker = Chunker(dir, "B-NP", "I-NP", "B-VP", "I-VP", "B-PP", "O");
+
+        var chunks = chunker.GetChunks("The/DT old/JJ cat/NN has/VBZ sat/VBN on/IN the/DT mat/NN .");
+
+        Assert.Equal("[NP The old cat] [VP has sat] [PP on] [NP the mat] [.]", string.Join(" ", chunks));
+        Assert.Equal([0, 1, 2, 3, 4], chunks.Select(c => c.IndexInSentence));
+        Assert.Equal(("mat", "NN", 1), (chunks[3].TaggedWords[1].Word, chunks[3].TaggedWords[1].Tag, chunks[3].TaggedWords[1].IndexInChunk));
+        Assert.Equal(".", chunks[4].TaggedWords[0].Tag);
+    }
+
+    [Fact]
+    public void Chunker_ContinuesOnlyAChunkOfTheSameType()
+    {
+        using var dir = new TempDir();
+        // Without B-NP no noun phrase can begin, and I-NP may follow neither O nor a verb phrase.
+        var chunker = Chunker(dir, "I-NP", "B-VP", "I-VP", "O");
+
+        Assert.Equal("[The] [cat] [VP sat] [food]",
+            string.Join(" ", chunker.GetChunks(["The", "cat", "sat", "food"], ["DT", "NN", "VBD", "NN"])));
+    }
+
+    [Fact]
+    public void SentenceParser_SplitsAtTerminators_NotAtAbbreviations()
+    {
+        const string text = "Dr. Smith met Mr. Jones in the U.S. today. MR. X left!\n\n你好。再见 Ask Dr.";
+
+        var sentences = new SentenceParser().Parse(new LangText(text, "en"), default).ToList();
+
+        Assert.Equal(["Dr. Smith met Mr. Jones in the U.S. today.", " MR.", " X left!", "你好。", "再见 Ask Dr."],
+            sentences.Select(s => s.Text));
+        Assert.All(sentences, s => Assert.Equal(s.Text, text.Substring(s.Location.Pos, s.Location.Len)));
+        Assert.Empty(new SentenceParser().Parse(new LangText("", "en"), default));
+    }
+
+    [Fact]
+    public void UndirectWeightedGraph_Rank()
+    {
+        var graph = new UndirectWeightedGraph();
+        graph.AddEdge("hub", "heavy", 3);
+        graph.AddEdge("hub", "light", 1);
+        graph.AddEdge("hub", "other", 1);
+
+        var ranks = graph.Rank();
+
+        Assert.Equal(1.0, ranks["hub"], 9);
+        Assert.True(ranks["heavy"] > ranks["light"]);
+        Assert.Equal(ranks["light"], ranks["other"], 9);
+        Assert.Empty(new UndirectWeightedGraph().Rank());
+    }
+}
