@@ -1,4 +1,5 @@
 using IxvoNo.Internal.Extensions;
+using IxvoNo.Lexicon.Index;
 using System.Text.Json.Serialization;
 
 namespace IxvoNo.Lexicon;

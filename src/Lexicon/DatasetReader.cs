@@ -1,13 +1,14 @@
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using IxvoNo.Internal.Extensions;
+using IxvoNo.Lexicon.Index;
 using System.Collections.Generic;
 
 namespace IxvoNo.Lexicon;
 
 /// <summary>
-/// Reads entries through the configured indexes; entry offsets from an index are absolute stream
-/// positions.
+/// Reads entries through the configured indexes; an index search gives an absolute stream
+/// position, while enumerating an index gives offsets relative to the content start.
 /// </summary>
 public class DatasetReader<TId, TContent>: IDatasetReader<TId, TContent>, IDisposable where TId : IComparable
 {

@@ -1,3 +1,5 @@
+using IxvoNo.Lexicon.Index;
+
 namespace IxvoNo.Lexicon;
 
 /// <summary>

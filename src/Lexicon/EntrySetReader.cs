@@ -1,3 +1,5 @@
+using IxvoNo.Lexicon.Index;
+
 namespace IxvoNo.Lexicon;
 
 /// <summary>
@@ -25,11 +27,12 @@ public class EntrySetReader<TId, TContent>: IEntrySetReader<TId, TContent> where
 
     public IEnumerable<KeyValuePair<TId, IDataSetEntry<TId, TContent>>> GetEntries(long contentOffset)
     {
+        // The index yields offsets relative to the content start.
         foreach (var offset in _primaryIndexReader)
         {
-            _reader.BaseStream.Seek(offset, SeekOrigin.Begin);
+            _reader.BaseStream.Seek(contentOffset + offset, SeekOrigin.Begin);
             var id = _valueOp.KeyOp.Read(_reader);
-            _reader.BaseStream.Seek(offset, SeekOrigin.Begin);
+            _reader.BaseStream.Seek(contentOffset + offset, SeekOrigin.Begin);
             var entry = _valueOp.Read(_reader, contentOffset, _hasLink);
 
             yield return new KeyValuePair<TId, IDataSetEntry<TId, TContent>>(id, entry);

@@ -66,7 +66,7 @@ public class FileLexiconHelper
                 writeLexiconStream(stream);
             }
 
-            if (!this.FileStore.TryMove(tempLexiconFilePath, lexiconFilePath, overwrite: true))
+            if (!this.FileStore.TryMove(tempLexiconFilePath, lexiconFilePath, deleteExistingTo: true))
             {
                 throw new Exception($"Move {tempLexiconFilePath} to {lexiconFilePath} failed.");
             }

@@ -1,5 +1,6 @@
 using IxvoNo.Internal.Bson;
 using IxvoNo.Internal.Extensions;
+using IxvoNo.Lexicon.Kbase;
 
 namespace IxvoNo.Lexicon;
 

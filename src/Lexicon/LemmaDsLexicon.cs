@@ -78,6 +78,23 @@ public class LemmaDsLexicon<TEntity, TBuilder> : ILemmaLexicon<TEntity>, ILitera
     }
 
     /// <summary>
+    /// The definition as text: one line per part of speech of Def, read as PosMultipleDefsFormatter
+    /// reads it.
+    /// </summary>
+    public TextResult LookupTextResult(string searchString, string langCode = null)
+    {
+        var entity = Lookup(searchString);
+        if (entity.IsNullOrEmpty())
+            return TextResult.Empty;
+
+        var defs = PosMultipleDef.ParseList(entity.Def)
+            .Where(d => d.Defs.Count > 0)
+            .Select(d => d.ToSimpleString())
+            .ToList();
+        return new TextResult(entity.Key, defs);
+    }
+
+    /// <summary>
     /// Never returns null: a closed connection, empty search or no match all give a new empty
     /// TEntity.
     /// </summary>

@@ -37,7 +37,7 @@ namespace IxvoNo.Lexicon
     public class Builder
     {
       [JsonIgnore]
-      public string Signature { get; set; } = "LEXICON";
+      public string Signature { get; set; } = LexiconDef.MakeSignature(1);
 
       public string ShortName { get; set; } = string.Empty;
       public string Name { get; set; } = string.Empty;

@@ -1,5 +1,6 @@
 using IxvoNo.Internal;
 using IxvoNo.Internal.File;
+using IxvoNo.Lexicon.Index;
 using Microsoft.Extensions.Logging;
 using System.Text;
 using System.Text.Json;

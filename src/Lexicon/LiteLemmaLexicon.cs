@@ -132,9 +132,9 @@ public class LiteLemmaLexicon : LemmaDsLexicon<LiteLemmaEntity, LiteLemmaEntity.
         foreach (var entity in results)
         {
             var filled = FillLangTags(entity);
-            if (!string.IsNullOrEmpty(filled.Key))
+            if (!string.IsNullOrEmpty(filled.Id))
             {
-                dict[filled.Key] = filled;
+                dict[filled.Id] = filled;
             }
         }
 
@@ -341,6 +341,7 @@ public class LiteLemmaLexicon : LemmaDsLexicon<LiteLemmaEntity, LiteLemmaEntity.
                 !string.IsNullOrEmpty(e.DisplayTitle) && 
                 char.IsUpper(e.DisplayTitle[0]))
             {
+                e = LiteLemmaEntity.Empty;
                 return false;
             }
 

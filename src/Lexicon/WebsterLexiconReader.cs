@@ -90,7 +90,10 @@ namespace IxvoNo.Lexicon
         if (excludePn && !tr.IsEmpty())
         {
           if (!string.IsNullOrEmpty(tr.HeadWord) && char.IsUpper(tr.HeadWord[0]))
+          {
+            tr = TextResult.Empty;
             return false;
+          }
         }
 
         return !tr.IsEmpty();

@@ -17,7 +17,6 @@ public class DawgIndexWriter : IndexWriter
         Info.Offset = writer.BaseStream.Position;
 
         var dictBuilder = new Dawg.DawgBuilder<int>();
-        var dict = dictBuilder.BuildDawg();
         var count = 0;
         foreach (var entryOffset in entryOffsets)
         {
@@ -30,6 +29,7 @@ public class DawgIndexWriter : IndexWriter
             count++;
         }
 
+        var dict = dictBuilder.BuildDawg();
         dict.SaveTo(writer);
         Info.ItemCount = count;
         Info.Size = writer.BaseStream.Position - Info.Offset;

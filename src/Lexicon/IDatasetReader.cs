@@ -1,0 +1,21 @@
+namespace IxvoNo.Lexicon;
+
+/// <summary>
+/// Finds a data set's entries through its indexes. A pair whose entry is null means not found.
+/// </summary>
+public interface IDatasetReader<TId, TContent>
+{
+    DataSetInfo Info { get; }
+
+    IEnumerable<KeyValuePair<TId, IDataSetEntry<TId, TContent>>> FindAll();
+
+    IEnumerable<KeyValuePair<TId, IDataSetEntry<TId, TContent>>> FindAll(TId id, IComparer<TId> comparer);
+
+    KeyValuePair<TId, IDataSetEntry<TId, TContent>> FindById(TId id);
+
+    /// <summary>
+    /// Searches the named index, or the primary index when indexName is null.
+    /// </summary>
+    KeyValuePair<TId, IDataSetEntry<TId, TContent>> FindByIndexKey<TKey>(TKey indexKey, ValueOp<TKey, TContent> valueOp, string indexName = null)
+        where TKey : IComparable;
+}

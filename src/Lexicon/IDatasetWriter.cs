@@ -1,0 +1,6 @@
+namespace IxvoNo.Lexicon;
+
+public interface IDatasetWriter
+{
+    void WriteDataSet(BinaryWriter writer);
+}

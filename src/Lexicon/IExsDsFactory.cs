@@ -1,0 +1,6 @@
+namespace IxvoNo.Lexicon;
+
+public interface IExsDsFactory
+{
+    ExsDs CreateDs(string dbFilePath);
+}

@@ -1,0 +1,6 @@
+namespace IxvoNo.Lexicon;
+
+public interface ILemmaExsesDsFactory
+{
+    LemmaExsesDs CreateDs(string dbFilePath);
+}

@@ -1,0 +1,14 @@
+namespace IxvoNo.Lexicon.Index;
+
+/// <summary>
+/// Searches an index; enumerating it gives the entry offsets it holds.
+/// </summary>
+public interface IIndexReader : IEnumerable<long>, IDisposable
+{
+    IndexInfo Info { get; }
+
+    /// <summary>
+    /// The entry's absolute offset, or DataSetIndexDef.NotFound.
+    /// </summary>
+    long Search<TKey>(TKey searchKey, IKeyOp<TKey> keyOp) where TKey : IComparable;
+}

@@ -1,0 +1,6 @@
+namespace IxvoNo.Lexicon.Index;
+
+public interface IIndexWriterFactory
+{
+    IIndexWriter CreateIndexWriter(IndexInfo indexInfo);
+}

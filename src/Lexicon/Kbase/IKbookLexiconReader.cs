@@ -1,0 +1,5 @@
+namespace IxvoNo.Lexicon.Kbase;
+
+public interface IKbookLexiconReader : ISimpleLexiconReader
+{
+}

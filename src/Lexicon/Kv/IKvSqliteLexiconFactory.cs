@@ -1,0 +1,6 @@
+namespace IxvoNo.Lexicon.Kv;
+
+public interface IKvSqliteLexiconFactory
+{
+    IKvSqliteLexicon OpenLexicon(string lexiconFilePath);
+}
