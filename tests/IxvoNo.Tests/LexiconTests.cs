@@ -5,6 +5,7 @@ using IxvoNo.Lexicon;
 using IxvoNo.Lexicon.Index;
 using IxvoNo.Lexicon.Kbase;
 using IxvoNo.Lexicon.Kv;
+using IxvoNo.WordNet;
 using Microsoft.Data.Sqlite;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging.Abstractions;
@@ -377,5 +378,60 @@ public class LexiconTests : IDisposable
         var text = BilingualText.Parse("walk\n走\n步行\nextra");
         Assert.Equal(("walk", "走", "步行"), (text.SourceText, text.TargetText, text.SecondTargetText));
         Assert.Null(BilingualText.Parse("walk").TargetText);
+    }
+}
+
+/// <summary>WnLexicon opens the database named by the process-wide WnContext.DictDir.</summary>
+[Collection("WnContext")]
+public class WnLexiconTests : IDisposable
+{
+    private readonly TempDir _dir = new();
+
+    public void Dispose()
+    {
+        WnContext.DictDir = null;
+        _dir.Dispose();
+    }
+
+    /// <summary>Writes data.{pos} with the synsets at their byte offsets and an index line for the lemma.</summary>
+    private void WriteWordNet(string pos, string lemma, params (string words, string gloss)[] synsets)
+    {
+        var data = new System.Text.StringBuilder("  1 licence\n");
+        var offsets = new List<string>();
+        foreach (var (words, gloss) in synsets)
+        {
+            offsets.Add($"{System.Text.Encoding.UTF8.GetByteCount(data.ToString()):d8}");
+            var ws = words.Split(' ');
+            data.Append($"{offsets[^1]} 05 {pos[0]} {ws.Length:x2} {string.Join(" ", ws.Select(w => w + " 0"))} 000 | {gloss}\n");
+        }
+        _dir.File("wordnet/data." + pos, data.ToString());
+        _dir.File("wordnet/index." + pos, $"  1 licence\n{lemma} {pos[0]} {synsets.Length} 0 {synsets.Length} 0 {string.Join(" ", offsets)}\n");
+    }
+
+    [Fact]
+    public void WnLexicon_LookupSynsetsDefinitionsAndExamples()
+    {
+        WriteWordNet("noun", "dog", ("dog domestic_dog", "a member of the genus Canis; \"the dog barked all night\""));
+        WriteWordNet("verb", "dog", ("chase dog", "go after with the intent to catch"));
+        WnContext.DictDir = Path.Combine(_dir.Path, "wordnet");
+        var fs = new FileStore(NullLogger<FileStore>.Instance, new FileStoreOptions { AppDataRoot = _dir.Path });
+
+        using var lexicon = (WnLexicon)new WnLexicon.Factory(fs, new WordMorphFactory()).OpenLexicon("wn", "en", ["zh"]);
+        var entry = lexicon.Lookup("dog", null);
+        Assert.Equal("dog", entry.Hw);
+        Assert.Equal(["noun", "verb"], entry.PosEntries.Select(p => p.Pos));
+        var synset = entry.PosEntries[0].SynsetEntries.Single();
+        Assert.Equal(["dog", "domestic dog"], synset.Words);
+        Assert.Equal("a member of the genus Canis", synset.Definition);
+        Assert.Equal(["the dog barked all night"], synset.Examples);
+
+        // Not found as written, the word is looked up by its base form.
+        var dogs = lexicon.Lookup("dogs", "eng");
+        Assert.Equal(("dog", 2), (dogs.Hw, dogs.PosEntries.Count));
+        Assert.Empty(lexicon.Lookup("dog", "fra").PosEntries);
+
+        var html = lexicon.LookupHtmlResult("dog");
+        Assert.Equal("dog", html.HeadWord);
+        Assert.Contains("<h3>The noun <b>dog</b> has 1 sense</h3><ol><li><b>dog, domestic dog</b>", html.HtmlContent);
     }
 }

@@ -1,29 +1,12 @@
-// Stands in for the Catalyst NLP library's part-of-speech tags (namespace IxvoNo.Catalyst.Base):
-// the Universal Dependencies tag set, NONE first. Written from the callers.
-
-namespace IxvoNo.Catalyst.Base;
-
-/// <summary>
-/// Universal part-of-speech tags; NONE marks a token with no tag.
-/// </summary>
-public enum PartOfSpeech
+// Stands in for the Catalyst NLP library's part-of-speech enum (no registry serves the library): the
+// universal tags, stored by their numbers.
+namespace IxvoNo.Catalyst.Base
 {
-    NONE,
-    ADJ,
-    ADP,
-    ADV,
-    AUX,
-    CCONJ,
-    DET,
-    INTJ,
-    NOUN,
-    NUM,
-    PART,
-    PRON,
-    PROPN,
-    PUNCT,
-    SCONJ,
-    SYM,
-    VERB,
-    X
+    /// <summary>
+    /// Universal part-of-speech tags.
+    /// </summary>
+    public enum PartOfSpeech
+    {
+        NONE, ADJ, ADP, ADV, AUX, CCONJ, DET, INTJ, NOUN, NUM, PART, PRON, PROPN, PUNCT, SCONJ, SYM, VERB, X
+    }
 }

@@ -1,0 +1,12 @@
+namespace IxvoNo.Lexicon;
+
+/// <summary>
+/// WordNet looked up in any language through Open Multilingual Wordnet lexicons.
+/// </summary>
+public interface IWnOmwLexicon : ILiteralLexicon, IRawLexicon<WnLexiconEntry>
+{
+    /// <summary>
+    /// The OMW lexicon files searched.
+    /// </summary>
+    IReadOnlyList<string> OmwLexiconFilePaths { get; set; }
+}
