@@ -9,6 +9,7 @@ using IxvoNo.Catalyst.Mosaik.Core;
 using IxvoNo.Common;
 using IxvoNo.Internal.File;
 using IxvoNo.Jieba.Analyser;
+using IxvoNo.Lexicon;
 using IxvoNo.OpenNlp.Chunker;
 using IxvoNo.Text;
 using Microsoft.Extensions.Logging.Abstractions;
@@ -248,6 +249,64 @@ public class NlpTests
             sentences.Select(s => s.Text));
         Assert.All(sentences, s => Assert.Equal(s.Text, text.Substring(s.Location.Pos, s.Location.Len)));
         Assert.Empty(new SentenceParser().Parse(new LangText("", "en"), default));
+    }
+
+    private static WordInfo Word(string word, int freqRank, int sentence, params int[] positions)
+    {
+        var info = new WordInfo(word, word, "id-" + word, null, freqRank, null);
+        foreach (var pos in positions) info.AddLocation(new WordLocation(sentence, pos, word.Length));
+        return info;
+    }
+
+    [Theory]
+    // Weights are 1 + log2(occurrences); ranks are walked rarest first until one's share of the weight
+    // reaches its threshold.
+    [InlineData("1:4 2:1 7:1", 7)]
+    [InlineData("1:16 2:1 7:1", 2)]
+    [InlineData("3:1 1:32", 3)]
+    [InlineData("1:16 0:1", 1)] // a word with no rank counts as rare
+    [InlineData("0:3 0:1", 0)]
+    [InlineData("", 0)]
+    public void TextStatResult_CalcDf(string words, int df)
+    {
+        var infos = words.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select((w, i) =>
+            Word("w" + i, int.Parse(w.Split(':')[0]), 0, Enumerable.Range(0, int.Parse(w.Split(':')[1])).ToArray()));
+        Assert.Equal(df, new TextStatResult(0, [], infos.ToDictionary(w => w.Word)).CalcDf());
+    }
+
+    [Fact]
+    public void TextStatResult_MergeWith_ShiftsSentences_AndSortsByOccurrences()
+    {
+        var result = new TextStatResult(3, ["The cat."], new() { ["cat"] = Word("cat", 1, 0, 4) });
+        var other = new TextStatResult(4, ["A dog.", "A cat."], new() { ["dog"] = Word("dog", 2, 0, 2), ["cat"] = Word("cat", 1, 1, 2) });
+
+        result.MergeWith(other);
+        result.MergeWith(null);
+
+        Assert.Equal(7, result.TotalWords);
+        Assert.Equal(["The cat.", "A dog.", "A cat."], result.Sentences);
+        Assert.Equal([(0, 4), (2, 2)], result.WordInfoDictionary["cat"].Locations.Select(l => (l.SentenceIndex, l.Pos)));
+        Assert.Equal([(1, 2)], result.WordInfoDictionary["dog"].Locations.Select(l => (l.SentenceIndex, l.Pos)));
+        Assert.Equal(("id-dog", 2), (result.WordInfoDictionary["dog"].Id, result.WordInfoDictionary["dog"].FreqRank));
+        Assert.Equal(["cat", "dog"], result.GetSortedWordInfos().Select(w => w.Word));
+        Assert.Equal("dog", result.WordInfoDictionary["dog"].Locations[0].GetWord(result.Sentences[1]));
+    }
+
+    [Fact]
+    public void WordLocation_TextForm()
+    {
+        Assert.Equal("1,2,3", new WordLocation(1, 2, 3, level: 4).ToCommaString());
+        var full = new WordLocation(1, 2, 3, 4, "k", "item", "ref", due: true, isProperNoun: true, freqRank: 5).ToCommaString();
+        Assert.Equal("1,2,3,4,k,item,ref,True,True,5", full);
+        var back = WordLocation.Parse(full);
+        Assert.Equal((1, 2, 3, 4, "k", "item", "ref", true, true, 5),
+            (back.SentenceIndex, back.Pos, back.Len, back.Level, back.Krank, back.KitemId, back.RefId, back.Due, back.IsProperNoun, back.FreqRank));
+
+        var loose = WordLocation.Parse("1,2,3,null,,,,yes,0,x");
+        Assert.Equal((null, false, 0), (loose.Level, loose.IsProperNoun, loose.FreqRank));
+        Assert.True(loose.Due);
+        Assert.All(new[] { "", "1,2", "1,x,3" }, text => Assert.Null(WordLocation.Parse(text)));
+        Assert.Equal("", new WordLocation(0, 4, 5).GetWord("dog"));
     }
 
     [Fact]
