@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using IxvoNo.Internal.File;
 using IxvoNo.Lexicon;
+using IxvoNo.Lexicon.Index;
 using Microsoft.Extensions.Logging;
 
 namespace IxvoNo.Omw

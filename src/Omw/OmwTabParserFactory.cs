@@ -1,5 +1,6 @@
 using Microsoft.Extensions.Logging;
 using IxvoNo.Lexicon;
+using IxvoNo.Lexicon.Index;
 using System.Collections.Generic;
 using System.IO;
 

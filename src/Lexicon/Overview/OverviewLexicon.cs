@@ -136,12 +136,12 @@ public class OverviewLexicon : IDisposable
             lexicon.TryOpen("CeDict", IxvoNoDataPath.CeDictFilePath, fileStore,
                 path =>
                 {
-                    // CeDict runs with metrics off and gets its own typed logger, falling back to
-                    // a null logger when none is registered.
+                    // CeDict is read from the file, not a memory copy, and gets its own typed
+                    // logger, falling back to a null logger when none is registered.
                     var readerLogger = serviceProvider.GetService<ILogger<TextLexiconReader>>()
                                        ?? NullLogger<TextLexiconReader>.Instance;
                     var factory = new TextLexiconFactory(fileStore, readerLogger);
-                    var db = factory.OpenLexicon(path, metricsEnabled: false);
+                    var db = factory.OpenLexicon(path, useMemStream: false);
                     lexicon._ceDict = db;
                     lexicon._disposables.Add((IDisposable)db);
                 }));

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using IxvoNo.Lexicon.Kbase;
 
 namespace IxvoNo.Lexicon.Display.Builders;
 public class KbaseDictDisplayModelBuilder : IDisplayModelBuilder<KbaseDictEntryContent>
