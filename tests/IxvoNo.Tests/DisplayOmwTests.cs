@@ -285,3 +285,45 @@ public class OverviewLexiconTests : IDisposable
         Assert.True(overview.Lookup("run").IsEmpty);
     }
 }
+
+/// <summary>WnOmwLexicon opens the WordNet database named by the process-wide WnContext.DictDir.</summary>
+[Collection("WnContext")]
+public class WnOmwLexiconTests : IDisposable, ILexiconFilePathResolver
+{
+    private readonly TempDir _dir = new();
+    private readonly List<string> _omwPaths = [];
+
+    public void Dispose()
+    {
+        WnContext.DictDir = null;
+        _dir.Dispose();
+    }
+
+    public IReadOnlyList<string> GetOmwFilePaths() => _omwPaths;
+
+    [Fact]
+    public void WnOmw_LooksUpAForeignWordAndGivesTranslations()
+    {
+        // One noun synset at byte offset 12, after the licence line.
+        _dir.File("wn/data.noun", "  1 licence\n00000012 05 n 02 dog 0 domestic_dog 0 000 | a member of the genus Canis; \"the dog barked\"\n");
+        _dir.File("wn/index.noun", "  1 licence\ndog n 1 0 1 0 00000012\n");
+        WnContext.DictDir = Path.Combine(_dir.Path, "wn");
+        var fs = new FileStore(NullLogger<FileStore>.Instance, new FileStoreOptions { AppDataRoot = _dir.Path });
+        _omwPaths.Add(DisplayOmwTests.WriteOmw(fs, _dir.File("omw/fra.omw"),
+            "# Wolf\tfra\thttp://127.0.0.1/\tCeCILL-C\n00000012-n\tlemma\tchien\n00000012-n\tdef\tanimal domestique\n"));
+        _omwPaths.Add(DisplayOmwTests.WriteOmw(fs, _dir.File("omw/jpn.omw"), "# JWN\tjpn\thttp://127.0.0.1/\tjwn\n00000012-n\tlemma\t犬\n"));
+        var ioC = new ServiceCollection().AddSingleton<IFileStore>(fs).AddSingleton<ILexiconFilePathResolver>(this).BuildServiceProvider();
+
+        using var lexicon = (WnOmwLexicon)new WnOmwLexicon.Factory(ioC, new WordMorphFactory()).OpenLexicon("wn", "fr", ["en"]);
+        var synset = lexicon.Lookup("chien", "fra").PosEntries.Single().SynsetEntries.Single();
+        Assert.Equal(["dog", "domestic dog"], synset.Words);
+        Assert.Equal(["Wolf\tfra", "JWN\tjpn"], synset.OmwEntries.Keys);
+        Assert.Equal(["chien"], synset.OmwEntries["Wolf\tfra"].Words);
+        Assert.Equal("animal domestique\n", synset.OmwEntries["Wolf\tfra"].Definition);
+        Assert.Equal(["犬"], synset.OmwEntries["JWN\tjpn"].Words);
+
+        Assert.Empty(lexicon.Lookup("chat", "fra").PosEntries);
+        // English goes to WordNet itself.
+        Assert.Equal("dog", lexicon.Lookup("dog", "eng").Hw);
+    }
+}
