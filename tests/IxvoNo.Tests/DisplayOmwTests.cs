@@ -1,3 +1,5 @@
+#nullable enable
+
 using IxvoNo.Common;
 using IxvoNo.Internal.Bson;
 using IxvoNo.Internal.File;
@@ -203,6 +205,66 @@ public class DisplayOmwTests : IDisposable
         Assert.Equal([("definition", "past of run")], new KbaseDictDisplayModelBuilder()
             .Build("ran", new KbaseDictEntryContent.Builder { Krid = krid, Definition = "past of run" }.Build(), "kb", "Kbase").Blocks.Cast<TextBlock>().Select(b => (b.Role!, b.Content)));
     }
+
+    private sealed class VideoBlock : DisplayBlock
+    {
+    }
+
+    [Fact]
+    public void Renderers_UnknownBlockIsAPlaceholder()
+    {
+        var video = new VideoBlock { Role = "video", Metadata = new() { ["src"] = "a.mp4" } };
+        Assert.Equal("<div class=\"lex-role-video lex-unknown\">[unknown block]</div>", new HtmlDisplayRenderer().RenderBlock(video));
+        Assert.Equal("[unknown block]" + Environment.NewLine, new PlainTextDisplayRenderer().RenderBlock(video));
+    }
+
+    [Theory]
+    [InlineData("", typeof(ArgumentException))]
+    [InlineData("02084071-n\tlemma\tchien\n# Wolf\tfra\thttp://127.0.0.1/\tCeCILL-C\n", typeof(FormatException))]
+    [InlineData("# Wolf\tfra\thttp://127.0.0.1/\n02084071-n\tlemma\tchien\n", typeof(FormatException))]
+    public async Task OmwTabParser_RejectsAFileWithoutAHeader(string tabText, Type exception)
+    {
+        using var parser = new OmwTabParserFactory().CreateParser(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(tabText)), NullLogger.Instance);
+        await Assert.ThrowsAsync(exception, () => parser.ParseAsync(CancellationToken.None));
+    }
+
+    [Fact]
+    public async Task OmwTabParser_SkipsBadLinesAndKeepsPerLineLanguages()
+    {
+        var parser = (OmwTabFileParser)new OmwTabParserFactory().CreateParser(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(
+            "# Wolf\tfra\thttp://127.0.0.1/\tCeCILL-C\n# a comment\n" +
+            "0208407-n\tlemma\tshort id\n02084071-x\tlemma\tbad pos\nabcdefgh-n\tlemma\tbad offset\n02084071-n\tword\tbad attribute\n" +
+            "02084071-n\tdef\tzz\tbad sub id\n02084071-n\tlemma\t \n02084071-n\tlemma\n" +
+            "02084071-n\tlemma\tchien\n02084071-n\teng:lemma\tdog\n02084071-n\texe\t2\tle chien aboie\n00001740-s\tlemma\tcapable\n")), NullLogger.Instance);
+        await parser.ParseAsync(CancellationToken.None);
+
+        Assert.Equal(("Wolf", "fra", "CeCILL-C"), (parser.HeaderBuilder.Name, parser.HeaderBuilder.SourceLangCode, parser.HeaderBuilder.License));
+        Assert.Equal(["capable", "chien", "dog"], parser.LemmaEntries.Select(e => e.Key));
+        Assert.Equal(["fra", "eng"], parser.HeaderBuilder.LanguageTable);
+        Assert.Equal("eng", parser.LemmaEntries.Last().Contents.Single().LangCode);
+        // A satellite is stored as an adjective; keys sort by part of speech, then offset.
+        Assert.Equal([(PartOfSpeechFlag.Noun, 2084071), (PartOfSpeechFlag.Adj, 1740)], parser.SynsetEntries.Select(e => (PartOfSpeechDef.ByteToFlag(e.Key.Item1), e.Key.Item2)));
+        var example = parser.SynsetEntries.First().Contents.Last();
+        Assert.Equal((OmwItemAttribute.Example, (byte)2, "le chien aboie"), (example.Attribute, example.SubId, example.Content));
+    }
+
+    [Fact]
+    public void OmwReaderAndGroup_ErrorPaths()
+    {
+        var fra = WriteOmw(_fs, P("fra.omw"), "# Wolf\tfra\thttp://127.0.0.1/\tCeCILL-C\n02084071-n\tlemma\tchien\n");
+        File.WriteAllText(P("broken.omw"), "not a lexicon");
+
+        using var lexicon = new OmwLexiconFactory(_fs, NullLogger<OmwLexiconReader>.Instance).OpenLexicon(File.OpenRead(fra), useMemStream: true);
+        Assert.Throws<ArgumentException>(() => lexicon.LookupSynsets(2084071, PartOfSpeechFlag.Unknown));
+        Assert.True(lexicon.LookupHtmlResult(" ").IsEmpty);
+        Assert.Empty(lexicon.LookupLemmas("chien", PartOfSpeechFlag.Verb));
+
+        // A broken file is skipped; the good one is kept.
+        using var group = new OmwLexiconGroup(_fs);
+        group.Open([P("broken.omw"), fra], "fra");
+        Assert.Equal(["Wolf"], group.Lexicons.Select(l => l.Name));
+        Assert.Equal("", group.Lookup("chien", "fra", "eng"));
+    }
 }
 
 /// <summary>OverviewLexicon opens its databases under IxvoNoDataPath, set by the process-wide IXVONO_DATA_DIR.</summary>
@@ -283,6 +345,26 @@ public class OverviewLexiconTests : IDisposable
         Assert.Equal(("walk", "walked", null), (walked.LiteLemmaEntity!.Key, walked.Inflections![0].Headword, walked.CeDef));
         Assert.Equal("walk", overview.Lookup("walks").RefHw);
         Assert.True(overview.Lookup("run").IsEmpty);
+    }
+
+    [Fact]
+    public void Overview_ABadSourceDropsOnlyItsOwnPart()
+    {
+        // Without a morphology service the lemma lexicon can't open; bad JSON drops only the inflections.
+        new LiteLemmaDsLexiconFactory(_ioC, new WordMorphFactory()).OpenEditableLexicon(IxvoNoDataPath.LiteLemmaLexiconFilePath, "en", "zh").Dispose();
+        Rows(IxvoNoDataPath.ErEngInflectionFilePath, ("walk", "[{not json"));
+        Rows(IxvoNoDataPath.ErEngEngFilePath, ("walk", "v.\tto go on foot"));
+        var ioC = new ServiceCollection().AddSingleton(_ioC.GetRequiredService<IFileStore>()).BuildServiceProvider();
+
+        var overview = OverviewLexicon.Open(ioC);
+        Assert.Equal([("LiteLemma", false), ("Inflections", true), ("EngEng", true)],
+            overview.SourceStatuses.Where(s => s.SourceId is "LiteLemma" or "Inflections" or "EngEng").Select(s => (s.SourceId, s.IsAvailable)));
+        var entry = overview.Lookup("walk");
+        Assert.Equal(("walk", null), (entry.TitleLemma, entry.Inflections));
+        Assert.Equal(["to go on foot"], entry.EngEngDefs!.Single().Defs);
+
+        overview.Dispose();
+        Assert.True(overview.Lookup("walk").IsEmpty);
     }
 }
 
