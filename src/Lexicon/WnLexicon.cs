@@ -107,13 +107,13 @@ public class WnLexicon : ILiteralLexicon, IDisposable, IRawLexicon<WnLexiconEntr
     foreach (var item in searches)
     {
       var hwp = item.Lexemes.Keys.Select(t => t.Word).FirstOrDefault(t => t.EqualsOrdinalIgnoreCase(searchString));
-      if (hw == string.Empty)
+      if (string.IsNullOrEmpty(hw))
         hw = hwp;
 
       if (searchString.Equals(hwp))
         break;
     }
-    if (hw == string.Empty)
+    if (string.IsNullOrEmpty(hw))
       hw = searchString;
     return hw;
   }
