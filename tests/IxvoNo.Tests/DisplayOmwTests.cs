@@ -397,7 +397,10 @@ public class WnOmwLexiconTests : IDisposable, ILexiconFilePathResolver
         var ioC = new ServiceCollection().AddSingleton<IFileStore>(fs).AddSingleton<ILexiconFilePathResolver>(this).BuildServiceProvider();
 
         using var lexicon = (WnOmwLexicon)new WnOmwLexicon.Factory(ioC, new WordMorphFactory()).OpenLexicon("wn", "fr", ["en"]);
-        var synset = lexicon.Lookup("chien", "fra").PosEntries.Single().SynsetEntries.Single();
+        var entry = lexicon.Lookup("chien", "fra");
+        // No English word of the synset is the search word: the head word is the search word.
+        Assert.Equal("chien", entry.Hw);
+        var synset = entry.PosEntries.Single().SynsetEntries.Single();
         Assert.Equal(["dog", "domestic dog"], synset.Words);
         Assert.Equal(["Wolf\tfra", "JWN\tjpn"], synset.OmwEntries.Keys);
         Assert.Equal(["chien"], synset.OmwEntries["Wolf\tfra"].Words);
