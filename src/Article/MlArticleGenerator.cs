@@ -1,7 +1,6 @@
 using System.Text.Json;
 using Microsoft.Extensions.Logging;
 using IxvoNo.Internal;
-using IxvoNo.Internal.Extensions.TaskExtensions;
 using IxvoNo.Internal.Locale;
 using IxvoNo.Llm;
 

@@ -2,7 +2,6 @@ using System.Text.Json;
 using FuzzySharp;
 using Microsoft.Extensions.Logging;
 using IxvoNo.Internal;
-using IxvoNo.Internal.Extensions.TaskExtensions;
 using IxvoNo.Internal.Locale;
 using IxvoNo.Llm;
 
@@ -190,9 +189,9 @@ public class MlTranslator : IMlTranslator
         
         if (index != -1)
         {
-            // Maps the window start in the reversed text back to a position in the original. A
-            // match at reversed offset 0 becomes the last character.
-            index =  text.Length - index - 1;
+            // Maps the window start in the reversed text back to the end of the matched part in
+            // the original. A match at reversed offset 0 maps to the end of the text.
+            index =  text.Length - index;
         }
         
         if (index >= 0 && index < text.Length)

@@ -129,12 +129,15 @@ namespace IxvoNo.Article
                     lang: op.TargetLangs[i - translationBeginIndex]));
             }
 
+            // The optional columns come in the order lemma, pos, ipa; each one left out shifts
+            // the next ones down.
+            var column = 1;
             return new MlWord()
             {
                 Word = wordsInMw[0].Trim(),
-                Lemma = op.NoLemma ? null : wordsInMw[1],
-                Pos = op.NoPos ? null : wordsInMw[2],
-                Ipa = op.NoIpa ? null : wordsInMw[3],
+                Lemma = op.NoLemma ? null : wordsInMw[column++],
+                Pos = op.NoPos ? null : wordsInMw[column++],
+                Ipa = op.NoIpa ? null : wordsInMw[column++],
                 Translations = translations
             };
 

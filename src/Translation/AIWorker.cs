@@ -87,7 +87,7 @@ public sealed class AIWorker
         var prompt = NumberedProtocol.BuildPrompt(sentences, sourceLang, targetLang);
 
         // Keyed by original sentence text with ordinal comparison, so sentences with identical
-        // text share one translation and one ready callback.
+        // text share one entry.
         var translatedByText = new Dictionary<string, string>(StringComparer.Ordinal);
 
         var bodyObj = new Dictionary<string, object>
@@ -239,12 +239,9 @@ public sealed class AIWorker
         {
             var single = NumberedProtocol.MapSinglePair(key, value, prompt.NumberToSentence);
             if (single == null) continue;
-            // First authoritative value wins for a given original text. A repeat of the same key,
-            // or another number whose sentence has identical text, neither overwrites it nor fires
-            // onSentenceReady again.
-            if (translated.ContainsKey(single.OriginalText)) continue;
-
-            translated[single.OriginalText] = value;
+            // First authoritative value wins for a given original text; another number whose
+            // sentence has identical text does not overwrite it but still gets its onSentenceReady.
+            translated.TryAdd(single.OriginalText, value);
             await onSentenceReady(single.Sentence, value);
         }
         pendingAuth.Clear();

@@ -1,0 +1,6 @@
+namespace IxvoNo.Article;
+
+public interface IMlArticleGeneratorFactory
+{
+    IMlArticleGenerator Create(MlTranslatorLlmApiOptions options);
+}

@@ -1,0 +1,6 @@
+namespace IxvoNo.Article;
+
+public interface IMlTranslatorFactory
+{
+    IMlTranslator Create(MlTranslatorLlmApiOptions options);
+}

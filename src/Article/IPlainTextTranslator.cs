@@ -1,0 +1,8 @@
+namespace IxvoNo.Article;
+
+public interface IPlainTextTranslator
+{
+    string ComputeHash(string key);
+
+    Task<string?> TranslateAsync(string plainText);
+}

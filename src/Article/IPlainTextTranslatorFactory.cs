@@ -1,0 +1,6 @@
+namespace IxvoNo.Article;
+
+public interface IPlainTextTranslatorFactory
+{
+    IPlainTextTranslator Create(PlainTextTranslatorLlmApiOptions options);
+}

@@ -1,0 +1,6 @@
+namespace IxvoNo.Article;
+
+public interface IWordTranslatorFactory
+{
+    IWordTranslator Create(WordTranslatorLlmApiOptions options);
+}

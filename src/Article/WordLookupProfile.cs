@@ -1,0 +1,7 @@
+namespace IxvoNo.Article;
+
+public enum WordLookupProfile
+{
+    ReadingAssist = 0,
+    DictionaryPopup
+}

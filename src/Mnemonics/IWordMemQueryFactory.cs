@@ -1,0 +1,6 @@
+namespace IxvoNo.Mnemonics;
+
+public interface IWordMemQueryFactory
+{
+    IWordMemQuery Create(WordMemQueryOptions options);
+}

@@ -1,0 +1,8 @@
+namespace IxvoNo.Translation;
+
+public enum TranslationErrorKind
+{
+    Unknown = 0,
+    ApiKeyMissing,
+    NetworkError
+}
