@@ -16,6 +16,7 @@ for (var i = 0; i + 1 < args.Length; i += 2)
 }
 
 using var server = new StandInServer(port);
+ChatCompletions.Map(server);
 if (feedFolder != null)
     DataFeed.Map(server, feedFolder);
 server.Start();

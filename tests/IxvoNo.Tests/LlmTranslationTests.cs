@@ -1,0 +1,241 @@
+using IxvoNo.Article;
+using IxvoNo.Llm;
+using IxvoNo.StandIn;
+using IxvoNo.Translation;
+using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Logging.Abstractions;
+using Xunit;
+
+namespace IxvoNo.Tests;
+
+/// <summary>
+/// The stand-in server's chat completions, started in-process on a free loopback port.
+/// </summary>
+public sealed class ChatStandIn : IDisposable
+{
+    private readonly StandInServer _server = new();
+
+    public ChatStandIn()
+    {
+        ChatCompletions.Map(_server);
+        _server.Start();
+    }
+
+    public string BaseUrl => _server.BaseUrl;
+
+    /// <summary>
+    /// The OpenAI package posts to {Endpoint}/chat/completions.
+    /// </summary>
+    public string V1 => BaseUrl + "/v1";
+
+    public void Dispose() => _server.Dispose();
+}
+
+public class LlmTranslationTests(ChatStandIn chat) : IClassFixture<ChatStandIn>
+{
+    private static readonly ILoggerFactory Log = NullLoggerFactory.Instance;
+    private const string Text = "One apple fell. Two birds sang. Three cats slept.";
+
+    private T Options<T>(bool lineMode = false) where T : LlmApiOptions, new()
+        => new() { ApiName = "openai", ApiKey = "test-key", Model = "stand-in", Endpoint = chat.V1, DisableJsonSchema = lineMode };
+
+    private MlTranslatorLlmApiOptions MlOptions(bool lineMode = false)
+    {
+        var options = Options<MlTranslatorLlmApiOptions>(lineMode);
+        options.SourceLang = "en";
+        options.TargetLangs = ["zh", "ja"];
+        return options;
+    }
+
+    private static MlText En(string s) => new() { LangTexts = { new LangText(s, "en") } };
+
+    private static IEnumerable<string> Sources(MlArticle a) => a.Paragraphs.SelectMany(p => p.Sentences).Select(s => s.Source?.Text);
+
+    [Fact]
+    public async Task LlmQuery_StreamsTheAnswerInPieces_AndAnEmptyPromptOnlyEnds()
+    {
+        var options = new LLmQueryOptions("q")
+        {
+            SystemPrompt = "Translate the provided text from English(en) into German(de).",
+            ApiOptions = Options<LlmApiOptions>()
+        };
+        var query = new LlmQueryFactory(Log).Create("openai", "test-key", options);
+        var pieces = new List<string>();
+
+        var text = await query.QueryAsync("Good morning, dear friend.", pieces.Add);
+
+        Assert.Equal("[de] Good morning, dear friend.", text);
+        Assert.True(pieces.Count > 3);
+        Assert.Equal("", pieces[^1]);
+        Assert.Equal(text, string.Concat(pieces));
+        pieces.Clear();
+        Assert.Equal("", await query.QueryAsync("", pieces.Add));
+        Assert.Equal([""], pieces);
+        var hash = query.ComputeHash("k");
+        options.SystemPrompt += " ";
+        Assert.NotEqual(hash, query.ComputeHash("k"));
+    }
+
+    [Fact]
+    public async Task MlTranslator_JsonMode_KeepsParagraphsAndTranslatesIntoEachTarget()
+    {
+        var translator = new MlTranslatorFactory(Log).Create(MlOptions());
+
+        var article = await translator.TranslateAsync("One apple fell. Two birds sang.\nThree cats slept.", "Spring");
+
+        Assert.Equal("Spring", article!.Title.SourceText);
+        Assert.Equal("[ja] Spring", article.Title.GetLangText("ja")?.Text);
+        Assert.Equal(["One apple fell.", "Two birds sang."], article.Paragraphs[0].Sentences.Select(s => s.SourceText));
+        Assert.Equal("[zh] Three cats slept.", article.Paragraphs[1].Sentences[0].GetLangText("zh")?.Text);
+        var json = await translator.TranslateToJsonAsync(Text, "Spring", true);
+        Assert.Contains("\n", json);
+        Assert.Equal(3, translator.DeserializeJson(json)!.Paragraphs[0].Sentences.Count);
+        var wrap = await translator.TranslateToArticleWrapAsync(Text, "");
+        Assert.Equal("One apple fell.", wrap!.WordArticle.Title.SourceText);
+    }
+
+    [Fact]
+    public async Task MlTranslator_LineMode_StreamsGroups_AndResumesAfterTheTranslatedPart()
+    {
+        var translator = new MlTranslatorFactory(Log).Create(MlOptions(lineMode: true));
+        MlArticle streamed = null;
+
+        await translator.TranslateAsync(Text, "Spring", null, a => streamed = a, CancellationToken.None);
+
+        Assert.Equal("Spring", streamed.Title.Source?.Text);
+        Assert.Equal(["One apple fell.", "Two birds sang.", "Three cats slept."], Sources(streamed));
+        Assert.Equal("[ja] Two birds sang.", streamed.Paragraphs[0].Sentences[1].GetLangText("ja")?.Text);
+        Assert.Equal(1, streamed.FinishedRate);
+
+        // The last translated sentence differs from the text, so the rest is found by fuzzy match.
+        var article = new MlArticle
+        {
+            SourceLang = "en", TargetLangs = ["zh", "ja"], Title = En("Spring"),
+            Paragraphs = [new MlParagraph { Sentences = [En("One apple fell."), En("Two birds sung.")] }]
+        };
+        await translator.TranslateAsync(Text, "", article, _ => { }, CancellationToken.None);
+        Assert.Equal(["One apple fell.", "Two birds sung.", "Three cats slept."], Sources(article));
+    }
+
+    [Fact]
+    public async Task MlArticleGenerator_WritesWithTheWords_AsJsonAndStreamed()
+    {
+        var factory = new MlArticleGeneratorFactory(Log);
+        string[] words = ["apple", "river"];
+
+        var article = await factory.Create(MlOptions()).GenerateAsync(words);
+        Assert.Equal(["<b>apple</b>.", "<b>river</b>."], Sources(article!));
+        Assert.Equal("[zh] <b w=\"river\">river</b>.", article!.Paragraphs[0].Sentences[1].GetLangText("zh")?.Text);
+        Assert.Equal(words, article.Words.Select(w => w.SourceText));
+
+        MlArticle streamed = null;
+        await factory.Create(MlOptions(lineMode: true)).GenerateAsync(words, a => streamed = a, CancellationToken.None);
+        Assert.Equal("apple, river", streamed.Title.Source?.Text);
+        Assert.Equal(["apple.", "river."], Sources(streamed));
+        Assert.Equal(1, streamed.FinishedRate);
+    }
+
+    [Fact]
+    public async Task PlainTextTranslator_TranslatesBetweenTheGivenLanguages()
+    {
+        var options = Options<PlainTextTranslatorLlmApiOptions>();
+        options.SourceLang = "en";
+        options.TargetLang = "fr";
+
+        var text = await new PlainTextTranslatorFactory(Log).Create(options).TranslateAsync("See you soon.");
+
+        Assert.Equal("[fr] See you soon.", text);
+    }
+
+    [Theory]
+    [InlineData(false, false)]
+    [InlineData(false, true)]
+    [InlineData(true, false)]
+    [InlineData(true, true)]
+    public async Task WordTranslator_ReadsJsonOrTabLines_WithTheColumnsLeftOut(bool tabLines, bool noLemma)
+    {
+        var options = Options<WordTranslatorLlmApiOptions>(tabLines);
+        options.SourceLang = "en";
+        options.TargetLangs = ["zh", "ja"];
+        options.NoLemma = noLemma;
+
+        var words = await new WordTranslatorFactory(Log).Create(options).TranslateAsync(["Apple", "Quickly"], CancellationToken.None);
+
+        Assert.Equal(["Apple", "Quickly"], words.Select(w => w.Word));
+        Assert.Equal(noLemma ? null : "quickly", words[1].Lemma);
+        Assert.Equal("ADV", words[1].Pos);
+        Assert.Equal("/quickly/", words[1].Ipa);
+        Assert.Equal([new LangText("[zh] Quickly", "zh"), new LangText("[ja] Quickly", "ja")], words[1].Translations);
+    }
+
+    /// <summary>
+    /// A translation cache in memory, as a caller would hand one in.
+    /// </summary>
+    private sealed class MemoryCache : ITranslationCache
+    {
+        public readonly Dictionary<string, string> Stored = new();
+
+        public Task<IReadOnlyDictionary<string, string>> LoadAsync(string contentId, IReadOnlyList<string> sentenceIds, string sourceLang, string targetLang, CancellationToken ct = default)
+            => Task.FromResult<IReadOnlyDictionary<string, string>>(Stored.Where(p => sentenceIds.Contains(p.Key)).ToDictionary());
+
+        public Task SaveAsync(string contentId, string sentenceId, string sourceLang, string targetLang, string translation, CancellationToken ct = default)
+        {
+            lock (Stored) Stored[sentenceId] = translation;
+            return Task.CompletedTask;
+        }
+
+        public Task InvalidateAsync(string contentId, IReadOnlyList<string> sentenceIds, string sourceLang, string targetLang, CancellationToken ct = default)
+        {
+            foreach (var id in sentenceIds) Stored.Remove(id);
+            return Task.CompletedTask;
+        }
+
+        public Task InvalidateAllAsync(string contentId, string sourceLang, string targetLang, CancellationToken ct = default)
+        {
+            Stored.Clear();
+            return Task.CompletedTask;
+        }
+    }
+
+    [Fact]
+    public async Task TranslationCoordinator_DeliversCachedThenTranslatedSentencesWithPreviews()
+    {
+        var cache = new MemoryCache { Stored = { ["p0s0"] = "cached hello" } };
+        var coordinator = new TranslationCoordinator(new HttpClient(), cache);
+        // The last sentence repeats the second one's text.
+        List<SentenceInfo> sentences = [new(0, 0, "Hello."), new(0, 1, "Good night, my friend."), new(1, 0, "See you."), new(1, 1, "Good night, my friend.")];
+        TranslationRequest Request(string key) => new()
+        {
+            ContentId = "book", SourceLang = "en", TargetLang = "zh", Sentences = sentences, ApiKey = key, Endpoint = chat.BaseUrl
+        };
+        var ready = new List<(string Id, string Text)>();
+        var previews = new List<(string Id, string Text)>();
+        IReadOnlyList<SentenceInfo> submitted = null;
+
+        await coordinator.TranslateAsync(Request("test-key"), (s, t) => { ready.Add((s.Id, t)); return Task.CompletedTask; },
+            (s, t) => { previews.Add((s.Id, t)); return Task.CompletedTask; }, onApiSubmit: s => submitted = s);
+
+        Assert.Equal(("p0s0", "cached hello"), ready[0]);
+        Assert.Equal(["p0s1", "p1s0", "p1s1"], submitted.Select(s => s.Id));
+        Assert.Equal(("p1s0", "[Simplified Chinese] See you."), ready.Single(r => r.Id == "p1s0"));
+        Assert.Equal(4, ready.Count);
+        Assert.Contains(previews, p => p.Id == "p0s1" && p.Text == "[Simplified ");
+        Assert.Equal("[Simplified Chinese] Good night, my friend.", cache.Stored["p1s1"]);
+        Assert.Equal(4, coordinator.GetCachedTranslations("book", sentences, "en", "zh").Count);
+
+        TranslationError error = null;
+        await coordinator.TranslateAsync(Request(" "), (_, _) => Task.CompletedTask, onError: e => { error = e; return Task.CompletedTask; });
+        Assert.Equal(TranslationErrorKind.ApiKeyMissing, error.Kind);
+    }
+
+    [Fact]
+    public void TranslationQueue_DequeuesLowestPriorityFirst_NewestAmongEquals()
+    {
+        var queue = new TranslationQueue();
+        foreach (var (id, priority) in new[] { ("a", 1), ("b", 0), ("c", 1), ("d", 0) })
+            queue.Enqueue(new TranslationJob(id, [], "en", "zh", priority));
+
+        Assert.Equal(["d", "b", "c", "a"], Enumerable.Range(0, 4).Select(_ => queue.TryDequeue()!.RequestId));
+        Assert.Null(queue.TryDequeue());
+    }
+}
