@@ -229,6 +229,29 @@ public class LlmTranslationTests(ChatStandIn chat) : IClassFixture<ChatStandIn>
     }
 
     [Fact]
+    public async Task TranslationCoordinator_RefusedConnection_ReportsANetworkErrorAndLeavesTheSentencesToRetry()
+    {
+        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        probe.Start();
+        var closedPort = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        var coordinator = new TranslationCoordinator(new HttpClient());
+        List<SentenceInfo> sentences = [new(0, 0, "Hello.")];
+        var request = new TranslationRequest
+        {
+            ContentId = "book", SourceLang = "en", TargetLang = "zh", Sentences = sentences, ApiKey = "test-key", Endpoint = $"http://127.0.0.1:{closedPort}"
+        };
+        TranslationError error = null;
+        IReadOnlyList<SentenceInfo> submitted = null;
+
+        await coordinator.TranslateAsync(request, (_, _) => Task.CompletedTask, onError: e => { error = e; return Task.CompletedTask; });
+        await coordinator.TranslateAsync(request, (_, _) => Task.CompletedTask, onApiSubmit: s => submitted = s);
+
+        Assert.Equal(TranslationErrorKind.NetworkError, error.Kind);
+        Assert.Equal(sentences, submitted);
+    }
+
+    [Fact]
     public void TranslationQueue_DequeuesLowestPriorityFirst_NewestAmongEquals()
     {
         var queue = new TranslationQueue();
