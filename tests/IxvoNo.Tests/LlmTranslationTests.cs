@@ -1,7 +1,13 @@
 using IxvoNo.Article;
+using IxvoNo.Common;
+using IxvoNo.Internal.File;
+using IxvoNo.Lexicon;
 using IxvoNo.Llm;
+using IxvoNo.Mnemonics;
 using IxvoNo.StandIn;
 using IxvoNo.Translation;
+using Microsoft.Data.Sqlite;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
@@ -168,6 +174,62 @@ public class LlmTranslationTests(ChatStandIn chat) : IClassFixture<ChatStandIn>
         Assert.Equal([new LangText("[zh] Quickly", "zh"), new LangText("[ja] Quickly", "ja")], words[1].Translations);
     }
 
+    [Fact]
+    public async Task WordLookupService_AsksTheCacheThenTheLexiconThenTheAi_AndCachesWhatItFinds()
+    {
+        using var dir = new TempDir();
+        var fileStore = new FileStore(NullLogger<FileStore>.Instance, new FileStoreOptions { AppDataRoot = dir.Path });
+        var lexicons = new LiteLemmaDsLexiconFactory(new ServiceCollection().AddSingleton<IFileStore>(fileStore).BuildServiceProvider(), new WordMorphFactory());
+        using (var edit = lexicons.OpenEditableLexicon(dir.File("EnZh.db3"), "en", "zh"))
+            edit.CreateOrUpdate(new LiteLemmaEntity.Builder { Key = "walk", Def = "v.\t走", Id = "w1" }.Build());
+        using var lexicon = lexicons.OpenLexicon(dir.File("EnZh.db3"), "en", "zh");
+        using var cache = new SqliteWordLookupCache(dir.File("cache/words.db3"));
+        await cache.SaveAsync([new WordLookupCacheRecord
+        {
+            ProviderId = "openai", Model = "Stand-In", SourceLang = "en", TargetLang = "zh",
+            Result = new WordLookupResult { WordKey = "apple", Headword = "apple", Definitions = ["苹果"] }
+        }]);
+        var service = new WordLookupService(new WordTranslatorFactory(Log), [lexicon], cache);
+        var request = new WordLookupRequest { Words = ["Apple", "walked", "Zebra", " ", "zebra"], ApiKey = "test-key", Endpoint = chat.V1, Model = "stand-in" };
+
+        var found = (await service.LookupAsync(request)).Results;
+
+        Assert.Equal((WordLookupSource.Cache, "苹果"), (found["apple"].Source, found["apple"].Definition));
+        Assert.Equal((WordLookupSource.Lexicon, "walk", "走"), (found["walked"].Source, found["walked"].Lemma, found["walked"].Definition));
+        Assert.Equal((WordLookupSource.Ai, "[zh] zebra", null), (found["zebra"].Source, found["zebra"].Definition, found["zebra"].Pos));
+        var again = await service.LookupAsync(request with { EnableAi = false });
+        Assert.Equal([WordLookupSource.Cache], again.Results.Values.Select(r => r.Source).Distinct());
+        Assert.Equal(3, again.Results.Count);
+
+        // Full detail: the light entries only stand in until the AI gives the full ones.
+        var partial = await service.LookupAsync(request with { DetailLevel = WordLookupDetailLevel.Full, EnableAi = false });
+        Assert.Equal(["apple", "walked", "zebra"], partial.UpgradeRequiredWords);
+        var full = await service.LookupAsync(request with { DetailLevel = WordLookupDetailLevel.Full });
+        Assert.Equal((WordLookupSource.Ai, "VERB", "/walked/"), (full.Results["walked"].Source, full.Results["walked"].Pos, full.Results["walked"].Phonetic));
+        Assert.Empty(full.UpgradeRequiredWords);
+        SqliteConnection.ClearAllPools();
+    }
+
+    [Fact]
+    public async Task WordMemQuery_FillsTheCardFromJsonLinesAsTheyStream()
+    {
+        var options = Options<WordMemQueryOptions>();
+        options.SourceLang = "en";
+        options.TargetLang = "zh";
+        var query = new WordMemQueryFactory(Log).Create(options);
+        var updates = new List<WordMem>();
+
+        var raw = await query.QueryAsync("Running", updates.Add, CancellationToken.None);
+
+        var card = query.Deserialize(raw)!;
+        Assert.Equal(("Running", "running", "VERB", "/running/"), (card.Word, card.Lemma, card.PartOfSpeech, card.PhoneticIpa));
+        Assert.Equal(("Running", "[Chinese] Running"), (card.Meaning.SourceText, card.Meaning.TargetText));
+        Assert.Equal("[Chinese] Running", card.Mnemonics.MentalStory);
+        Assert.Equal(["Runnings", "Runninged"], card.SimilarWords.Select(w => w.Word));
+        Assert.True(updates.Count > 2);
+        Assert.Equal("[Chinese] Running", updates[^1].Sample.TargetText);
+    }
+
     /// <summary>
     /// A translation cache in memory, as a caller would hand one in.
     /// </summary>
@@ -222,6 +284,10 @@ public class LlmTranslationTests(ChatStandIn chat) : IClassFixture<ChatStandIn>
         Assert.Contains(previews, p => p.Id == "p0s1" && p.Text == "[Simplified ");
         Assert.Equal("[Simplified Chinese] Good night, my friend.", cache.Stored["p1s1"]);
         Assert.Equal(4, coordinator.GetCachedTranslations("book", sentences, "en", "zh").Count);
+        await coordinator.InvalidateCacheAsync("book", "en", "zh", [sentences[1]]);
+        Assert.Equal((3, 3), (coordinator.GetCachedTranslations("book", sentences, "en", "zh").Count, cache.Stored.Count));
+        await coordinator.InvalidateAllCacheAsync("book", "en", "zh");
+        Assert.Equal((0, 0), (coordinator.GetCachedTranslations("book", sentences, "en", "zh").Count, cache.Stored.Count));
 
         TranslationError error = null;
         await coordinator.TranslateAsync(Request(" "), (_, _) => Task.CompletedTask, onError: e => { error = e; return Task.CompletedTask; });
