@@ -49,7 +49,7 @@ public static class Check
     /// Throws InvalidOperationException with the text "&lt;name&gt; is null", not
     /// ArgumentNullException.
     /// </summary>
-    public static T RequiresNotNull<T>(T? value, [CallerArgumentExpression(nameof(value))] string parameterName = "")
+    public static T RequiresNotNull<T>(T? value, string parameterName)
     {
         if (value == null)
         {
@@ -123,7 +123,7 @@ public static class Check
 
     #pragma warning disable CA1062 // validated
 
-    public static IReadOnlyList<T> NotEmpty<T>(IReadOnlyList<T>? value, [CallerArgumentExpression(nameof(value))] string parameterName = "")
+    public static IReadOnlyList<T> NotEmpty<T>(IReadOnlyList<T>? value, string parameterName)
     {
         // A null list throws ArgumentNullException before the emptiness test.
         NotNull(value, parameterName);
@@ -181,7 +181,7 @@ public static class Check
         return value;
     }
 
-    public static IReadOnlyList<T> HasNoNulls<T>(IReadOnlyList<T>? value, [CallerArgumentExpression(nameof(value))] string parameterName = "")
+    public static IReadOnlyList<T> HasNoNulls<T>(IReadOnlyList<T>? value, string parameterName)
         where T : class
     {
         value = NotNull(value, parameterName);

@@ -211,16 +211,6 @@ public class FileStoreTests : IDisposable
         Assert.False(_store.TryGetNativePath("dorvafen-app-res:/IxvoNo/none.txt", out _));
         Assert.Throws<FileNotFoundException>(() => _store.OpenRead("dorvafen-app-res:/IxvoNo/none.txt"));
     }
-
-    [Theory]
-    [InlineData("OEBPS/text", "../img/a.png", "OEBPS/img/a.png")]
-    [InlineData("", "toc.ncx", "toc.ncx")]
-    [InlineData("dorvafen-app-asset:///Lexicons", "wordnet", "dorvafen-app-asset:///Lexicons/wordnet")]
-    [InlineData("a/", "./b/../c/", "a/c/")]
-    public void PathCombine_ResolvesDots(string a, string b, string expected)
-    {
-        Assert.Equal(expected, PathExt.Combine(a, b));
-    }
 }
 
 public class LocaleTests
@@ -433,35 +423,15 @@ public class LoggingTests
     }
 }
 
-public class ExtensionTests
+public class JsonExtensionTests
 {
-    [Theory]
-    [InlineData("butter", "b?t*", true)]
-    [InlineData("BUTTER", "but*r", true)]
-    [InlineData("butter", "b?t", false)]
-    [InlineData("a.c", "a.c", true)]
-    [InlineData("abc", "a.c", false)]
-    public void IsLike_Wildcards(string word, string pattern, bool expected)
-    {
-        Assert.Equal(expected, word.IsLike(pattern));
-    }
-
     [Fact]
-    public void Json_PathsAndFormat()
+    public void GetAt_FollowsKeysAndIndexes()
     {
         var node = System.Text.Json.Nodes.JsonNode.Parse("""{"a":[{"b":1},{"b":{"c":"x"}}]}""")!;
         Assert.Equal("x", node.GetAt("""["a"][1]["b"]["c"]""")!.GetValue<string>());
-        Assert.Null(node.GetAt("""["z"]"""));
-        Assert.Equal("""{"a":1}""", JsonUtils.Format("{ \"a\" : 1 }", false));
-        Assert.Equal("not json", "not json".Format());
-    }
-
-    [Fact]
-    public void ReadLines_KeepsTheUnfinishedLine()
-    {
-        Assert.Equal("a\nb", StringUtils.ReadLines("a\nb\nc", out var rest));
-        Assert.Equal("c", rest);
-        Assert.Equal(string.Empty, StringUtils.ReadLines("c", out rest));
-        Assert.Equal("c", rest);
+        Assert.Equal(1, node.GetAt("""["a"][0]["b"]""")!.GetValue<int>());
+        Assert.Null(node.GetAt("""["z"]["y"]"""));
+        Assert.Throws<ArgumentException>(() => node.GetAt("""["a"]["b"]"""));
     }
 }

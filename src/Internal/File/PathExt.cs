@@ -27,8 +27,6 @@ public static class PathExt
 
     public static string Normalize(string path) => Path.GetFullPath(path);
 
-    public static string Combine(string path1, string path2) => Combine(new[] { path1, path2 });
-
     /// <summary>
     /// Joins the non-empty parts with "/" and resolves "." and ".." segments, keeping a scheme
     /// or root prefix ("OEBPS/text", "../img/a.png" gives "OEBPS/img/a.png").
