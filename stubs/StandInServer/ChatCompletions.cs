@@ -1,5 +1,5 @@
-// Stands in for an OpenAI-compatible chat-completions service (POST /v1/chat/completions and
-// /chat/completions, streamed as server-sent events). No model runs here: each answer is computed
+// Stands in for an OpenAI-compatible chat-completions service (POST /v1/chat/completions, streamed
+// as server-sent events). No model runs here: each answer is computed
 // from the request, in the form the IxvoNo caller parses, with each translation shown as
 // "[lang] source text".
 using System.Net;
@@ -18,7 +18,6 @@ public static class ChatCompletions
     public static void Map(StandInServer server)
     {
         server.Map("/v1/chat/completions", (context, _) => HandleAsync(context));
-        server.Map("/chat/completions", (context, _) => HandleAsync(context));
     }
 
     private static async Task HandleAsync(HttpListenerContext context)

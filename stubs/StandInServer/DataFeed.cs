@@ -6,13 +6,15 @@ namespace IxvoNo.StandIn;
 
 public static class DataFeed
 {
+    private const string PathPrefix = "/nuget/";
+
     /// <summary>
-    /// Serves the .nupkg files of folder under pathPrefix: the service index at
-    /// "{pathPrefix}index.json", the package base address at "{pathPrefix}flat/".
+    /// Serves the .nupkg files of folder: the service index at "/nuget/index.json", the package
+    /// base address at "/nuget/flat/".
     /// </summary>
-    public static void Map(StandInServer server, string folder, string pathPrefix = "/nuget/")
+    public static void Map(StandInServer server, string folder)
     {
-        server.Map(pathPrefix, (context, subPath) =>
+        server.Map(PathPrefix, (context, subPath) =>
         {
             if (subPath == "index.json")
             {
@@ -21,7 +23,7 @@ public static class DataFeed
                 {
                     resources = new[] { new Dictionary<string, string>
                     {
-                        ["@id"] = $"{authority}{pathPrefix}flat/",
+                        ["@id"] = $"{authority}{PathPrefix}flat/",
                         ["@type"] = "PackageBaseAddress/3.0.0",
                     } },
                 });

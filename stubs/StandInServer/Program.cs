@@ -1,4 +1,5 @@
-// The stand-in server from the command line:
+// Starts, from the command line, the stand-in on 127.0.0.1 for the outside servers the library
+// talks to: the chat-completions service and, with --feed, the NuGet V3 feed of data packages.
 //   dotnet run --project stubs/StandInServer -- [--port N] [--feed <folder of .nupkg files>]
 // --port 0 (the default) picks a free port. It serves until Ctrl+C.
 using IxvoNo.StandIn;

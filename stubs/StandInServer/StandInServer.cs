@@ -1,5 +1,6 @@
 // Stands in, on loopback (127.0.0.1), for the outside servers the IxvoNo library talks to. Each
-// part registers its handlers under a path prefix (DataFeed.cs: a NuGet V3 feed of data packages).
+// part registers its handlers under a path prefix (ChatCompletions.cs: the chat-completions service;
+// DataFeed.cs: a NuGet V3 feed of data packages).
 // Tests start it in-process; Program.cs starts it from the command line.
 using System.Net;
 using System.Net.Sockets;
@@ -19,7 +20,7 @@ public delegate Task RequestHandler(HttpListenerContext context, string subPath)
 /// </summary>
 public sealed class StandInServer : IDisposable
 {
-    private readonly HttpListener _listener = new();
+    private HttpListener _listener = new();
     private readonly Dictionary<string, RequestHandler> _routes = new(StringComparer.Ordinal);
     private readonly int _port;
 
@@ -38,10 +39,23 @@ public sealed class StandInServer : IDisposable
 
     public void Start()
     {
-        var port = _port != 0 ? _port : FreePort();
-        _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-        _listener.Start();
-        BaseUrl = $"http://127.0.0.1:{port}";
+        // A probed free port may be taken before the listener binds it; a failed start closes the
+        // listener, so a new one tries another free port.
+        for (var attempt = 1; ; attempt++)
+        {
+            var port = _port != 0 ? _port : FreePort();
+            _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            try
+            {
+                _listener.Start();
+                BaseUrl = $"http://127.0.0.1:{port}";
+                break;
+            }
+            catch (HttpListenerException) when (_port == 0 && attempt < 5)
+            {
+                _listener = new HttpListener();
+            }
+        }
         _ = Task.Run(AcceptLoop);
     }
 

@@ -18,7 +18,7 @@ public sealed class DataManagerTests : IDisposable
     private readonly TempDir _feed = new();
     private readonly TempDir _root = new();
     private readonly StandInServer _server = new();
-    private readonly HttpClient _http = new();
+    private readonly HttpClient _http = new() { Timeout = TimeSpan.FromSeconds(10) };
 
     public DataManagerTests()
     {

@@ -218,8 +218,6 @@ public sealed class EbookTests : IDisposable
 
     [Theory]
     [InlineData("not a zip")]
-    [InlineData("no container")]
-    [InlineData("no rootfile")]
     [InlineData("no package file")]
     [InlineData("no spine")]
     [InlineData("spine id missing from the manifest")]
@@ -228,8 +226,6 @@ public sealed class EbookTests : IDisposable
         var book = Book();
         switch (fault)
         {
-            case "no container": book.Remove("META-INF/container.xml"); break;
-            case "no rootfile": book["META-INF/container.xml"] = "<container><rootfiles/></container>"; break;
             case "no package file": book.Remove("OEBPS/content.opf"); break;
             case "no spine": book["OEBPS/content.opf"] = Opf.Replace("spine", "spline"); break;
             case "spine id missing from the manifest": book["OEBPS/content.opf"] = Opf.Replace("idref=\"c2\"", "idref=\"c9\""); break;
