@@ -63,19 +63,6 @@ public class CatalystTests : IDisposable
     }
 
     [Fact]
-    public async Task Latest_CountsOnlyItsOwnLanguageAndTag_AndSkipsGaps()
-    {
-        await ObjectStorage.StoreAsync(_target, Tfidf(5), Language.English, 5, "", false);
-        await ObjectStorage.StoreAsync(_target, Tfidf(7), Language.English, 7, "news", true);
-        await ObjectStorage.StoreAsync(_target, Tfidf(9), Language.German, 9, "", false);
-
-        Assert.Equal(6, await ObjectStorage.StoreAsync(_target, Tfidf(6), Language.English, -1, "", false));
-        Assert.Equal(8, await ObjectStorage.StoreAsync(_target, Tfidf(8), Language.English, -1, "news", false));
-        var (latest, version) = await ObjectStorage.LoadAsync<TFIDFModel>(_target, Language.English, -1, "", false);
-        Assert.Equal((6, 6), (latest.DocumentCount, version));
-    }
-
-    [Fact]
     public async Task StoreCompressed_WritesSmallerFileAndLoadsBack()
     {
         var detector = new LanguageDetectorModel { Languages = Enumerable.Repeat(Language.French, 3000).ToList() };
@@ -96,17 +83,6 @@ public class CatalystTests : IDisposable
     {
         await ObjectStorage.StoreAsync(_target, Tfidf(1), Language.English, 0, "other", false);
         await Assert.ThrowsAsync<FileNotFoundException>(() => ObjectStorage.LoadAsync<TFIDFModel>(_target, Language.English, version, "", false));
-    }
-
-    [Fact]
-    public async Task Load_FallsBackToFormerTypeNames()
-    {
-        ObjectStore.AddFormerNames(nameof(LDAModel), "NeverStored", "OldTopics");
-        await Assert.ThrowsAsync<FileNotFoundException>(() => ObjectStorage.LoadAsync<LDAModel>(_target, Language.Any, -1, "", false));
-
-        await ObjectStore.WriteAsync(_target, new LDAModel { NumberOfTopics = 4 }, Language.Any, "OldTopics", 2, "", false);
-        var (model, version) = await ObjectStorage.LoadAsync<LDAModel>(_target, Language.Any, -1, "", false);
-        Assert.Equal((4, 2), (model.NumberOfTopics, version));
     }
 
     [Fact]

@@ -54,7 +54,12 @@ public class NlpDataDirTests : IDisposable
         _dir.Dispose();
     }
 
-    internal static string[] Tokens(IDocument document)
+    /// <summary>
+    /// A text with no spans or tokens yet.
+    /// </summary>
+    private static Document Doc(string text, Language language) => new(language, text, [], [], [], default, [], [], []);
+
+    private static string[] Tokens(IDocument document)
     {
         var doc = (Document)document;
         return doc.TokensData.SelectMany(t => t).Select(t => doc.Value[t.Bounds[0]..(t.Bounds[1] + 1)]).ToArray();
@@ -74,7 +79,7 @@ public class NlpDataDirTests : IDisposable
         var pipeline = _factory.CreatePipeline(language, tier);
 
         Assert.NotSame(_heavy, pipeline);
-        Assert.Equal(tokens.Split('|'), Tokens(pipeline.ProcessSingle(new Document("Don't stop, Mr. Smith!", language))));
+        Assert.Equal(tokens.Split('|'), Tokens(pipeline.ProcessSingle(Doc("Don't stop, Mr. Smith!", language))));
     }
 
     [Fact]
@@ -82,13 +87,13 @@ public class NlpDataDirTests : IDisposable
     {
         Assert.Same(_heavy, _factory.CreatePipeline(Language.French, NlpTier.Heavy));
         Assert.Equal(["我", "爱", "北京", "天安门"],
-            Tokens(_factory.CreatePipeline(Language.Chinese).ProcessSingle(new Document("我爱北京天安门", Language.Chinese))));
+            Tokens(_factory.CreatePipeline(Language.Chinese).ProcessSingle(Doc("我爱北京天安门", Language.Chinese))));
     }
 
     [Fact]
     public void ChineseTokenizer_CutsEachSpan_WithBoundsInTheDocument()
     {
-        var document = new Document("我爱北京。他来到了网易杭研大厦", Language.Chinese);
+        var document = Doc("我爱北京。他来到了网易杭研大厦", Language.Chinese);
         document.AddSpan(0, 4);
         document.AddSpan(5, document.Length - 1);
 
@@ -102,7 +107,7 @@ public class NlpDataDirTests : IDisposable
     [Fact]
     public void ChineseTokenizer_EmptyDocument_GetsOneEmptySpanAndNoTokens()
     {
-        var document = new Document("", Language.Chinese);
+        var document = Doc("", Language.Chinese);
         new ChineseTokenizer().Process(document);
         Assert.Single(document.SpanBounds);
         Assert.Empty(Tokens(document));

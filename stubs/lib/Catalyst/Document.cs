@@ -53,32 +53,24 @@ namespace IxvoNo.Catalyst.Base
             TokenMetadata = tokenMetadata;
         }
 
-        /// <summary>
-        /// A text with no spans or tokens yet.
-        /// </summary>
-        public Document(string value, Language language)
-            : this(language, value, [], [], [], default, [], [], [])
-        {
-        }
-
-        public Language Language { get; set; }
-        public string Value { get; set; }
+        public Language Language { get; }
+        public string Value { get; }
         /// <summary>
         /// The tokens of each span, in span order.
         /// </summary>
-        public List<List<TokenData>> TokensData { get; set; }
+        public List<List<TokenData>> TokensData { get; }
         /// <summary>
         /// The first and last character index of each span.
         /// </summary>
-        public List<int[]> SpanBounds { get; set; }
-        public Dictionary<string, string> Metadata { get; set; }
-        public UID128 UID { get; set; }
-        public List<string> Labels { get; set; }
+        public List<int[]> SpanBounds { get; }
+        public Dictionary<string, string> Metadata { get; }
+        public UID128 UID { get; }
+        public List<string> Labels { get; }
         /// <summary>
         /// Entities keyed by the token they are on.
         /// </summary>
-        public Dictionary<long, List<EntityType>> EntityData { get; set; }
-        public Dictionary<long, Dictionary<string, string>> TokenMetadata { get; set; }
+        public Dictionary<long, List<EntityType>> EntityData { get; }
+        public Dictionary<long, Dictionary<string, string>> TokenMetadata { get; }
 
         public int Length => Value.Length;
 
@@ -109,8 +101,8 @@ namespace IxvoNo.Catalyst.Base
         /// <summary>
         /// The first and last character index of the span in the document.
         /// </summary>
-        public int Begin => _document.SpanBounds[_index][0];
-        public int End => _document.SpanBounds[_index][1];
+        private int Begin => _document.SpanBounds[_index][0];
+        private int End => _document.SpanBounds[_index][1];
 
         public string Value => _document.Value.Substring(Begin, End - Begin + 1);
 

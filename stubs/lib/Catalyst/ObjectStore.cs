@@ -1,6 +1,5 @@
 // Stands in for the Catalyst/Mosaik object store (no registry serves the library): models are kept as
 // MessagePack files, through the generated resolver, in the storage set in Storage.Current.
-using System.Collections.Concurrent;
 using MessagePack;
 using MessagePack.Resolvers;
 
@@ -15,8 +14,6 @@ namespace IxvoNo.Catalyst.Mosaik.Core
             .WithResolver(CompositeResolver.Create(GeneratedMessagePackResolver.Instance, StandardResolver.Instance));
 
         private static readonly MessagePackSerializerOptions _compressedOptions = _options.WithCompression(MessagePackCompression.Lz4BlockArray);
-
-        private static readonly ConcurrentDictionary<string, string[]> _formerNames = new();
 
         /// <summary>
         /// The highest version stored, compressed or not, of a model; -1 when there is none.
@@ -72,13 +69,13 @@ namespace IxvoNo.Catalyst.Mosaik.Core
         }
 
         /// <summary>
-        /// Records the names a model type was stored under before it was renamed, newest first.
+        /// The names the model type <paramref name="name"/> was stored under before a rename. No model
+        /// type here has been renamed, so there are none.
         /// </summary>
-        public static void AddFormerNames(string name, params string[] formerNames) => _formerNames[name] = formerNames;
-
-        /// <summary>
-        /// The former names recorded for the type <paramref name="name"/>, if any.
-        /// </summary>
-        public static bool TryGetFormerNames(string name, out string[] formerNames) => _formerNames.TryGetValue(name, out formerNames);
+        public static bool TryGetFormerNames(string name, out string[] formerNames)
+        {
+            formerNames = null;
+            return false;
+        }
     }
 }

@@ -20,10 +20,9 @@ namespace IxvoNo.Jieba.Segmenter
         }
 
         /// <summary>
-        /// The words of <paramref name="text"/> in order: by the dictionary's most likely cut, or every
-        /// dictionary word found when <paramref name="cutAll"/>; <paramref name="hmm"/> lets the hidden
-        /// Markov model join characters the dictionary lacks.
+        /// The words of <paramref name="text"/> in order, by the dictionary's most likely cut, with the hidden
+        /// Markov model joining characters the dictionary lacks.
         /// </summary>
-        public IEnumerable<string> Cut(string text, bool cutAll = false, bool hmm = true) => _segmenter.Cut(text, cutAll, hmm);
+        public IEnumerable<string> Cut(string text) => _segmenter.Cut(text);
     }
 }

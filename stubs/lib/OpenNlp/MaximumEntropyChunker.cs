@@ -28,7 +28,7 @@ namespace IxvoNo.OpenNlp.Chunker
         /// <summary>
         /// The outcome of each token, in token order.
         /// </summary>
-        public virtual string[] Chunk(string[] tokens, string[] tags)
+        public string[] Chunk(string[] tokens, string[] tags)
         {
             var sequence = new Sequence();
             for (var i = 0; i < tokens.Length; i++)

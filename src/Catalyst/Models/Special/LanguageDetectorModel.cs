@@ -1,31 +1,20 @@
 using System.Collections.Generic;
 using MessagePack;
 using IxvoNo.Catalyst.Mosaik.Core;
-using System.Collections.Concurrent;
-using IxvoNo.Catalyst.Base;
-using IxvoNo.Catalyst.External;
-using IxvoNo.Catalyst.Interfaces;
 using IxvoNo.Catalyst.Internal;
-using IxvoNo.Catalyst.Models.Base;
-using IxvoNo.Catalyst.Utilities.VectorMath;
 
 namespace IxvoNo.Catalyst.Models.Special
 {
     /// <summary>
+    /// This class is a model wrapper for the data for the language detector pipeline component.
     /// Stored keyed by property name; the inner dictionaries' keys are Language values.
     /// </summary>
     [MessagePackObject(keyAsPropertyName: true)]
-    public partial class LanguageDetectorModel
+    public class LanguageDetectorModel : StorableObjectData<LanguageDetectorModel>
     {
         public Dictionary<int, Dictionary<Language, double>> WordLanguageProbabilities { get; set; }
         public List<Language> Languages { get; set; }
-    }
 
-    /// <summary>
-    /// This class is a model wrapper for the data for the language detector pipeline component
-    /// </summary>
-    public partial class LanguageDetectorModel : StorableObjectData<LanguageDetectorModel>
-    {
         /// <summary>
         /// The language detector model
         /// </summary>

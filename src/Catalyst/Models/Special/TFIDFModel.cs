@@ -1,35 +1,24 @@
 using System.Collections.Generic;
 using MessagePack;
-using System.Collections.Concurrent;
-using System.Linq;
-using IxvoNo.Catalyst.Base;
-using IxvoNo.Catalyst.External;
-using IxvoNo.Catalyst.Interfaces;
 using IxvoNo.Catalyst.Internal;
 using IxvoNo.Catalyst.Mosaik.Core;
-using IxvoNo.Catalyst.Models.Base;
 using IxvoNo.Catalyst.Utilities.VectorMath;
 
 namespace IxvoNo.Catalyst.Models.Special
 {
     /// <summary>
+    /// This model contains the data required by TFIDF inference sessions.
     /// Property names, including the underscore in Word_DF, are the stored keys.
     /// </summary>
     [MessagePackObject(keyAsPropertyName: true)]
-    public partial class TFIDFModel
+    public class TFIDFModel : StorableObjectData<TFIDFModel>
     {
         /// <summary>
         /// An int, so values read back must fit in 32 bits.
         /// </summary>
         public int DocumentCount { get; set; }
         public Dictionary<int, int> Word_DF { get; set; }
-    }
 
-    /// <summary>
-    /// This model contains the data required by TFIDF inference sessions
-    /// </summary>
-    public partial class TFIDFModel : StorableObjectData<TFIDFModel>
-    {
         #region Member variables
         /// <summary>
         /// The embeddings from the trained TFIDF model. The index of the document to the vector is in the document frequency map

@@ -2,22 +2,19 @@ using System;
 using System.Collections.Generic;
 using MessagePack;
 using System.Collections.Concurrent;
-using IxvoNo.Catalyst.Base;
-using IxvoNo.Catalyst.External;
-using IxvoNo.Catalyst.Interfaces;
 using IxvoNo.Catalyst.Internal;
 using IxvoNo.Catalyst.Mosaik.Core;
-using IxvoNo.Catalyst.Models.Base;
 using IxvoNo.Catalyst.Utilities.VectorMath;
 
 namespace IxvoNo.Catalyst.Models.TopicModeling
 {
     /// <summary>
+    /// This class defines the model data required for performing topic modeling against target documents.
     /// Every property is stored under its own name, so renaming any of these settings makes older
     /// files load the default value for it.
     /// </summary>
     [MessagePackObject(keyAsPropertyName: true)]
-    public partial class LDAModel
+    public class LDAModel : StorableObjectData<LDAModel>
     {
         /// <summary>
         /// Goes through the resolver's DateTime formatter, not a plain integer write.
@@ -52,13 +49,7 @@ namespace IxvoNo.Catalyst.Models.TopicModeling
         /// </summary>
         public ConcurrentDictionary<int, string> Vocabulary { get; set; }
         public HashSet<uint> StopWords { get; set; }
-    }
 
-    /// <summary>
-    /// This class defines the model data required for performing topic modeling against target documents
-    /// </summary>
-    public partial class LDAModel : StorableObjectData<LDAModel>
-    {
         #region Member variables
         /// <summary>
         /// The high level topics for the model as defined by the model text
