@@ -7,7 +7,9 @@ namespace IxvoNo.WordGrep;
 /// </summary>
 public class AnagramGrep : ScrabbleGrep
 {
-    public AnagramGrep(ILogger<AnagramGrep> logger) : base(logger, true)
+    public AnagramGrep(ILogger<AnagramGrep> logger) : base(logger)
     {
+        // Replaces the scrabble test, which would let tiles be left over.
+        PostCheckFunc = (wordToCheck, pattern) => ScrabbleUtils.CheckScrabble(wordToCheck, pattern, true);
     }
 }

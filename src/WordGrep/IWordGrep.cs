@@ -7,7 +7,8 @@ public interface IWordGrep
 {
     /// <summary>
     /// Yields the words of wordList that match searchString. With excludePhrase, entries holding a
-    /// space are left out.
+    /// space are left out (the scrabble, wildcard and sound-alike searches keep them when
+    /// searchString holds a space).
     /// </summary>
     IEnumerable<string> Grep(string? searchString, IEnumerable<string> wordList, bool excludePhrase);
 }

@@ -6,15 +6,11 @@ namespace IxvoNo.WordGrep;
 public class ScrabbleGrep : RegexGrep
 {
 
-    public ScrabbleGrep(ILogger<ScrabbleGrep> logger) : this(logger, false)
+    public ScrabbleGrep(ILogger<ScrabbleGrep> logger) : base(logger)
     {
-    }
-
-    protected ScrabbleGrep(ILogger logger, bool isAnagram) : base(logger)
-    {
-        // Unless isAnagram, a word may use fewer of each tile than the pattern supplies, but
+        // Not an anagram test: a word may use fewer of each tile than the pattern supplies, but
         // never more.
-        PostCheckFunc += (wordToCheck, pattern) => ScrabbleUtils.CheckScrabble(wordToCheck, pattern, isAnagram);
+        PostCheckFunc += (wordToCheck, pattern) => ScrabbleUtils.CheckScrabble(wordToCheck, pattern, false);
     }
 
     public override IEnumerable<string> Grep(string? searchString, IEnumerable<string> wordList,

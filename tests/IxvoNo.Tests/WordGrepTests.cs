@@ -11,7 +11,7 @@ public class WordGrepTests
     private static readonly IWordGrepFactory Greps = new WordGrepFactory(NullLoggerFactory.Instance);
 
     private static readonly string[] Words =
-        ["cat", "Act", "at", "tact", "cats", "cut", "dog", "cat nap", "ice cream", "phone", "knight", "Smith"];
+        ["cat", "Act", "at", "tact", "cats", "cut", "dog", "cat nap", "ice cream", "phone", "knight", "Smith", "eel"];
 
     [Fact]
     public void RegexGrep_MatchesIgnoringCaseAndKeepsPhrasesUnlessExcluded()
@@ -58,6 +58,7 @@ public class WordGrepTests
     [InlineData("Smyth", "Smith")]
     [InlineData("kat", "cat,cut")]
     [InlineData("dawg", "dog")]
+    [InlineData("eal", "eel")]          // a doubled first vowel still sounds
     public void SoundLikeGrep_FindsWordsSpelledOtherwise(string search, string expected)
     {
         Assert.Equal(expected.Split(','), Greps.CreateSouldLikeGrep().Grep(search, Words, true));

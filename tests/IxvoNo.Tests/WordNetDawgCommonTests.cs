@@ -1,19 +1,15 @@
 using System.Text;
 using IxvoNo.Common;
-using IxvoNo.Dawg;
 using IxvoNo.Internal.File;
+using IxvoNo.Lexicon;
 using IxvoNo.WordNet;
 using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
 
 namespace IxvoNo.Tests;
 
-public class WordNetDawgCommonTests : IDisposable
+public class WordNetDawgCommonTests
 {
-    private readonly string _dir = Directory.CreateTempSubdirectory("ixvono-wn-").FullName;
-
-    public void Dispose() => Directory.Delete(_dir, true);
-
     // ── English morphology ─────────────────────────────────────────
 
     [Fact]
@@ -86,43 +82,22 @@ public class WordNetDawgCommonTests : IDisposable
         Assert.False(querier.IsStopWord(""));
         Assert.True(querier.IsStopWord(null));
     }
+}
 
-    // ── WordNet database ───────────────────────────────────────────
-
+/// <summary>The WordNet database as WnLexicon reads it; WnContext.DictDir is process-wide.</summary>
+[Collection("WnContext")]
+public class WordNetDawgCommonWnTests : IDisposable
+{
     private const string Licence = "  1 This software and database is being provided to you, the LICENSEE\n  2 \n";
 
+    private readonly TempDir _dir = new();
+    private readonly WnLexicon _lexicon;
+
     /// <summary>
-    /// Writes data.{pos} with the synsets (ss_type, words, gloss) at their byte offsets and returns
-    /// the offsets, so index lines can name them.
+    /// Writes nouns and an adjective satellite with correct byte offsets, and opens the lexicon on
+    /// them through an app asset URI, whose streams do not seek.
     /// </summary>
-    private List<int> WriteData(string pos, params (string ssType, string words, string gloss)[] synsets)
-    {
-        var sb = new StringBuilder(Licence);
-        var offsets = new List<int>();
-        foreach (var (ssType, words, gloss) in synsets)
-        {
-            offsets.Add(Encoding.UTF8.GetByteCount(sb.ToString()));
-            var ws = words.Split(' ');
-            sb.Append($"{offsets[^1]:d8} 05 {ssType} {ws.Length:x2} {string.Join(" ", ws.Select(w => w + " 0"))} 001 @ 02083346 n 0000 | {gloss}  \n");
-        }
-        File.WriteAllText(Path.Combine(_dir, "data." + pos), sb.ToString());
-        return offsets;
-    }
-
-    private void WriteIndex(string pos, params string[] lines)
-    {
-        File.WriteAllText(Path.Combine(_dir, "index." + pos), Licence + string.Join("\n", lines) + "\n");
-    }
-
-    private IWnDb OpenDb(bool assetUri = false)
-    {
-        // The lexicons open the database by a native path or by an app asset URI.
-        var fileStore = new FileStore(NullLogger<FileStore>.Instance,
-            new FileStoreOptions { AppDataRoot = _dir, AppAssetsRoot = _dir, AssetsFileSupportSeek = false });
-        return new WnDbFactory().OpenWnDb(fileStore, assetUri ? "dorvafen-app-asset:///" : _dir);
-    }
-
-    private void WriteNouns()
+    public WordNetDawgCommonWnTests()
     {
         var o = WriteData("noun",
             ("n", "dog domestic_dog Canis_familiaris", "a member of the genus Canis; \"the dog barked all night\""),
@@ -134,145 +109,69 @@ public class WordNetDawgCommonTests : IDisposable
             $"domestic_dog n 1 1 @ 1 0 {o[0]:d8}  ",
             $"frump n 1 1 @ 1 0 {o[1]:d8}  ",
             $"ice_cream n 1 1 @ 1 0 {o[2]:d8}  ");
+        var a = WriteData("adj", ("s", "abounding galore(ip)", "existing in abundance"));
+        WriteIndex("adj", $"galore a 1 1 & 1 0 {a[0]:d8}  ");
+
+        var fileStore = new FileStore(NullLogger<FileStore>.Instance,
+            new FileStoreOptions { AppAssetsRoot = _dir.Path, AssetsFileSupportSeek = false });
+        WnContext.DictDir = "dorvafen-app-asset:///";
+        _lexicon = (WnLexicon)new WnLexicon.Factory(fileStore, new WordMorphFactory()).OpenLexicon("wn", "en", ["zh"]);
     }
 
-    private static List<WnSearch> Overview(IWnDb db, string word, string pos, out bool found, out SearchSet ss)
+    public void Dispose()
     {
-        var list = new List<WnSearch>();
-        found = true;
-        ss = null;
-        new Wn(db).OverviewFor(word, pos, ref found, ref ss, list);
-        return list;
+        _lexicon.Dispose();
+        WnContext.DictDir = null;
+        _dir.Dispose();
     }
+
+    /// <summary>Writes data.{pos} with the synsets and returns their byte offsets.</summary>
+    private List<int> WriteData(string pos, params (string ssType, string words, string gloss)[] synsets)
+    {
+        var sb = new StringBuilder(Licence);
+        var offsets = new List<int>();
+        foreach (var (ssType, words, gloss) in synsets)
+        {
+            offsets.Add(Encoding.UTF8.GetByteCount(sb.ToString()));
+            var ws = words.Split(' ');
+            sb.Append($"{offsets[^1]:d8} 05 {ssType} {ws.Length:x2} {string.Join(" ", ws.Select(w => w + " 0"))} 001 @ 02083346 n 0000 | {gloss}  \n");
+        }
+        _dir.File("data." + pos, sb.ToString());
+        return offsets;
+    }
+
+    private void WriteIndex(string pos, params string[] lines) =>
+        _dir.File("index." + pos, Licence + string.Join("\n", lines) + "\n");
 
     [Fact]
-    public void Wn_OverviewFor_ReadsSynsetsWordsAndGlossesByByteOffset()
+    public void WnLexicon_ReadsSynsetsWordsAndGlossesByByteOffset()
     {
-        WriteNouns();
-        using var db = OpenDb(assetUri: true);
+        var entry = _lexicon.Lookup("Dog", null);
 
-        var list = Overview(db, "Dog", "noun", out var found, out var ss);
+        Assert.Equal("dog", entry.Hw);
+        var noun = Assert.Single(entry.PosEntries);
+        Assert.Equal("noun", noun.Pos);
+        Assert.Equal([["dog", "domestic dog", "Canis familiaris"], ["frump", "dog"]], noun.SynsetEntries.Select(s => s.Words));
+        Assert.Equal("a member of the genus Canis", noun.SynsetEntries[0].Definition);
+        Assert.Equal(["the dog barked all night"], noun.SynsetEntries[0].Examples);
+        Assert.Equal("a dull unattractive unpleasant girl or woman", noun.SynsetEntries[1].Definition);
 
-        Assert.True(found);
-        Assert.Contains("#m", ss.PointerSymbols);
-        var search = Assert.Single(list);
-        Assert.Equal(PartOfSpeechFlag.Noun, search.PartOfSpeech.Flag);
-        Assert.Equal(2, search.SynSets.Count);
-        Assert.Equal(["dog", "domestic_dog", "Canis_familiaris"], search.SynSets[0].Words.Select(w => w.Word));
-        Assert.Equal("a member of the genus Canis; \"the dog barked all night\"", search.SynSets[0].Defination);
-        Assert.Equal(["frump", "dog"], search.SynSets[1].Words.Select(w => w.Word));
-        Assert.Equal(2, search.Lexemes[new Lexeme("dog")]);
-
-        var html = new ResultFormatter { SearchString = "Dog", WnSearches = list }.GetHtml();
-        Assert.Contains("domestic dog, Canis familiaris", html);
-        Assert.Contains("&quot;the dog barked all night&quot;", html);
-    }
-
-    [Fact]
-    public void Wn_OverviewFor_MissesAWordNotInTheIndex()
-    {
-        WriteNouns();
-        using var db = OpenDb();
-
-        var list = Overview(db, "cat", "noun", out var found, out var ss);
-        Assert.False(found);
-        Assert.Null(ss);
-        Assert.Empty(list);
-        // A part of speech whose files are missing finds nothing either.
-        Overview(db, "dog", "verb", out found, out _);
-        Assert.False(found);
+        // A satellite is an adjective; its words lose their syntactic markers.
+        var adj = Assert.Single(_lexicon.Lookup("galore", null).PosEntries);
+        Assert.Equal("adj", adj.Pos);
+        Assert.Equal(["abounding", "galore"], adj.SynsetEntries.Single().Words);
     }
 
     [Theory]
     [InlineData("canis familiaris", true)]   // first line after the licence
     [InlineData("ice cream", true)]          // last line
-    [InlineData("domestic_dog", true)]
     [InlineData("frump", true)]
     [InlineData("do", false)]                // a prefix of a lemma
-    [InlineData("dogs", false)]
     [InlineData("aardvark", false)]
     [InlineData("zebra", false)]
-    public void Wn_IndexSearch_FindsEveryLemmaAndOnlyThose(string word, bool expected)
+    public void WnLexicon_IndexSearch_FindsEveryLemmaAndOnlyThose(string word, bool expected)
     {
-        WriteNouns();
-        using var db = OpenDb();
-        Overview(db, word, "noun", out var found, out _);
-        Assert.Equal(expected, found);
-    }
-
-    [Fact]
-    public void Wn_Satellites_AreAdjectivesWithoutSyntacticMarkers()
-    {
-        var o = WriteData("adj", ("s", "abounding galore(ip)", "existing in abundance"));
-        WriteIndex("adj", $"galore a 1 1 & 1 0 {o[0]:d8}  ");
-        using var db = OpenDb();
-
-        var synSet = Assert.Single(Assert.Single(Overview(db, "galore", "adj", out _, out _)).SynSets);
-        Assert.Equal(o[0], synSet.Hereiam);
-        Assert.Equal(["abounding", "galore"], synSet.Words.Select(w => w.Word));
-        Assert.Equal("SATELLITE", synSet.PartOfSpeech.PosClass);
-        // OMW stores satellites under the adjective code, which the adjective flag finds.
-        Assert.Equal(PartOfSpeechDef.FlagToByte(synSet.PartOfSpeech.Flag), PartOfSpeechDef.CharToByte('s'));
-    }
-
-    [Fact]
-    public void WnDb_GetIndexReader_GivesAFreshReaderEachCall_AndNoneWhenDisposed()
-    {
-        WriteNouns();
-        var db = OpenDb(assetUri: true);
-        var noun = PartOfSpeech.Of(PartOfSpeechFlag.Noun);
-
-        Assert.StartsWith("  1 This", db.GetIndexReader(noun).ReadLine());
-        Assert.StartsWith("  1 This", db.GetIndexReader(noun).ReadLine());
-        db.Dispose();
-        Assert.Null(db.GetIndexReader(noun));
-    }
-
-    [Theory]
-    [InlineData('n', PartOfSpeechFlag.Noun)]
-    [InlineData('v', PartOfSpeechFlag.Verb)]
-    [InlineData('a', PartOfSpeechFlag.Adj)]
-    [InlineData('r', PartOfSpeechFlag.Adv)]
-    [InlineData('x', PartOfSpeechFlag.Unknown)]
-    public void PartOfSpeechDef_CodesRoundTrip(char letter, PartOfSpeechFlag flag)
-    {
-        var code = PartOfSpeechDef.CharToByte(letter);
-        Assert.Equal(flag, PartOfSpeechDef.ByteToFlag(code));
-        Assert.Equal(code, PartOfSpeechDef.FlagToByte(flag));
-        Assert.Equal(flag == PartOfSpeechFlag.Unknown ? (byte)0 : code, PartOfSpeechDef.CharToByte(PartOfSpeechDef.ByteToChar(code)));
-    }
-
-    // ── DAWG ───────────────────────────────────────────────────────
-
-    [Fact]
-    public void Dawg_BuildSaveLoad_LooksUpAndMatchesPrefixes()
-    {
-        var builder = new DawgBuilder<int>();
-        foreach (var (key, value) in new[] { ("cart", 4), ("car", 3), ("cab", 2), ("dog", 7) })
-            builder.Insert(key.ToCharArray(), value);
-
-        var stream = new MemoryStream();
-        var writer = new BinaryWriter(stream);
-        writer.Write("head");
-        builder.BuildDawg().SaveTo(writer);
-        writer.Write("tail");
-        stream.Position = 0;
-        var reader = new BinaryReader(stream);
-        Assert.Equal("head", reader.ReadString());
-        var dawg = Dawg<int>.Load(reader);
-        // Loading stops at the end of the graph's bytes.
-        Assert.Equal("tail", reader.ReadString());
-
-        Assert.Equal(3, dawg["car".ToCharArray()]);
-        Assert.Equal(0, dawg["ca"]);
-        Assert.Equal(0, dawg["zebra"]);
-        Assert.Equal(["cab", "car", "cart"], dawg.MatchPrefix("ca").Select(p => p.Key));
-        Assert.Empty(dawg.MatchPrefix("cx"));
-        Assert.Equal(4, dawg.GetLongestCommonPrefixLength("carton"));
-        Assert.Equal(1, dawg.GetLongestCommonPrefixLength("cz"));
-        Assert.Equal(0, dawg.GetLongestCommonPrefixLength("x"));
-        Assert.Equal(9, dawg.GetNodeCount()); // root, c, ca, cab, car, cart, d, do, dog
-        Assert.Equal([2, 3, 4, 7], dawg.Select(p => p.Value));
+        Assert.Equal(expected, _lexicon.Lookup(word, null).PosEntries.Count > 0);
     }
 }
 

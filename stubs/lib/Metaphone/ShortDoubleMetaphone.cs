@@ -33,7 +33,7 @@ public class ShortDoubleMetaphone
         {
             var c = w[i];
             var next = At(w, i + 1);
-            if (c == next && c != 'C') continue;
+            if (c == next && c != 'C' && !IsVowel(w, i)) continue;
 
             string p;
             switch (c)

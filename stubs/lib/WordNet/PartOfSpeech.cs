@@ -70,6 +70,4 @@ public class PartOfSpeech
     {
         return PartOfSpeeches.Values.FirstOrDefault(p => p.Flag == flag) ?? UnknownPos;
     }
-
-    public override string ToString() => Name;
 }

@@ -19,8 +19,8 @@ public class Wn
 
     /// <summary>
     /// Looks the word up in the index of the part of speech ("noun", "verb", "adj", "adv"). When
-    /// found, adds its overview to <paramref name="list"/> and gives the searches its index line
-    /// offers in <paramref name="ss"/>; <paramref name="found"/> tells whether it was found.
+    /// found, adds its overview to <paramref name="list"/> and gives a search set in
+    /// <paramref name="ss"/>; <paramref name="found"/> tells whether it was found.
     /// </summary>
     public void OverviewFor(string word, string pos, ref bool found, ref SearchSet ss, List<WnSearch> list)
     {
@@ -34,21 +34,15 @@ public class Wn
         var fields = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         var synsetCount = int.Parse(fields[2]);
         var pointerCount = int.Parse(fields[3]);
-        ss = new SearchSet(fields.Skip(4).Take(pointerCount));
+        ss = new SearchSet();
         var offsets = fields.Skip(6 + pointerCount).Take(synsetCount).Select(int.Parse).ToList();
         list.Add(new WnSearch(_db, fields[0].Replace('_', ' '), partOfSpeech, offsets));
     }
 }
 
-/// <summary>The pointer symbols (kinds of search) an index line offers for a word.</summary>
+/// <summary>The searches found for a word in one part of speech; its callers keep it without reading it.</summary>
 public class SearchSet
 {
-    public SearchSet(IEnumerable<string> pointerSymbols)
-    {
-        PointerSymbols = new HashSet<string>(pointerSymbols);
-    }
-
-    public IReadOnlySet<string> PointerSymbols { get; }
 }
 
 /// <summary>The synsets of a word in one part of speech.</summary>
