@@ -5,13 +5,7 @@ namespace IxvoNo.Lexicon;
 /// </summary>
 public interface IDatasetReader<TId, TContent>
 {
-    DataSetInfo Info { get; }
-
     IEnumerable<KeyValuePair<TId, IDataSetEntry<TId, TContent>>> FindAll();
-
-    IEnumerable<KeyValuePair<TId, IDataSetEntry<TId, TContent>>> FindAll(TId id, IComparer<TId> comparer);
-
-    KeyValuePair<TId, IDataSetEntry<TId, TContent>> FindById(TId id);
 
     /// <summary>
     /// Searches the named index, or the primary index when indexName is null.

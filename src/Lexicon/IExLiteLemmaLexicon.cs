@@ -5,13 +5,4 @@ namespace IxvoNo.Lexicon;
 /// </summary>
 public interface IExLiteLemmaLexicon : IEditableLiteLemmaLexicon
 {
-    bool IsDisposed { get; }
-
-    LiteLemmaEntity CreateOrUpdateInCacheDict(LiteLemmaEntity entity);
-
-    LiteLemmaEntity CreateOrUpdateInUserDict(LiteLemmaEntity entity);
-
-    IReadOnlyList<LiteLemmaEntity> BatchCreateOrUpdateInCacheDict(IEnumerable<LiteLemmaEntity> entities);
-
-    IReadOnlyList<LiteLemmaEntity> BatchCreateOrUpdateInUserDict(IEnumerable<LiteLemmaEntity> entities);
 }

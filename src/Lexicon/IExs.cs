@@ -5,10 +5,7 @@ namespace IxvoNo.Lexicon;
 /// </summary>
 public interface IExs
 {
-    long? Iid { get; }
-    string? Id { get; }
     string? Text { get; }
     string? Trans { get; }
-    string? Src { get; }
     bool IsEmpty { get; }
 }

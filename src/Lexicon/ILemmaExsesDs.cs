@@ -5,10 +5,4 @@ namespace IxvoNo.Lexicon;
 /// </summary>
 public interface ILemmaExsesDs : IDisposable
 {
-    int Count();
-    IEnumerable<LemmaExsesEntity> FindAll();
-    LemmaExsesEntity? FindOneByLemma(string lemma);
-    void InitTable();
-    bool CreateOrUpdateAll(IEnumerable<LemmaExsesEntity> entities);
-    void Vacuum();
 }

@@ -9,12 +9,6 @@ public interface ILexiconReader : IDisposable
 
     bool IsOpen { get; }
 
-    IReadOnlyDictionary<string, DataSetInfo> DataSetInfos { get; }
-
-    void Open(string lexiconFilePath, bool useMemStream = false);
-
-    void Open(Stream lexiconStream, bool useMemStream);
-
     /// <summary>
     /// Null for an unknown data set name.
     /// </summary>

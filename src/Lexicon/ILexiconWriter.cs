@@ -1,12 +1,10 @@
 namespace IxvoNo.Lexicon;
 
 /// <summary>
-/// Writes a lexicon from its header builder.
+/// Writes a lexicon to a file or a stream.
 /// </summary>
 public interface ILexiconWriter
 {
-    LexiconHeader.Builder? HeaderBuilder { get; set; }
-
     void CreateLexiconFile(string lexiconFilePath);
 
     void WriteLexiconStream(Stream lexiconStream);

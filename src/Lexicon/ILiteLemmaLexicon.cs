@@ -12,7 +12,7 @@ public interface ILiteLemmaLexicon : ILemmaLexicon<LiteLemmaEntity>
     LiteLemmaEntity LookupByIid(long iid);
 
     /// <summary>
-    /// The entities found for the ids, by their key.
+    /// The entities found for the ids, by their id.
     /// </summary>
     IReadOnlyDictionary<string, LiteLemmaEntity> BatchLookupIds(IReadOnlyList<string> ids);
 

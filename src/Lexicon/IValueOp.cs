@@ -7,8 +7,6 @@ public interface IValueOp<TKey, TContent>
 {
     IKeyOp<TKey> KeyOp { get; }
 
-    IContentOp<TKey, TContent> ContentOp { get; }
-
     IDataSetEntry<TKey, TContent> Read(BinaryReader reader, long contentOffset, bool supportLink);
 
     void Write(BinaryWriter writer, TKey key, IDataSetEntry<TKey, TContent> value, bool supportLink, IDictionary<TKey, int> keyOffsets);

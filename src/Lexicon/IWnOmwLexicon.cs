@@ -5,8 +5,4 @@ namespace IxvoNo.Lexicon;
 /// </summary>
 public interface IWnOmwLexicon : ILiteralLexicon, IRawLexicon<WnLexiconEntry>
 {
-    /// <summary>
-    /// The OMW lexicon files searched.
-    /// </summary>
-    IReadOnlyList<string> OmwLexiconFilePaths { get; set; }
 }

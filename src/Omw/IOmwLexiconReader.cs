@@ -9,8 +9,6 @@ namespace IxvoNo.Omw
     /// </summary>
     public interface IOmwLexiconReader : ILiteralLexicon, ILexiconReader
     {
-        OmwLexiconHeader OmwLexiconHeader { get; }
-
         /// <summary>
         /// Through the primary index; Unknown keeps every part of speech. Never null.
         /// </summary>

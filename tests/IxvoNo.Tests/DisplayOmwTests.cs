@@ -60,7 +60,7 @@ public class DisplayOmwTests : IDisposable
 
         using (var lexicon = new OmwLexiconFactory(_fs, NullLogger<OmwLexiconReader>.Instance).OpenLexicon(fra, useMemStream: false))
         {
-            Assert.Equal(("Wolf", "fra", "eng", "3.0"), (lexicon.Name, lexicon.FromLangTag, lexicon.ToLangTag, lexicon.OmwLexiconHeader.WordNetVersion));
+            Assert.Equal(("Wolf", "fra", "eng"), (lexicon.Name, lexicon.FromLangTag, lexicon.ToLangTag));
             var lemmas = lexicon.LookupLemmas("chien");
             Assert.Equal([(2084071, 'n'), (1234567, 'v')], lemmas.Select(l => (l.SynsetOffset, PartOfSpeechDef.ByteToChar(l.PosByte))));
             Assert.All(lemmas, l => Assert.Equal("fra", l.LangCode));
@@ -88,7 +88,7 @@ public class DisplayOmwTests : IDisposable
         HeadWord = "walk", SourceId = "src", SourceName = "Source", FromLangTag = "en", ToLangTag = "zh", Blocks = [.. blocks],
     };
 
-    private static TextBlock T(string content, string? role = null, TextEmphasis emphasis = TextEmphasis.None) => new() { Content = content, Role = role, Emphasis = emphasis };
+    private static TextBlock T(string content, string? role = null, TextEmphasis emphasis = default) => new() { Content = content, Role = role, Emphasis = emphasis };
 
     [Fact]
     public void Renderers_HtmlAndPlainText()
@@ -231,7 +231,7 @@ public class DisplayOmwTests : IDisposable
     [Fact]
     public async Task OmwTabParser_SkipsBadLinesAndKeepsPerLineLanguages()
     {
-        var parser = (OmwTabFileParser)new OmwTabParserFactory().CreateParser(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(
+        using var parser = new OmwTabParserFactory().CreateParser(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(
             "# Wolf\tfra\thttp://127.0.0.1/\tCeCILL-C\n# a comment\n" +
             "0208407-n\tlemma\tshort id\n02084071-x\tlemma\tbad pos\nabcdefgh-n\tlemma\tbad offset\n02084071-n\tword\tbad attribute\n" +
             "02084071-n\tdef\tzz\tbad sub id\n02084071-n\tlemma\t \n02084071-n\tlemma\n" +

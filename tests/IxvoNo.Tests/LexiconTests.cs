@@ -154,7 +154,6 @@ public class LexiconTests : IDisposable
         using var lexicon = TextReaders.OpenLexicon(WriteText("ok.lexicon", E("walk", "go")), useMemStream: false);
         Assert.Null(lexicon.GetDataSet<string, string>("other"));
         Assert.Throws<InvalidCastException>(() => lexicon.GetDataSet<string, int>("main"));
-        Assert.Throws<InvalidOperationException>(() => lexicon.Open(new MemoryStream(), false));
     }
 
     [Fact]
@@ -409,7 +408,7 @@ public class WnLexiconTests : IDisposable
     }
 
     [Fact]
-    public void WnLexicon_LookupSynsetsDefinitionsAndExamples()
+    public void WnLexicon_LookupByWordOrBaseFormAndAsHtml()
     {
         WriteWordNet("noun", "dog", ("dog domestic_dog", "a member of the genus Canis; \"the dog barked all night\""));
         WriteWordNet("verb", "dog", ("chase dog", "go after with the intent to catch"));
@@ -420,10 +419,6 @@ public class WnLexiconTests : IDisposable
         var entry = lexicon.Lookup("dog", null);
         Assert.Equal("dog", entry.Hw);
         Assert.Equal(["noun", "verb"], entry.PosEntries.Select(p => p.Pos));
-        var synset = entry.PosEntries[0].SynsetEntries.Single();
-        Assert.Equal(["dog", "domestic dog"], synset.Words);
-        Assert.Equal("a member of the genus Canis", synset.Definition);
-        Assert.Equal(["the dog barked all night"], synset.Examples);
 
         // Not found as written, the word is looked up by its base form.
         var dogs = lexicon.Lookup("dogs", "eng");

@@ -5,8 +5,6 @@ namespace IxvoNo.Lexicon.Index;
 /// </summary>
 public interface IIndexReader : IEnumerable<long>, IDisposable
 {
-    IndexInfo Info { get; }
-
     /// <summary>
     /// The entry's absolute offset, or DataSetIndexDef.NotFound.
     /// </summary>

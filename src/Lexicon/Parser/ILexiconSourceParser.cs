@@ -1,5 +1,3 @@
-using Microsoft.Extensions.Logging;
-
 namespace IxvoNo.Lexicon.Parser;
 
 /// <summary>
@@ -7,9 +5,7 @@ namespace IxvoNo.Lexicon.Parser;
 /// </summary>
 public interface ILexiconSourceParser
 {
-  ILogger Log { get; set; }
-
-  LexiconHeader.Builder HeaderBuilder { get; set; }
+  LexiconHeader.Builder HeaderBuilder { get; }
 
   Task ParseAsync(CancellationToken ct);
 }
