@@ -6,6 +6,7 @@ namespace IxvoNo.Lexicon.Display;
 [Flags]
 public enum TextEmphasis
 {
+    None = 0,
     Bold = 1,
     Italic = 2,
     Small = 4,
