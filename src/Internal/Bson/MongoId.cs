@@ -5,6 +5,8 @@ namespace IxvoNo.Internal.Bson;
 /// </summary>
 public readonly struct MongoId : IEquatable<MongoId>
 {
+    private static readonly byte[] EmptyBytes = new byte[12];
+
     private readonly byte[]? _bytes;
 
     public MongoId(byte[] bytes)
@@ -14,17 +16,24 @@ public readonly struct MongoId : IEquatable<MongoId>
         _bytes = (byte[])bytes.Clone();
     }
 
-    public byte[] ToByteArray() => _bytes == null ? new byte[12] : (byte[])_bytes.Clone();
+    private ReadOnlySpan<byte> Bytes => _bytes ?? EmptyBytes;
 
-    public bool Equals(MongoId other) => ToByteArray().AsSpan().SequenceEqual(other.ToByteArray());
+    public byte[] ToByteArray() => Bytes.ToArray();
+
+    public bool Equals(MongoId other) => Bytes.SequenceEqual(other.Bytes);
 
     public override bool Equals(object? obj) => obj is MongoId other && Equals(other);
 
-    public override int GetHashCode() => Convert.ToHexString(ToByteArray()).GetHashCode();
+    public override int GetHashCode()
+    {
+        var hash = new HashCode();
+        hash.AddBytes(Bytes);
+        return hash.ToHashCode();
+    }
 
     public static bool operator ==(MongoId a, MongoId b) => a.Equals(b);
 
     public static bool operator !=(MongoId a, MongoId b) => !a.Equals(b);
 
-    public override string ToString() => Convert.ToHexString(ToByteArray()).ToLowerInvariant();
+    public override string ToString() => Convert.ToHexStringLower(Bytes);
 }
