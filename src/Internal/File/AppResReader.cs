@@ -13,4 +13,12 @@ public class AppResReader : UrReaderBase
     {
         return new AppResUr(uri);
     }
+
+    /// <summary>
+    /// App resources have no native path: they are read from the assembly.
+    /// </summary>
+    public override Stream OpenRead()
+    {
+        return new AppResUr(AbsoluteUri).OpenRead();
+    }
 }

@@ -17,9 +17,6 @@ public abstract class UrReaderBase : IUrReader
     public virtual Stream OpenRead()
     {
         var ur = GetUr(AbsoluteUri);
-        // App resources have no native path: they are read from the assembly.
-        if (ur is AppResUr resUr)
-            return resUr.OpenRead();
         if (ur != null && ur.TryGetNativePath(out var path) && path != null)
             return System.IO.File.OpenRead(path);
         throw new FileNotFoundException($"'{AbsoluteUri}' can't be read.", AbsoluteUri);
