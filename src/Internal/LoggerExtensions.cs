@@ -65,8 +65,6 @@ public static partial class LoggerExtensions
         logger.Log(logLevel, default(EventId), 0, null, (argFunc, _) => messageFunc());
     }
 
-    #pragma warning disable CA1801 // args not used
-
     /// <summary>
     /// Builds the final text as the message, then a newline, then the exception's ToString output.
     /// When exception is null, nothing is appended after the message.
@@ -79,14 +77,14 @@ public static partial class LoggerExtensions
         logger.Log(logLevel, default(EventId), 0, null, (_, _) =>
         {
             string message = messageFunc();
+            if (formatParams is { Length: > 0 })
+                message = string.Format(System.Globalization.CultureInfo.InvariantCulture, message, formatParams);
             // For example, "load failed" with an InvalidOperationException becomes "load failed\n"
             // followed by the exception's type, message and stack trace.
             string exceptionPart = exception == null ? "" : "\n" + exception;
             return message + exceptionPart;
         });
     }
-
-    #pragma warning restore CA1801
 
     #endregion Log
 

@@ -78,6 +78,6 @@ Provide memorization techniques for the given word or its lemma tailored to nati
         str = str.Replace(SourceLangPlaceholder, sourceLangName)
             .Replace(TargetLangPlaceholder, targetLangName);
 
-        return str;
+        return options.ReplacePlaceholders(str);
     }
 }

@@ -21,10 +21,11 @@ namespace IxvoNo.Omw
         private OmwTabFileHeader _header;
         
         /// <summary>
-        /// Sorted so entries enumerate in key order.
+        /// Sorted so entries enumerate in key order; lemmas that differ only in case share an entry,
+        /// as the lemma indexes ignore case.
         /// </summary>
         public SortedDictionary<string, List<OmwTabItem>> LemmaDictionary { get; } =
-            new SortedDictionary<string, List<OmwTabItem>>();
+            new SortedDictionary<string, List<OmwTabItem>>(StringComparer.OrdinalIgnoreCase);
         public SortedDictionary<Tuple<byte, int>, List<OmwTabItem>> SynsetDictionary { get; } =
             new SortedDictionary<Tuple<byte, int>, List<OmwTabItem>>();
         public OmwTabFileParser(Stream sourceStream, ILogger? logger = null)

@@ -52,7 +52,8 @@ public class DisplayOmwTests : IDisposable
             "02084071-n\tfra:def\t0\tanimal domestique\n" +
             "02084071-n\tlemma\tcabot\n" +
             "01234567-v\tlemma\tchien\n" +
-            "02121620-n\tlemma\tchat\n");
+            "02121620-n\tlemma\tchat\n" +
+            "02121621-n\tlemma\tChat\n");
         var eng = WriteOmw(_fs, P("omw/wn-data-eng.omw"),
             "# Princeton\teng\thttp://127.0.0.1/pwn\twordnet\n" +
             "02084071-n\tlemma\tdog\n" +
@@ -66,6 +67,7 @@ public class DisplayOmwTests : IDisposable
             Assert.All(lemmas, l => Assert.Equal("fra", l.LangCode));
             Assert.Equal([1234567], lexicon.DawgLookupLemmas("chien", PartOfSpeechFlag.Verb).Select(l => l.SynsetOffset));
             Assert.Empty(lexicon.DawgLookupLemmas("loup"));
+            Assert.Equal([2121620, 2121621], lexicon.DawgLookupLemmas("chat").Select(l => l.SynsetOffset));
             var synset = lexicon.LookupSynsets(2084071, PartOfSpeechFlag.Noun);
             Assert.Equal(["chien", "animal domestique", "cabot"], synset.Select(s => s.Content));
             Assert.Equal([OmwItemAttribute.Lemma, OmwItemAttribute.Defination, OmwItemAttribute.Lemma], synset.Select(s => s.Attribute));

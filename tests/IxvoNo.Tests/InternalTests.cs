@@ -1,6 +1,8 @@
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.Reflection;
 using IxvoNo.Internal;
+using IxvoNo.Internal.CommandLine;
 using IxvoNo.Internal.Extensions;
 using IxvoNo.Internal.File;
 using IxvoNo.Internal.Locale;
@@ -59,6 +61,8 @@ public class CommandLineTests
     {
         var (code, output, err) = RunExample("locale", "NAMES", "tag=pt-BR", "inLang=native");
         Assert.Equal(0, code);
+        // Status lines end on standard error, not with blank lines on standard output.
+        Assert.StartsWith("tag: pt-BR", output);
         Assert.Contains("language: pt / por", output);
         Assert.Contains("english name: Portuguese (Brazil)", output);
         Assert.Contains("LocaleController.Names done!", err);
@@ -68,6 +72,7 @@ public class CommandLineTests
     [InlineData("Parameter 'tag' not specified.", "locale", "names")]
     [InlineData("Invalid parameter(s) 'bogus'.", "locale", "names", "tag=en", "bogus=1")]
     [InlineData("Invalid parameter(s) 'ct'.", "locale", "names", "tag=en", "ct=1")]
+    [InlineData("Invalid parameter(s) 'mode'.", "locale", "mode=x", "names", "tag=en")]
     [InlineData("Invalid controller 'nothingController'.", "nothing", "names")]
     [InlineData("Invalid action 'other'.", "locale", "other")]
     [InlineData("Invalid argument '=x'", "locale", "names", "=x")]
@@ -98,6 +103,33 @@ public class CommandLineTests
         var action = RunExample("locale", "names", "-h");
         Assert.Contains("    : tag", action.Out);
         Assert.DoesNotContain("Language tags and their locales.", action.Out);
+    }
+
+    public class CalcController
+    {
+        public string Mode { get; set; } = "plain";
+        public string? Result;
+
+        [Action]
+        public void Add(int a, int b) => Result = $"{Mode} {a + b}";
+    }
+
+    [Fact]
+    public async Task Dispatch_SetsControllerPropertiesGivenBeforeTheAction()
+    {
+        var calc = new CalcController();
+        Assembly.SetEntryAssembly(typeof(CalcController).Assembly);
+        ControllerEntry.ResolveControllerFunc = _ => calc;
+        try
+        {
+            await ControllerEntry.ProcessArgsAndRun(null!, ["calc", "MODE=fancy", "add", "a=1", "b=2"], CancellationToken.None);
+        }
+        finally
+        {
+            ControllerEntry.ResolveControllerFunc = null;
+            Assembly.SetEntryAssembly(null);
+        }
+        Assert.Equal("fancy 3", calc.Result);
     }
 }
 
@@ -181,6 +213,8 @@ public class FileStoreTests : IDisposable
         using (var reader = new StreamReader(_store.OpenRead(uri)))
             Assert.Equal("asset text", reader.ReadToEnd());
         Assert.Throws<NotSupportedException>(() => _store.OpenWrite(uri));
+        _assets.File("dict/a b.txt", "spaced");
+        Assert.True(_store.FileExists("dorvafen-app-asset:///dict/a%20b.txt"));
         // Deleting an asset does nothing.
         _store.DeleteFile(uri);
         Assert.True(_store.FileExists(uri));
@@ -400,6 +434,8 @@ public class LoggingTests
             Dorvafen.Debug(Dorvafen.Here(), typeof(LoggingTests), "debugging");
             Dorvafen.Error(Dorvafen.Here(), new InvalidOperationException("boom"), typeof(LoggingTests), "failed");
             Dorvafen.Uex(Dorvafen.Here(), "user saw it");
+            Dorvafen.Info(Dorvafen.Here(), "loaded {0} words", 3);
+            Assert.Contains(log.Entries, e => e.Text == "loaded 3 words");
             Assert.Contains(log.Entries, e => e is { Level: LogLevel.Information, Text: "read the words" });
             Assert.Contains(log.Entries, e => e is { Level: LogLevel.Debug, Text: "debugging" });
             // The exception comes after the message, in the text.

@@ -101,6 +101,7 @@ public class LexiconTests : IDisposable
         {
             Assert.True(lexicon.IsOpen);
             Assert.Equal(("Test", "en", "zh"), (lexicon.Name, lexicon.FromLangTag, lexicon.ToLangTag));
+            Assert.Equal(["apple", "Banana", "cherry"], lexicon.GetDataSet<string, string>(LexiconDef.DefaultDataSetName).FindAll().Select(p => p.Key));
             var text = lexicon.LookupTextResult(" BANANA ");
             Assert.Equal("Banana", text.HeadWord);
             Assert.Equal(["a yellow fruit", "a plant"], text.Definitions);

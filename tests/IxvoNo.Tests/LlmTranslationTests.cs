@@ -224,6 +224,10 @@ public class LlmTranslationTests(ChatStandIn chat) : IClassFixture<ChatStandIn>
         Assert.Equal(["Runnings", "Runninged"], card.SimilarWords.Select(w => w.Word));
         Assert.True(updates.Count > 2);
         Assert.Equal("[Chinese] Running", updates[^1].Sample.TargetText);
+
+        // The options' own replacements reach the prompt.
+        options.AddReplacement("Chinese", "Japanese");
+        Assert.Contains("[Japanese] Running", await new WordMemQueryFactory(Log).Create(options).QueryAsync("Running", _ => { }, CancellationToken.None));
     }
 
     /// <summary>

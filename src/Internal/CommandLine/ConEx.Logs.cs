@@ -27,7 +27,7 @@ public static partial class ConEx
     public static void Error(string text)
     {
         ErrorText(text);
-        Ln();
+        Ln(true);
     }
 
     [DebuggerStepThrough]
@@ -44,7 +44,7 @@ public static partial class ConEx
     public static void Warn(string text)
     {
         WarnText(text);
-        Ln();
+        Ln(true);
     }
 
     [DebuggerStepThrough]
@@ -59,7 +59,7 @@ public static partial class ConEx
     public static void Info(string text)
     {
         InfoText(text);
-        Ln();
+        Ln(true);
     }
 
     [DebuggerStepThrough]
@@ -74,7 +74,7 @@ public static partial class ConEx
     public static void EmInfo(string text)
     {
         EmInfoText(text);
-        Ln();
+        Ln(true);
     }
 
     [DebuggerStepThrough]
@@ -89,7 +89,7 @@ public static partial class ConEx
     public static void Succeed(string text)
     {
         SucceedText(text);
-        Ln();
+        Ln(true);
     }
 
     [DebuggerStepThrough]
@@ -104,7 +104,7 @@ public static partial class ConEx
     public static void Fail(string text)
     {
         FailText(text);
-        Ln();
+        Ln(true);
     }
 
     [DebuggerStepThrough]

@@ -64,6 +64,7 @@ public static class ControllerEntry
             ? ResolveControllerFunc(controllerType)
             : ioC.GetService(controllerType);
         if (controller == null) throw new Exception($"Create controller '{parser.ControllerName}' failed.");
+        SetControllerProperties(controller, parser.ControllerProperties);
 
         var actionInfo = AssemblyUtil.GetActionInfo(controllerType, parser.ActionName!);
         if (actionInfo == null) throw new Exception($"Invalid action '{parser.ActionName}'.");
@@ -88,6 +89,26 @@ public static class ControllerEntry
     }
 
     // Helpers
+
+    /// <summary>
+    /// Sets each name=value pair given before the action on the controller's public writable
+    /// property of that name (ignoring case), converted as action arguments are.
+    /// </summary>
+    private static void SetControllerProperties(object controller, IList<KeyValuePair<string, string>> properties)
+    {
+        var propertyInfos = controller.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
+            .Where(t => t.GetSetMethod() != null).ToArray();
+        var invalidPropertyNames = properties
+            .Where(p => !propertyInfos.Any(t => t.Name.EqualsOrdinalIgnoreCase(p.Key))).Select(p => p.Key).ToList();
+        if (invalidPropertyNames.Count > 0)
+            throw new ArgumentException($"Invalid parameter(s) '{StringExtensions.Join(invalidPropertyNames, ", ")}'.");
+
+        foreach (var property in properties)
+        {
+            var propertyInfo = propertyInfos.First(t => t.Name.EqualsOrdinalIgnoreCase(property.Key));
+            propertyInfo.SetValue(controller, ConvertValue(property.Value, propertyInfo.PropertyType));
+        }
+    }
 
     private static object[]? GetMethodParameters(
         MethodInfo methodInfo, IList<KeyValuePair<string, string>> arguments, CancellationToken ct)

@@ -24,7 +24,7 @@ public class AppAssetUr : UrBase
         // Skip the scheme plus one separator character, then strip any leading slashes so that
         // Path.Combine keeps the root instead of treating the remainder as rooted.
         var relative = AbsoluteUri[(UriExt.UriSchemeAppAsset.Length + 1)..].TrimStart('\\', '/');
-        nativePath = Path.Combine(_appAssetRoot, relative).NormalizeDirSeparator();
+        nativePath = Path.Combine(_appAssetRoot, Uri.UnescapeDataString(relative)).NormalizeDirSeparator();
         return true;
     }
 

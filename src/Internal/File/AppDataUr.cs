@@ -16,7 +16,7 @@ public class AppDataUr : UrBase
         // Cut the scheme and one separator, then leading slashes, so the remainder stays relative
         // to the root.
         var localPath = AbsoluteUri[(UriExt.UriSchemeAppData.Length + 1)..].TrimStart('\\', '/');
-        // The path part is percent-decoded here, unlike the asset path, so "%20" becomes a space.
+        // The path part is percent-decoded, so "%20" becomes a space.
         var local = Uri.UnescapeDataString(localPath);
         nativePath = Path.Combine(_appDataRoot, local).NormalizeDirSeparator();
         return true;

@@ -9,7 +9,7 @@ namespace IxvoNo.Lexicon.Index;
 public class DawgIndexReader : IndexReader
 {
     /// <summary>
-    /// Loaded lazily on the first Search, so enumerating before any search yields nothing.
+    /// Loaded lazily on the first Search or enumeration.
     /// </summary>
     private Dawg.Dawg<int>? _dawg;
 
@@ -19,13 +19,19 @@ public class DawgIndexReader : IndexReader
     {
     }
 
-    public override long Search<TKey>(TKey searchKey, IKeyOp<TKey> keyOp)
+    private Dawg.Dawg<int> LoadDawg()
     {
         if (_dawg == null)
         {
             Reader.BaseStream.Seek(Info.Offset, SeekOrigin.Begin);
             _dawg = Dawg.Dawg<int>.Load(Reader);
         }
+        return _dawg;
+    }
+
+    public override long Search<TKey>(TKey searchKey, IKeyOp<TKey> keyOp)
+    {
+        LoadDawg();
 
         // The writer lower-cases keys, so a key with different case may not be found.
         var strSearchKey = keyOp.GetStringKey(searchKey);
@@ -52,12 +58,10 @@ public class DawgIndexReader : IndexReader
     // 线性搜索
     public override IEnumerator<long> GetEnumerator()
     {
-        if (_dawg != null)
+        // The writer stores a real offset of 0 as -1, as Search maps back.
+        foreach (var entry in LoadDawg())
         {
-            foreach (var entry in _dawg)
-            {
-                yield return entry.Value;
-            }
+            yield return entry.Value == -1 ? 0 : entry.Value;
         }
     }
 }
