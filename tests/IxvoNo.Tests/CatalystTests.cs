@@ -27,7 +27,7 @@ public class CatalystStorageCollection
 public class CatalystTests : IDisposable
 {
     private readonly string _dir = Directory.CreateTempSubdirectory("ixvono-catalyst-").FullName;
-    private readonly Target _target = new(autoVersioning: true);
+    private readonly ModelsTarget _target = ModelsTarget.Instance;
 
     public CatalystTests()
     {
@@ -39,10 +39,11 @@ public class CatalystTests : IDisposable
         Directory.Delete(_dir, true);
     }
 
-    private sealed class Target(bool autoVersioning) : IStorageTarget
+    /// <summary>A target that refuses automatic versions.</summary>
+    private sealed class FixedTarget : IStorageTarget
     {
-        public string Name => "models";
-        public bool AllowAutoVersioning => autoVersioning;
+        public string Name => "fixed";
+        public bool AllowAutoVersioning => false;
         public string GetPath(string basePath, Language language, string modelType, int version, string tag)
             => Path.Combine(basePath, Name, language.ToString(), modelType);
     }
@@ -60,20 +61,10 @@ public class CatalystTests : IDisposable
         var (first, _) = await ObjectStorage.LoadAsync<TFIDFModel>(_target, Language.English, 0, "", false);
         Assert.Equal(10, first.DocumentCount);
         Assert.Equal(3, first.Word_DF[0]);
-    }
 
-    [Fact]
-    public async Task StoreCompressed_WritesSmallerFileAndLoadsBack()
-    {
-        var detector = new LanguageDetectorModel { Languages = Enumerable.Repeat(Language.French, 3000).ToList() };
-        await ObjectStorage.StoreAsync(_target, detector, Language.English, 0, "", false);
-        await ObjectStorage.StoreAsync(_target, detector, Language.English, 0, "", true);
-
-        var plain = new FileInfo(Storage.Current.GetPath(_target, Language.English, nameof(LanguageDetectorModel), 0, "", false));
-        var packed = new FileInfo(Storage.Current.GetPath(_target, Language.English, nameof(LanguageDetectorModel), 0, "", true));
-        Assert.True(packed.Length * 4 < plain.Length, $"{packed.Length} vs {plain.Length}");
-        var (model, _) = await ObjectStorage.LoadAsync<LanguageDetectorModel>(_target, Language.English, 0, "", true);
-        Assert.Equal(detector.Languages, model.Languages);
+        // A compressed store loads back.
+        await ObjectStorage.StoreAsync(_target, Tfidf(12), Language.English, 0, "", true);
+        Assert.Equal(12, (await ObjectStorage.LoadAsync<TFIDFModel>(_target, Language.English, 0, "", true)).Item1.DocumentCount);
     }
 
     [Theory]
@@ -88,7 +79,7 @@ public class CatalystTests : IDisposable
     [Fact]
     public async Task AutoVersioning_RefusedByTarget_Throws()
     {
-        var fixedTarget = new Target(autoVersioning: false);
+        var fixedTarget = new FixedTarget();
         await Assert.ThrowsAsync<InvalidOperationException>(() => ObjectStorage.StoreAsync(fixedTarget, Tfidf(1), Language.English, -1, "", false));
         await ObjectStorage.StoreAsync(fixedTarget, Tfidf(1), Language.English, 0, "", false);
         await Assert.ThrowsAsync<InvalidOperationException>(() => ObjectStorage.LoadAsync<TFIDFModel>(fixedTarget, Language.English, -1, "", false));

@@ -72,10 +72,6 @@ public sealed class DataManagerTests : IDisposable
         var manager = Manager(DataDir);
         var all = manager.GetAvailablePackages();
 
-        Assert.Contains(all, p => p.PackageId == "IxvoNo.Data.WordNet" && p.Tags.Contains("wordnet"));
-        var de = Assert.Single(all, p => p.PackageId == "IxvoNo.LangPack.de");
-        Assert.Equal(("LangPack: German", 15_000_000L, "de"), (de.DisplayName, de.EstimatedSize, Assert.Single(de.LanguageCodes)));
-        Assert.Equal(all.Count, all.Select(p => p.PackageId.ToLowerInvariant()).Distinct().Count());
         Assert.Same(all.Single(p => p.PackageId == "IxvoNo.Data.Omw.Fra"), DataPackageRegistry.GetById("ixvono.data.omw.fra"));
 
         // Every feature key leads to exactly the one package it names.

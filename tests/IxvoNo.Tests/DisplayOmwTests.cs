@@ -388,14 +388,15 @@ public class WnOmwLexiconTests : IDisposable, ILexiconFilePathResolver
     [Fact]
     public void WnOmw_LooksUpAForeignWordAndGivesTranslations()
     {
-        // One noun synset at byte offset 12, after the licence line.
-        _dir.File("wn/data.noun", "  1 licence\n00000012 05 n 02 dog 0 domestic_dog 0 000 | a member of the genus Canis; \"the dog barked\"\n");
-        _dir.File("wn/index.noun", "  1 licence\ndog n 1 0 1 0 00000012\n");
+        // One noun synset, after the licence lines.
+        var o = $"{WordNetDawgCommonWnTests.Licence.Length:d8}";
+        _dir.File("wn/data.noun", $"{WordNetDawgCommonWnTests.Licence}{o} 05 n 02 dog 0 domestic_dog 0 000 | a member of the genus Canis; \"the dog barked\"\n");
+        _dir.File("wn/index.noun", $"{WordNetDawgCommonWnTests.Licence}dog n 1 0 1 0 {o}\n");
         WnContext.DictDir = Path.Combine(_dir.Path, "wn");
         var fs = new FileStore(NullLogger<FileStore>.Instance, new FileStoreOptions { AppDataRoot = _dir.Path });
         _omwPaths.Add(DisplayOmwTests.WriteOmw(fs, _dir.File("omw/fra.omw"),
-            "# Wolf\tfra\thttp://127.0.0.1/\tCeCILL-C\n00000012-n\tlemma\tchien\n00000012-n\tdef\tanimal domestique\n"));
-        _omwPaths.Add(DisplayOmwTests.WriteOmw(fs, _dir.File("omw/jpn.omw"), "# JWN\tjpn\thttp://127.0.0.1/\tjwn\n00000012-n\tlemma\t犬\n"));
+            $"# Wolf\tfra\thttp://127.0.0.1/\tCeCILL-C\n{o}-n\tlemma\tchien\n{o}-n\tdef\tanimal domestique\n"));
+        _omwPaths.Add(DisplayOmwTests.WriteOmw(fs, _dir.File("omw/jpn.omw"), $"# JWN\tjpn\thttp://127.0.0.1/\tjwn\n{o}-n\tlemma\t犬\n"));
         var ioC = new ServiceCollection().AddSingleton<IFileStore>(fs).AddSingleton<ILexiconFilePathResolver>(this).BuildServiceProvider();
 
         using var lexicon = (WnOmwLexicon)new WnOmwLexicon.Factory(ioC, new WordMorphFactory()).OpenLexicon("wn", "fr", ["en"]);

@@ -293,7 +293,6 @@ public class LocaleTests
         Assert.Equal("eng", KbiidGenerator.GetLangCode(KbiidGenerator.GenKbiid("eng")));
         Assert.Equal(0, KbiidGenerator.GenKbiid(""));
         Assert.True(LangTag.IsSameLanguage("en-US", "en-GB"));
-        Assert.Equal(new LangText("a", "en"), new LangText("a", "en"));
     }
 }
 

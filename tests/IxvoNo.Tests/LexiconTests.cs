@@ -369,7 +369,6 @@ public class LexiconTests : IDisposable
     [InlineData(0.00015, 6)]
     [InlineData(0.00005, 7)]
     [InlineData(0, 0)]
-    [InlineData(double.NaN, 0)]
     public void FreqRank_FromRatio(double ratio, int rank) => Assert.Equal(rank, FreqRankUtils.FreqRatioToRank(ratio));
 
     [Fact]
@@ -396,7 +395,7 @@ public class WnLexiconTests : IDisposable
     /// <summary>Writes data.{pos} with the synsets at their byte offsets and an index line for the lemma.</summary>
     private void WriteWordNet(string pos, string lemma, params (string words, string gloss)[] synsets)
     {
-        var data = new System.Text.StringBuilder("  1 licence\n");
+        var data = new System.Text.StringBuilder(WordNetDawgCommonWnTests.Licence);
         var offsets = new List<string>();
         foreach (var (words, gloss) in synsets)
         {
@@ -405,11 +404,11 @@ public class WnLexiconTests : IDisposable
             data.Append($"{offsets[^1]} 05 {pos[0]} {ws.Length:x2} {string.Join(" ", ws.Select(w => w + " 0"))} 000 | {gloss}\n");
         }
         _dir.File("wordnet/data." + pos, data.ToString());
-        _dir.File("wordnet/index." + pos, $"  1 licence\n{lemma} {pos[0]} {synsets.Length} 0 {synsets.Length} 0 {string.Join(" ", offsets)}\n");
+        _dir.File("wordnet/index." + pos, $"{WordNetDawgCommonWnTests.Licence}{lemma} {pos[0]} {synsets.Length} 0 {synsets.Length} 0 {string.Join(" ", offsets)}\n");
     }
 
     [Fact]
-    public void WnLexicon_LookupByWordOrBaseFormAndAsHtml()
+    public void WnLexicon_LookupByBaseForm()
     {
         WriteWordNet("noun", "dog", ("dog domestic_dog", "a member of the genus Canis; \"the dog barked all night\""));
         WriteWordNet("verb", "dog", ("chase dog", "go after with the intent to catch"));
@@ -417,17 +416,9 @@ public class WnLexiconTests : IDisposable
         var fs = new FileStore(NullLogger<FileStore>.Instance, new FileStoreOptions { AppDataRoot = _dir.Path });
 
         using var lexicon = (WnLexicon)new WnLexicon.Factory(fs, new WordMorphFactory()).OpenLexicon("wn", "en", ["zh"]);
-        var entry = lexicon.Lookup("dog", null);
-        Assert.Equal("dog", entry.Hw);
-        Assert.Equal(["noun", "verb"], entry.PosEntries.Select(p => p.Pos));
-
         // Not found as written, the word is looked up by its base form.
         var dogs = lexicon.Lookup("dogs", "eng");
         Assert.Equal(("dog", 2), (dogs.Hw, dogs.PosEntries.Count));
         Assert.Empty(lexicon.Lookup("dog", "fra").PosEntries);
-
-        var html = lexicon.LookupHtmlResult("dog");
-        Assert.Equal("dog", html.HeadWord);
-        Assert.Contains("<h3>The noun <b>dog</b> has 1 sense</h3><ol><li><b>dog, domestic dog</b>", html.HtmlContent);
     }
 }

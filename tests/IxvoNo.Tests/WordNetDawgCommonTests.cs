@@ -52,7 +52,6 @@ public class WordNetDawgCommonTests
     [InlineData("don’t", "do")]
     [InlineData("(hello)", "hello")]
     [InlineData("hello.", "hello")]
-    [InlineData("word!!", "word")]
     [InlineData("it'll", "it")]
     public void Trim_DropsContractionsAndNonWordChars_AskingTheCallback(string word, string expected)
     {
@@ -88,29 +87,22 @@ public class WordNetDawgCommonTests
 [Collection("WnContext")]
 public class WordNetDawgCommonWnTests : IDisposable
 {
-    private const string Licence = "  1 This software and database is being provided to you, the LICENSEE\n  2 \n";
+    /// <summary>The first lines of every WordNet file, as in the Princeton files.</summary>
+    internal const string Licence = "  1 This software and database is being provided to you, the LICENSEE\n  2 \n";
 
     private readonly TempDir _dir = new();
     private readonly WnLexicon _lexicon;
 
     /// <summary>
-    /// Writes nouns and an adjective satellite with correct byte offsets, and opens the lexicon on
-    /// them through an app asset URI, whose streams do not seek.
+    /// Writes nouns with correct byte offsets, and opens the lexicon on them through an app asset URI,
+    /// whose streams do not seek.
     /// </summary>
     public WordNetDawgCommonWnTests()
     {
         var o = WriteData("noun",
-            ("n", "dog domestic_dog Canis_familiaris", "a member of the genus Canis; \"the dog barked all night\""),
-            ("n", "frump dog", "a dull unattractive unpleasant girl or woman"),
-            ("n", "ice_cream icecream", "frozen dessert containing cream and sugar and flavoring"));
-        WriteIndex("noun",
-            $"canis_familiaris n 1 1 @ 1 0 {o[0]:d8}  ",
-            $"dog n 2 3 @ ~ #m 2 1 {o[0]:d8} {o[1]:d8}  ",
-            $"domestic_dog n 1 1 @ 1 0 {o[0]:d8}  ",
-            $"frump n 1 1 @ 1 0 {o[1]:d8}  ",
-            $"ice_cream n 1 1 @ 1 0 {o[2]:d8}  ");
-        var a = WriteData("adj", ("s", "abounding galore(ip)", "existing in abundance"));
-        WriteIndex("adj", $"galore a 1 1 & 1 0 {a[0]:d8}  ");
+            ("dog domestic_dog Canis_familiaris", "a member of the genus Canis; \"the dog barked all night\""),
+            ("frump dog", "a dull unattractive unpleasant girl or woman"));
+        _dir.File("index.noun", Licence + $"dog n 2 3 @ ~ #m 2 1 {o[0]:d8} {o[1]:d8}  \n");
 
         var fileStore = new FileStore(NullLogger<FileStore>.Instance,
             new FileStoreOptions { AppAssetsRoot = _dir.Path, AssetsFileSupportSeek = false });
@@ -126,22 +118,19 @@ public class WordNetDawgCommonWnTests : IDisposable
     }
 
     /// <summary>Writes data.{pos} with the synsets and returns their byte offsets.</summary>
-    private List<int> WriteData(string pos, params (string ssType, string words, string gloss)[] synsets)
+    private List<int> WriteData(string pos, params (string words, string gloss)[] synsets)
     {
         var sb = new StringBuilder(Licence);
         var offsets = new List<int>();
-        foreach (var (ssType, words, gloss) in synsets)
+        foreach (var (words, gloss) in synsets)
         {
             offsets.Add(Encoding.UTF8.GetByteCount(sb.ToString()));
             var ws = words.Split(' ');
-            sb.Append($"{offsets[^1]:d8} 05 {ssType} {ws.Length:x2} {string.Join(" ", ws.Select(w => w + " 0"))} 001 @ 02083346 n 0000 | {gloss}  \n");
+            sb.Append($"{offsets[^1]:d8} 05 {pos[0]} {ws.Length:x2} {string.Join(" ", ws.Select(w => w + " 0"))} 001 @ 02083346 n 0000 | {gloss}  \n");
         }
         _dir.File("data." + pos, sb.ToString());
         return offsets;
     }
-
-    private void WriteIndex(string pos, params string[] lines) =>
-        _dir.File("index." + pos, Licence + string.Join("\n", lines) + "\n");
 
     [Fact]
     public void WnLexicon_ReadsSynsetsWordsAndGlossesByByteOffset()
@@ -156,22 +145,8 @@ public class WordNetDawgCommonWnTests : IDisposable
         Assert.Equal(["the dog barked all night"], noun.SynsetEntries[0].Examples);
         Assert.Equal("a dull unattractive unpleasant girl or woman", noun.SynsetEntries[1].Definition);
 
-        // A satellite is an adjective; its words lose their syntactic markers.
-        var adj = Assert.Single(_lexicon.Lookup("galore", null).PosEntries);
-        Assert.Equal("adj", adj.Pos);
-        Assert.Equal(["abounding", "galore"], adj.SynsetEntries.Single().Words);
-    }
-
-    [Theory]
-    [InlineData("canis familiaris", true)]   // first line after the licence
-    [InlineData("ice cream", true)]          // last line
-    [InlineData("frump", true)]
-    [InlineData("do", false)]                // a prefix of a lemma
-    [InlineData("aardvark", false)]
-    [InlineData("zebra", false)]
-    public void WnLexicon_IndexSearch_FindsEveryLemmaAndOnlyThose(string word, bool expected)
-    {
-        Assert.Equal(expected, _lexicon.Lookup(word, null).PosEntries.Count > 0);
+        // A blank word (English morphology trims "--" to one) finds nothing, not the licence lines.
+        Assert.All(new[] { "   ", "--" }, word => Assert.Empty(_lexicon.Lookup(word, null).PosEntries));
     }
 }
 

@@ -92,7 +92,7 @@ namespace IxvoNo.Catalyst.Base
         private readonly Document _document;
         private readonly int _index;
 
-        public Span(Document document, int index)
+        internal Span(Document document, int index)
         {
             _document = document;
             _index = index;

@@ -71,7 +71,7 @@ namespace IxvoNo.Catalyst.Models.Special
             => Path.Combine(basePath, Name, language.ToString(), modelType);
     }
 
-    public static class HashExtensions
+    internal static class HashExtensions
     {
         /// <summary>
         /// A hash of the text that is the same for every casing and every run (FNV-1a over the lower-case

@@ -16,15 +16,6 @@ namespace IxvoNo.Catalyst
 
         public void Add(ITokenizer process) => _processes.Add(process);
 
-        public IDocument ProcessSingle(IDocument document, CancellationToken cancellationToken = default)
-        {
-            foreach (var process in _processes)
-            {
-                process.Process(document, cancellationToken);
-            }
-            return document;
-        }
-
         /// <summary>
         /// A pipeline with the trained tagger and chunker of <paramref name="language"/>; this stand-in has
         /// no trained models nor the runtime that evaluates them, so it always throws.

@@ -11,7 +11,7 @@ namespace NTextCat
     /// </summary>
     public class LanguageInfo
     {
-        public LanguageInfo(string iso639_3)
+        internal LanguageInfo(string iso639_3)
         {
             Iso639_3 = iso639_3;
         }
@@ -45,7 +45,7 @@ namespace NTextCat
         /// <summary>
         /// Text n-grams are taken as long as the longest n-gram of the languages.
         /// </summary>
-        public RankedLanguageIdentifier(List<(LanguageInfo Language, List<(string Text, long Count)> NGrams)> languages)
+        internal RankedLanguageIdentifier(List<(LanguageInfo Language, List<(string Text, long Count)> NGrams)> languages)
         {
             _languages = languages.Select(l => (l.Language, Rank(l.NGrams))).ToList();
             _maxNGramLength = languages.SelectMany(l => l.NGrams).Max(n => n.Text.Length);

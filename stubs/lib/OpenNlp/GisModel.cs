@@ -7,46 +7,33 @@ using IxvoNo.SharpEntropy.IO;
 namespace IxvoNo.SharpEntropy
 {
     /// <summary>
-    /// A maximum-entropy model: the outcomes it can give.
+    /// A maximum-entropy model trained by generalized iterative scaling: the outcomes it can give.
     /// </summary>
-    public interface IMaximumEntropyModel
-    {
-        /// <summary>
-        /// The index of <paramref name="outcome"/> among the model's outcomes; -1 when the model has no such
-        /// outcome.
-        /// </summary>
-        int GetOutcomeIndex(string outcome);
-    }
-
-    /// <summary>
-    /// A model trained by generalized iterative scaling, read through <see cref="IGisModelReader"/>.
-    /// </summary>
-    public class GisModel : IMaximumEntropyModel
+    public class GisModel
     {
         private readonly string[] _outcomes;
 
-        public GisModel(IGisModelReader reader)
+        public GisModel(BinaryGisModelReader reader)
         {
             _outcomes = reader.GetOutcomeLabels();
         }
 
-        public int GetOutcomeIndex(string outcome) => Array.IndexOf(_outcomes, outcome);
+        /// <summary>
+        /// The index of <paramref name="outcome"/> among the model's outcomes; -1 when the model has no such
+        /// outcome.
+        /// </summary>
+        internal int GetOutcomeIndex(string outcome) => Array.IndexOf(_outcomes, outcome);
     }
 }
 
 namespace IxvoNo.SharpEntropy.IO
 {
-    public interface IGisModelReader
-    {
-        string[] GetOutcomeLabels();
-    }
-
     /// <summary>
     /// Reads the head of a binary GIS model: the model type "GIS" (a length-prefixed string), the
     /// correction constant (Int32), the correction parameter (Double), the outcome count (Int32) and the
     /// outcome names (length-prefixed UTF-8 strings). The predicates and parameters after them are not read.
     /// </summary>
-    public class BinaryGisModelReader : IGisModelReader
+    public class BinaryGisModelReader
     {
         private readonly string[] _outcomeLabels;
 
@@ -67,6 +54,6 @@ namespace IxvoNo.SharpEntropy.IO
             }
         }
 
-        public string[] GetOutcomeLabels() => _outcomeLabels;
+        internal string[] GetOutcomeLabels() => _outcomeLabels;
     }
 }

@@ -18,9 +18,9 @@ namespace IxvoNo.OpenNlp.Chunker
         /// </summary>
         private static readonly HashSet<string> PhraseStarts = ["DT", "PRP", "PRP$", "WDT", "WP", "WP$", "EX"];
 
-        private readonly IMaximumEntropyModel _model;
+        private readonly GisModel _model;
 
-        public MaximumEntropyChunker(IMaximumEntropyModel model)
+        public MaximumEntropyChunker(GisModel model)
         {
             _model = model;
         }

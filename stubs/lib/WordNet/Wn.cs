@@ -10,11 +10,11 @@ namespace IxvoNo.WordNet;
 /// <summary>Searches a WordNet database.</summary>
 public class Wn
 {
-    private readonly IWnDb _db;
+    private readonly WnDb _db;
 
     public Wn(IWnDb db)
     {
-        _db = db;
+        _db = (WnDb)db;
     }
 
     /// <summary>
@@ -55,7 +55,7 @@ public class WnSearch
         PartOfSpeech = partOfSpeech;
         foreach (var offset in offsets)
         {
-            var line = db.GetDataLine(offset, partOfSpeech);
+            var line = ((WnDb)db).GetDataLine(offset, partOfSpeech);
             if (line == null) continue;
             var synSet = new SynSet(line);
             SynSets.Add(synSet);

@@ -12,14 +12,11 @@ namespace IxvoNo.WordNet;
 /// <summary>An open WordNet database.</summary>
 public interface IWnDb : IDisposable
 {
-    /// <summary>A new reader over the index file of the part of speech; null if it is missing or the database is disposed.</summary>
+    /// <summary>
+    /// A new reader over the index file of the part of speech, from the first line after the licence;
+    /// null if it is missing or the database is disposed.
+    /// </summary>
     StreamReader GetIndexReader(PartOfSpeech pos);
-
-    /// <summary>The index line of the lemma (lower case, '_' for spaces), or null.</summary>
-    string GetIndexLine(string lemma, PartOfSpeech pos);
-
-    /// <summary>The data line at the byte offset of the part of speech's data file, or null.</summary>
-    string GetDataLine(int offset, PartOfSpeech pos);
 }
 
 /// <summary>Opens WordNet databases.</summary>
@@ -56,17 +53,20 @@ internal class WnDb : IWnDb
     public StreamReader GetIndexReader(PartOfSpeech pos)
     {
         var bytes = Load("index." + pos.Name);
-        return bytes == null ? null : new StreamReader(new MemoryStream(bytes, false));
+        if (bytes == null) return null;
+        var start = LicenceEnd(bytes);
+        return new StreamReader(new MemoryStream(bytes, start, bytes.Length - start, false));
     }
 
+    /// <summary>The index line of the lemma (lower case, '_' for spaces), or null.</summary>
     public string GetIndexLine(string lemma, PartOfSpeech pos)
     {
         var bytes = Load("index." + pos.Name);
         if (bytes == null) return null;
         var key = Encoding.UTF8.GetBytes(lemma);
-        // Binary search over the lines, sorted by lemma; the licence lines start with spaces and
-        // so sort first. lo and hi always stand at line starts.
-        int lo = 0, hi = bytes.Length;
+        // Binary search over the lines after the licence, sorted by lemma. lo and hi always stand
+        // at line starts.
+        int lo = LicenceEnd(bytes), hi = bytes.Length;
         while (lo < hi)
         {
             var start = (lo + hi) / 2;
@@ -82,6 +82,7 @@ internal class WnDb : IWnDb
         return null;
     }
 
+    /// <summary>The data line at the byte offset of the part of speech's data file, or null.</summary>
     public string GetDataLine(int offset, PartOfSpeech pos)
     {
         var bytes = Load("data." + pos.Name);
@@ -94,6 +95,18 @@ internal class WnDb : IWnDb
     {
         _disposed = true;
         _files.Clear();
+    }
+
+    /// <summary>The start of the first line after the licence lines, which begin with a space.</summary>
+    private static int LicenceEnd(byte[] bytes)
+    {
+        var start = 0;
+        while (start < bytes.Length && bytes[start] == ' ')
+        {
+            var end = Array.IndexOf(bytes, (byte)'\n', start);
+            start = end < 0 ? bytes.Length : end + 1;
+        }
+        return start;
     }
 
     private byte[] Load(string fileName)
