@@ -118,6 +118,7 @@ public class CommandLineTests
     public async Task Dispatch_SetsControllerPropertiesGivenBeforeTheAction()
     {
         var calc = new CalcController();
+        var entryAssembly = Assembly.GetEntryAssembly();
         Assembly.SetEntryAssembly(typeof(CalcController).Assembly);
         ControllerEntry.ResolveControllerFunc = _ => calc;
         try
@@ -127,7 +128,7 @@ public class CommandLineTests
         finally
         {
             ControllerEntry.ResolveControllerFunc = null;
-            Assembly.SetEntryAssembly(null);
+            Assembly.SetEntryAssembly(entryAssembly);
         }
         Assert.Equal("fancy 3", calc.Result);
     }
