@@ -72,14 +72,13 @@ namespace IxvoNo.Article;
             Title.SourceLang = SourceLang;
             Title.Normalize(TargetLangs);
 
-            // Adding through Paragraphs works here only because the backing list is empty and the
-            // getter then returns a temporary list; the items go to that copy, not to the backing
-            // field.
-            if (Paragraphs.Count == 0 && CompatibleParagraphs?.Count > 0)
+            // Items are added to the backing field directly, since the getter returns a temporary
+            // list for the older layout and anything added to that copy would be lost.
+            if (_paragraphs.Count == 0 && CompatibleParagraphs?.Count > 0)
             {
                 foreach (var sents in CompatibleParagraphs)
                 {
-                    Paragraphs.Add(new MlParagraph() { Sentences = sents });
+                    _paragraphs.Add(new MlParagraph() { Sentences = sents });
                 }
 
                 CompatibleParagraphs = null;

@@ -130,6 +130,11 @@ public class LlmTranslationTests(ChatStandIn chat) : IClassFixture<ChatStandIn>
         Assert.Equal(["<b>apple</b>.", "<b>river</b>."], Sources(article!));
         Assert.Equal("[zh] <b w=\"river\">river</b>.", article!.Paragraphs[0].Sentences[1].GetLangText("zh")?.Text);
         Assert.Equal(words, article.Words.Select(w => w.SourceText));
+        // An article in the older layout moves into the current one on Normalize.
+        var older = factory.Create(MlOptions()).DeserializeJson("""{"paragraphs":[[{"txts":[{"txt":"Hi.","lang":"en"}]}]]}""")!;
+        older.Normalize();
+        older.Paragraphs.Add(new MlParagraph());
+        Assert.Equal(2, older.Paragraphs.Count);
 
         MlArticle streamed = null;
         await factory.Create(MlOptions(lineMode: true)).GenerateAsync(words, a => streamed = a, CancellationToken.None);
