@@ -40,13 +40,16 @@ public class MlArticleGenerator : IMlArticleGenerator
 
         var lang = new MlText() { SourceLang = sourceLang };
         var isEnd = false;
-        // Update callbacks run queued on the thread pool, so the caller's callback never blocks
-        // the stream reader. The same article instance is passed every time.
+        // Update callbacks run queued on the thread pool. The same article instance is passed
+        // every time, and the callback holds the article's lock while it runs.
         var updateArticleTaskSequence = new QueueTaskSequence<MlArticle>((a, ct1) =>
         {
             return Task.Run(() =>
             {
-                updateAction.Invoke(a);
+                lock (a)
+                {
+                    updateAction.Invoke(a);
+                }
             }, ct1);
         });
         var wordList = words.ToList();
@@ -73,21 +76,24 @@ public class MlArticleGenerator : IMlArticleGenerator
                     // language.
                     if (text.Lang == sourceLang && lang.LangTexts.Count > 0)
                     {
-                        if (article.Title.LangTexts.Count == 0)
+                        lock (article)
                         {
-                            article.Title = lang;
-                        }
-                        else
-                        {
-                            article.Paragraphs[0].Sentences.Add(lang);
-                        }
+                            if (article.Title.LangTexts.Count == 0)
+                            {
+                                article.Title = lang;
+                            }
+                            else
+                            {
+                                article.Paragraphs[0].Sentences.Add(lang);
+                            }
 
-                        double n = CalcFinishedRate(wordList, article);
-                        // Streaming progress is capped below 1 so that only the end-of-stream path
-                        // reports completion.
-                        if (n < 1)
-                        {
-                            article.FinishedRate = n;
+                            double n = CalcFinishedRate(wordList, article);
+                            // Streaming progress is capped below 1 so that only the end-of-stream path
+                            // reports completion.
+                            if (n < 1)
+                            {
+                                article.FinishedRate = n;
+                            }
                         }
 
                         updateArticleTaskSequence.Add(article, false);
@@ -100,16 +106,19 @@ public class MlArticleGenerator : IMlArticleGenerator
 
             if (isEnd && lang.LangTexts.Count > 0)
             {
-                if (article.Title.LangTexts.Count == 0)
+                lock (article)
                 {
-                    article.Title = lang;
-                }
-                else
-                {
-                    article.Paragraphs[0].Sentences.Add(lang);
-                }
+                    if (article.Title.LangTexts.Count == 0)
+                    {
+                        article.Title = lang;
+                    }
+                    else
+                    {
+                        article.Paragraphs[0].Sentences.Add(lang);
+                    }
 
-                article.FinishedRate = 1;
+                    article.FinishedRate = 1;
+                }
                 updateArticleTaskSequence.Add(article, false);
             }
         }, ct);
