@@ -201,6 +201,13 @@ public sealed class EbookTests : IDisposable
         // first gets a generated id.
         Assert.Equal("c2", items[1].Id);
         Assert.StartsWith("epubjs-autogen-toc-id-", items[2].Id);
+
+        // An entry whose document is not in the spine gets position 0 and no CFI.
+        var book = Book();
+        book["OEBPS/toc.ncx"] = Ncx.Replace("text/ch2.xhtml\"/>", "text/notes.xhtml\"/>");
+        parser = Parser(MakeEpub("notes.epub", book));
+        items = parser.GetTocItems(parser.LoadXml(package.TocPath), package.SpineIndexByUrl, package.Spine);
+        Assert.Equal(("Chapter 2", 0, ""), (items[1].Label, items[1].SpinePos, items[1].Cfi));
     }
 
     [Fact]

@@ -685,10 +685,10 @@ namespace IxvoNo.Ebook.Epub
             var label = GetChildElementTextWithoutNs(labelElement, "text");
 
             var id = minorElementSrc.Split('#')[0];
-            // The indexer throws KeyNotFoundException when the navPoint's target is not in the
-            // spine, unlike the nav path in GetNaviItems, which falls back to position 0.
-            var spinePos = spineIndexByUrl[id];
-            var spineObject = bookSpine[spinePos];
+            // A navPoint whose target is not in the spine gets position 0 and no spine item, so
+            // its CFI stays empty.
+            var found = spineIndexByUrl.TryGetValue(id, out var spinePos);
+            var spineObject = found ? bookSpine[spinePos] : null;
 
             var subitems = new List<EpubTocItem>();
             var spineCfi = spineObject != null ? spineObject.Cfi : "";
