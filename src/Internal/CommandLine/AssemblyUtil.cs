@@ -44,11 +44,11 @@ internal static class AssemblyUtil
         {
             return assembly.GetTypes();
         }
-        catch (ReflectionTypeLoadException)
+        catch (ReflectionTypeLoadException ex)
         {
-            // If any one type fails to load, the whole assembly yields no controllers, not just
-            // the failing type.
-            return Type.EmptyTypes;
+            // If any one type fails to load, only the failing type is skipped; the types that
+            // loaded are still returned.
+            return ex.Types.OfType<Type>();
         }
     }
 
