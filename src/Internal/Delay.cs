@@ -25,7 +25,7 @@ public static class Delay
         using CancellationTokenSource cts = CancellationTokenSource.CreateLinkedTokenSource(ct);
 
         // Cancellation from the timeout and from the caller's ct both come through the linked
-        // source, so both are reported as TimeoutException.
+        // source, but only the timeout is reported as TimeoutException.
         try
         {
             // TimeSpan.MaxValue means no timeout, and CancelAfter is skipped.
@@ -46,7 +46,7 @@ public static class Delay
                 await Task.Delay(interval, cts.Token);
             }
         }
-        catch (OperationCanceledException)
+        catch (OperationCanceledException) when (!ct.IsCancellationRequested)
         {
             throw new TimeoutException($"{timeout} timeout");
         }
