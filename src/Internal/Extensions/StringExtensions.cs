@@ -167,8 +167,8 @@ public static class StringExtensions
     {
         Check.NotNull(str);
 
-        // The '+' replacement runs after unescaping, so an encoded "%2B" also turns into a space.
-        return Uri.UnescapeDataString(str).Replace('+', ' ');
+        // The '+' replacement runs before unescaping, so an encoded "%2B" stays a literal '+'.
+        return Uri.UnescapeDataString(str.Replace('+', ' '));
     }
 
     /// <summary>
@@ -305,7 +305,7 @@ public static class StringExtensions
         result = Regex.Replace(result, "&reg;", "(r)", RegexOptions.IgnoreCase);
         // Drops any named or numeric entity that is still left, of 2 to 6 characters, e.g.
         // "&nbsp;" or "&#160;".
-        result = Regex.Replace(result, "&(.{2,6});", String.Empty, RegexOptions.IgnoreCase);
+        result = Regex.Replace(result, "&(?!amp;)([a-z0-9#]{2,6});", String.Empty, RegexOptions.IgnoreCase);
         // "&amp;" is decoded last so the result is not read again as an entity; "&amp;lt;" ends up
         // as "&lt;".
         result = Regex.Replace(result, "&amp;", "&", RegexOptions.IgnoreCase);
