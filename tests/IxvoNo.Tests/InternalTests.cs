@@ -174,6 +174,10 @@ public class FileStoreTests : IDisposable
         var read = await _store.TryReadTextAsync("notes/a b.txt", CancellationToken.None);
         Assert.Equal(new TryResult<string?>(true, "hello"), read);
         Assert.False((await _store.TryReadBinaryAsync("notes/none.bin")).Success);
+        // A text longer than one chunk, written with a token, arrives whole.
+        var longText = string.Concat(Enumerable.Range(0, 300).Select(i => $"{i:D4} "));
+        await _store.WriteTextAsync("notes/long.txt", longText, new CancellationTokenSource().Token);
+        Assert.Equal(longText, File.ReadAllText(Path.Combine(_data.Path, "notes", "long.txt")));
 
         // WriteText truncates what a longer old text left.
         _store.WriteText("notes/a b.txt", "hi");

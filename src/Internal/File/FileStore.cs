@@ -274,6 +274,7 @@ public class FileStore : IFileStore
             if (!overwrite && toUr.Exists()) return false;
             using var rs = OpenRead(fromUri);
             using var ws = OpenWrite(toUri);
+            ws.SetLength(0);
             rs.CopyTo(ws);
             return true;
         }
@@ -389,7 +390,7 @@ public class FileStore : IFileStore
             while (sr.Peek() > 0)
             {
                 if (ct.IsCancellationRequested)
-                    return TryResult.Create<string>(true, null);
+                    return TryResult.Create<string>(false, null);
                 var count = await sr.ReadAsync(buffer, 0, BufferSize);
                 sb.Append(buffer, 0, count);
             }
@@ -499,7 +500,7 @@ public class FileStore : IFileStore
         {
             if (ct.IsCancellationRequested) return;
             var count = Math.Min(BufferSize, charArr.Length - i);
-            await sw.WriteAsync(charArr, 0, count).ConfigureAwait(false);
+            await sw.WriteAsync(charArr, i, count).ConfigureAwait(false);
         }
     }
 
@@ -509,11 +510,10 @@ public class FileStore : IFileStore
         Check.NotNull(content, nameof(content));
         using var stream = OpenWrite(uri);
         var bytes = content.ToArray();
-        // Unlike the synchronous path, only the empty case truncates; a shorter write can leave
-        // old bytes after it.
+        // The stream is truncated first so no old tail remains after the new bytes.
+        stream.SetLength(0);
         if (bytes.Length == 0)
         {
-            stream.SetLength(0);
             return;
         }
         using var ms = new MemoryStream(bytes);
