@@ -28,8 +28,8 @@ namespace IxvoNo.Internal.Http
         }
 
         /// <summary>
-        /// Matching compares the extension without its dot and is case-sensitive, so "photo.JPG"
-        /// falls back to the default type.
+        /// Matching compares the extension without its dot and ignores case, so "photo.JPG"
+        /// matches the same entry as "photo.jpg".
         /// </summary>
         public static string GetMimeType(string filePath, string defaultMimeType = "text/plain")
         {
@@ -53,7 +53,7 @@ namespace IxvoNo.Internal.Http
             {
                 foreach (var (subType, extNames) in subTypeTable)
                 {
-                    if (extNames.Contains(fileExt))
+                    if (extNames.Contains(fileExt, StringComparer.OrdinalIgnoreCase))
                     {
                         return $"{mainType}/{subType}";
                     }
