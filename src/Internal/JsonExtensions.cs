@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -64,7 +65,7 @@ namespace IxvoNo.Internal
                 // integer, with ties going to the even value, so "2.5" gives 2 and "3.5" gives 4.
                 if (str.Contains('.'))
                 {
-                    if(double.TryParse(str, out var number))
+                    if(double.TryParse(str, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var number))
                     {
                         return Convert.ToInt32(number);
                     }
