@@ -72,9 +72,12 @@ namespace IxvoNo.Internal
                         throw;
                     }
                 }
-                _runningTaskFunc = null;
-                _cts.Dispose();
-                _cts = null;
+                finally
+                {
+                    _runningTaskFunc = null;
+                    _cts.Dispose();
+                    _cts = null;
+                }
             }
         }
     }
