@@ -260,8 +260,12 @@ public abstract class TaskSequence<TKey, TArg, TResult> : ITaskSequence<TKey, TA
         {
             // A duplicate key is not queued twice; its backlog entry is moved and gets the new
             // arg.
-            if (_keyDict.ContainsKey(key))
+            if (_keyDict.TryGetValue(key, out TaskData? running))
+            {
                 exists = true;
+                if (running is not null)
+                    running.Requeued = true;
+            }
             else
                 _keyDict.Add(key, null);
         }
@@ -288,17 +292,20 @@ public abstract class TaskSequence<TKey, TArg, TResult> : ITaskSequence<TKey, TA
         var needCreateNewRunner = false;
         lock (_runnerCountSyncObj)
         {
-            // Runner creation is decided outside the lock, so a runner that exits at the same
-            // moment may leave the backlog briefly unserved until the next Add.
+            // A runner that exits at the same moment may leave the backlog briefly unserved until
+            // the next Add.
             if (_runnerCount < MaxConcurrency)
+            {
                 needCreateNewRunner = true;
+                _runnerCount++;
+            }
         }
 
         Task? runner = null;
         if (needCreateNewRunner)
         {
-            // The runner count is incremented synchronously before the first await inside, so
-            // subsequent Adds see it.
+            // The runner count was already incremented under the lock above, so subsequent Adds
+            // see it.
             runner = CreateNewRunnerAsync();
         }
 
@@ -332,6 +339,7 @@ public abstract class TaskSequence<TKey, TArg, TResult> : ITaskSequence<TKey, TA
         Check.NotNull(key, nameof(key));
 
         var needNotifyCanceled = false;
+        lock (_maxCountSyncObj)
         lock (_keyDictSyncObj)
         {
             // mustRemove is true even when the entry is null, meaning the key is queued but not
@@ -370,6 +378,7 @@ public abstract class TaskSequence<TKey, TArg, TResult> : ITaskSequence<TKey, TA
 
         var needNotifyCanceled = false;
         TaskData? td;
+        lock (_maxCountSyncObj)
         lock (_keyDictSyncObj)
         {
             // The entry is removed before cancelling, so the runner's cleanup finds no matching
@@ -439,9 +448,6 @@ public abstract class TaskSequence<TKey, TArg, TResult> : ITaskSequence<TKey, TA
     /// </summary>
     private async Task CreateNewRunnerAsync()
     {
-        lock (_runnerCountSyncObj)
-            _runnerCount++;
-
         // Yield makes Add return before the runner does any work.
         await Task.Yield();
 
@@ -530,9 +536,15 @@ public abstract class TaskSequence<TKey, TArg, TResult> : ITaskSequence<TKey, TA
                 if (_keyDict.TryGetValue(key, out TaskData? otd))
                 {
                     // The entry is removed only if it still holds this run's data, so a newer Add
-                    // of the same key is not wiped out.
+                    // of the same key is not wiped out; a key added again while running is
+                    // reset to queued.
                     if (otd == td)
-                        _keyDict.Remove(key);
+                    {
+                        if (td!.Requeued)
+                            _keyDict[key] = null;
+                        else
+                            _keyDict.Remove(key);
+                    }
                 }
                 // The token source is disposed even when the entry was already removed by Delete.
                 td!.Cts.Dispose();
@@ -581,5 +593,10 @@ public abstract class TaskSequence<TKey, TArg, TResult> : ITaskSequence<TKey, TA
         ///   The cancellation token source.
         /// </value>
         public CancellationTokenSource Cts { get; set; } = null!;
+
+        /// <summary>
+        ///   Gets or sets whether the key was added again while this task was running.
+        /// </summary>
+        public bool Requeued { get; set; }
     }
 }

@@ -316,9 +316,8 @@ public class TaskSequenceTests
         var canceled = new List<string>();
         using var sequence = create(async (key, ct) =>
         {
-            if (key == "gate")
+            if (key == "gate" && started.TrySetResult())
             {
-                started.SetResult();
                 await gate.Task;
                 return;
             }
@@ -368,6 +367,9 @@ public class TaskSequenceTests
     {
         var (ran, _) = await RunBehindGate(a => new QueueTaskSequence<string>(a), -1, "a", "b", "a");
         Assert.Equal(["b", "a"], ran);
+        // A key added again while it runs runs once more.
+        (ran, _) = await RunBehindGate(a => new QueueTaskSequence<string>(a), -1, "gate", "a");
+        Assert.Equal(["gate", "a"], ran);
     }
 
     [Fact]
