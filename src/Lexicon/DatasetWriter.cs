@@ -84,6 +84,7 @@ public class DatasetWriter<TId, TContent>: IDatasetWriter
 
         // Indexes
         WriteIndexes(writer, entryOffsets);
+        var endPosition = writer.BaseStream.Position;
 
         if (DataSetInfoBuilder.Config.HasLinks)
         {
@@ -100,9 +101,8 @@ public class DatasetWriter<TId, TContent>: IDatasetWriter
             }
         }
 
-        // Size is measured from Offset. With links on, the stream sits at the end of the content
-        // here, not past the indexes.
-        DataSetInfoBuilder.Size = writer.BaseStream.Position - DataSetInfoBuilder.Offset;
+        // Size is measured from Offset to the end of the indexes, recorded before any backfill.
+        DataSetInfoBuilder.Size = endPosition - DataSetInfoBuilder.Offset;
         writer.BaseStream.Seek(DataSetInfoBuilder.Offset, SeekOrigin.Begin);
         writer.Write(DataSetInfoBuilder.Size);
         writer.Seek(0, SeekOrigin.End);

@@ -122,6 +122,9 @@ public class LexiconTests : IDisposable
             Table(E("color", "a hue"), colour, E("gray", "a colour"))).CreateLexiconFile(path);
 
         using var lexicon = TextReaders.OpenLexicon(path, useMemStream: false);
+        // The data set's size reaches past its index to the end of the file.
+        var info = ((LexiconReader)lexicon).DataSetInfos[LexiconDef.DefaultDataSetName];
+        Assert.Equal(new FileInfo(path).Length, info.Offset + info.Size);
         Assert.Equal(["British spelling", "a hue"], lexicon.LookupTextResult("colour").Definitions);
         Assert.Equal(["a hue"], lexicon.LookupTextResult("color").Definitions);
 
