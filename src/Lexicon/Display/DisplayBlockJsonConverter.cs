@@ -51,7 +51,7 @@ public static class DisplayBlockJsonConverter
         return new RawHtmlBlock
         {
             Role = "unknown-block",
-            HtmlContent = $"<!-- unknown display block: {discriminator} -->",
+            HtmlContent = $"<!-- unknown display block: {System.Net.WebUtility.HtmlEncode(discriminator)} -->",
             Metadata = new Dictionary<string, string>
             {
                 ["original-type"] = discriminator ?? "null",
