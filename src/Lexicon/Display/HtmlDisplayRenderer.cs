@@ -180,7 +180,7 @@ public class HtmlDisplayRenderer : DisplayRenderer<string>
 
     /// <summary>Renders a <c> class="..."</c> attribute if list is non-empty.</summary>
     private static string ClassAttr(List<string> classes)
-        => classes.Count > 0 ? $" class=\"{string.Join(' ', classes)}\"" : string.Empty;
+        => classes.Count > 0 ? $" class=\"{Encode(string.Join(' ', classes))}\"" : string.Empty;
 
     /// <summary>Renders data-* attributes from Metadata dictionary.</summary>
     private static string DataAttrs(DisplayBlock block)
@@ -190,8 +190,9 @@ public class HtmlDisplayRenderer : DisplayRenderer<string>
         var sb = new StringBuilder();
         foreach (var (k, v) in block.Metadata)
         {
-            // Both key and value are HTML-encoded; the key is not otherwise checked to be a valid
-            // attribute name.
+            // Both key and value are HTML-encoded; keys containing whitespace, '=' or '/' are
+            // skipped since they cannot form a single attribute name.
+            if (k.Any(c => char.IsWhiteSpace(c) || c is '=' or '/')) continue;
             sb.Append($" data-{Encode(k)}=\"{Encode(v)}\"");
         }
         return sb.ToString();
