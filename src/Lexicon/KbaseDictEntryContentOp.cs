@@ -52,8 +52,9 @@ public class KbaseDictEntryContentOp : IContentOp<string, KbaseDictEntryContent>
         var writeHeadWord = !string.IsNullOrEmpty(content.HeadWord);
         var writePhonetic = !string.IsNullOrEmpty(content.Phonetic);
         var writeDefinition = !string.IsNullOrEmpty(content.Definition);
-        // A default ref id, or one equal to Krid, is left out and read back as Krid.
-        var writeRefId = !content.RefId.IsDefault() && content.RefId != content.Krid;
+        // A default ref id, or one equal to Krid, is left out and read back as Krid, unless no other field is stored.
+        var writeRefId = (!content.RefId.IsDefault() && content.RefId != content.Krid) ||
+                         !(writeHeadWord || writePhonetic || writeDefinition);
 
         var opFlags = (byte)((writeHeadWord ? HasHeadWordFlag: 0) |
                              (writePhonetic ? HasPhonecticFlag: 0) |
