@@ -76,6 +76,7 @@ namespace IxvoNo.Lexicon
           ms = new MemoryStream(new byte[lexiconStream.Length]);
 
           long position0 = lexiconStream.Position;
+          ms.Position = position0;
           lexiconStream.CopyTo(ms);
 
           // With useMemStream the source stream is disposed here and the reader owns only the
