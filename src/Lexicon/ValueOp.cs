@@ -139,6 +139,10 @@ public class ValueOp<TKey, TContent> : IValueOp<TKey, TContent>
 					}
 				}
 			}
+			else
+			{
+				writer.Write((byte)0);
+			}
 		}
 		// Null contents are written as a count of 0, which reads back as no contents.
 		var contentCount = value.Contents?.Count ?? 0;
