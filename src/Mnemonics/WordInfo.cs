@@ -65,7 +65,7 @@ namespace IxvoNo.Mnemonics
                 Origin = Origin?.Clone(),
                 Sample = Sample?.Clone(),
                 Mnemonics = Mnemonics?.Clone(),
-                SimilarWords = SimilarWords.Select(word => new WordItem
+                SimilarWords = SimilarWords?.Select(word => word == null ? null : new WordItem
                 {
                     Word = word.Word,
                     ShortMeaning = word.ShortMeaning,
