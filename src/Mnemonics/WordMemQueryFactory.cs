@@ -17,7 +17,7 @@ public class WordMemQueryFactory: IWordMemQueryFactory
     // Optimized for detail memory for word
     private static readonly string SystemPrompt =
 """
-Provide memorization techniques for the given word or its lemma tailored to native $(Chinese) speakers.
+Provide memorization techniques for the given word or its lemma tailored to native 'Chinese(zh)' speakers.
 
 - The output format is valid jsonl text as below: 
 {"word": "the given word"}
