@@ -43,7 +43,10 @@ namespace IxvoNo.Omw
         public void Write(BinaryWriter writer, string key, OmwLemmaContent item)
         {
             // Language codes are matched here ignoring case.
-            byte langId = (byte)_languageTable.FindIndex(s => s.EqualsOrdinalIgnoreCase(item.LangCode));
+            int langIndex = _languageTable.FindIndex(s => s.EqualsOrdinalIgnoreCase(item.LangCode));
+            if (langIndex < 0)
+                throw new ArgumentException($"Language code '{item.LangCode}' is not in the language table.", nameof(item));
+            byte langId = (byte)langIndex;
             writer.Write(item.PosByte);
             writer.Write(langId);
             writer.Write(item.SynsetOffset);
