@@ -47,7 +47,10 @@ public class MlTranslator : IMlTranslator
         {
             return Task.Run(() =>
             {
-                updateAction.Invoke(a);
+                lock (a)
+                {
+                    updateAction.Invoke(a);
+                }
             }, ct1);
         });
         await _llmQuery.QueryAsync(BuildQueryString(restText, title), s =>
@@ -67,19 +70,22 @@ public class MlTranslator : IMlTranslator
                 {
                     if (text.Lang == sourceLang && lang.LangTexts.Count > 0)
                     {
-                        if (article.Title.LangTexts.Count == 0)
+                        lock (article)
                         {
-                            article.Title = lang;
-                        }
-                        else
-                        {
-                            article.Paragraphs[0].Sentences.Add(lang);
-                        }
+                            if (article.Title.LangTexts.Count == 0)
+                            {
+                                article.Title = lang;
+                            }
+                            else
+                            {
+                                article.Paragraphs[0].Sentences.Add(lang);
+                            }
 
-                        var n = CalcFinishedRate(plainText, article);
-                        if (n < 1)
-                        {
-                            article.FinishedRate = n;
+                            var n = CalcFinishedRate(plainText, article);
+                            if (n < 1)
+                            {
+                                article.FinishedRate = n;
+                            }
                         }
 
                         updateArticleTaskSequence.Add(article, false);
@@ -92,21 +98,24 @@ public class MlTranslator : IMlTranslator
 
             if (isEnd && lang.LangTexts.Count > 0)
             {
-                if (article.Title.LangTexts.Count == 0)
+                lock (article)
                 {
-                    article.Title = lang;
-                }
-                else
-                {
-                    article.Paragraphs[0].Sentences.Add(lang);
-                }
+                    if (article.Title.LangTexts.Count == 0)
+                    {
+                        article.Title = lang;
+                    }
+                    else
+                    {
+                        article.Paragraphs[0].Sentences.Add(lang);
+                    }
 
-                // Final progress is measured from the text left after the last translated
-                // sentence. Fewer than 10 characters left counts as complete.
-                int unTranslatedCount = GetUnTranslatedText(plainText, article)?.Length ?? 0;
-                int totalCount = plainText.Length;
-                double rate = totalCount == 0 ? 0 : (double)unTranslatedCount / totalCount;
-                article.FinishedRate = unTranslatedCount < 10 ? 1 : Math.Max(0, 1 - rate);
+                    // Final progress is measured from the text left after the last translated
+                    // sentence. Fewer than 10 characters left counts as complete.
+                    int unTranslatedCount = GetUnTranslatedText(plainText, article)?.Length ?? 0;
+                    int totalCount = plainText.Length;
+                    double rate = totalCount == 0 ? 0 : (double)unTranslatedCount / totalCount;
+                    article.FinishedRate = unTranslatedCount < 10 ? 1 : Math.Max(0, 1 - rate);
+                }
                 updateArticleTaskSequence.Add(article, false);
             }
         }, ct);
