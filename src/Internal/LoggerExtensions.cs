@@ -62,7 +62,7 @@ public static partial class LoggerExtensions
         // The state argument is always 0 and the formatter ignores it, so the text comes only from
         // messageFunc. That delegate runs only if the logger's own Log implementation invokes the
         // formatter.
-        logger.Log(logLevel, default(EventId), 0, null, (argFunc, _) => messageFunc());
+        logger.Log(logLevel, default(EventId), 0, null, (_, _) => messageFunc());
     }
 
     /// <summary>

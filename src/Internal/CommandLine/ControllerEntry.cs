@@ -21,7 +21,7 @@ public static class ControllerEntry
         if (parser.IsHelpCommand)
             PrintHelp(parser);
         else
-            await RunActiveActor(ioC, parser, ct);
+            await RunAction(ioC, parser, ct);
     }
 
     private static void PrintHelp(CommandLineParser parser)
@@ -53,7 +53,7 @@ public static class ControllerEntry
         ConEx.Ln(render.RenderDescription());
     }
 
-    private static async Task RunActiveActor(IServiceProvider ioC, CommandLineParser parser, CancellationToken ct)
+    private static async Task RunAction(IServiceProvider ioC, CommandLineParser parser, CancellationToken ct)
     {
         var controllerType = AssemblyUtil.GetControllerType(parser.ControllerName!);
         if (controllerType == null) throw new Exception($"Invalid controller '{parser.ControllerName}'.");

@@ -36,8 +36,8 @@ internal class HelpExtractor
         ];
 
         // Get assembly help text
-        var role = _assembly.GetCustomAttribute<HelpAttribute>();
-        _assemblyHelp.HelpText = role?.Text;
+        var assemblyHelpAttribute = _assembly.GetCustomAttribute<HelpAttribute>();
+        _assemblyHelp.HelpText = assemblyHelpAttribute?.Text;
 
         // The controller list comes from AssemblyUtil, not from _assembly; only the name and help
         // text come from _assembly.

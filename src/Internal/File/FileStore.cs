@@ -58,11 +58,11 @@ public class FileStore : IFileStore
         var file = new UriBuilder().FileUri(uri).Uri;
         // A file URI inside AppDataRoot is rewritten to the app data scheme; a relative result
         // starting with "../" means the file lies outside it and stays a plain file URI.
-        var absLocalUri = appData.MakeRelativeUri(file);
-        if (absLocalUri.ToString().StartsWith("../"))
+        var relativeUri = appData.MakeRelativeUri(file);
+        if (relativeUri.ToString().StartsWith("../"))
             return file.AbsoluteUri;
         return new UriBuilder().AppDataUri(
-            absLocalUri.ToString()).AbsoluteUri();
+            relativeUri.ToString()).AbsoluteUri();
     }
 
     public virtual string NativePath(string uri)
@@ -354,8 +354,8 @@ public class FileStore : IFileStore
         try
         {
             using var stream = OpenRead(uri);
-            using var sw = new StreamReader(stream);
-            text = sw.ReadToEnd();
+            using var sr = new StreamReader(stream);
+            text = sr.ReadToEnd();
             return true;
         }
         catch

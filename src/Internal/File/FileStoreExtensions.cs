@@ -88,15 +88,15 @@ public static class FileStoreExtensions
     public static void CopyFilesRecursively(
         this IFileStore fs, string sourceFolderUri, string destFolderUri)
     {
-        var srcNativeFiles = GetFilesRecursively(fs, sourceFolderUri);
-        foreach (var sourceFile in srcNativeFiles)
+        var sourceFiles = GetFilesRecursively(fs, sourceFolderUri);
+        foreach (var sourceFile in sourceFiles)
         {
             var srcFolderUri = new Uri(fs.GetAbsoluteUri(sourceFolderUri.EnsurePathIsFolder()));
             // Each file's path relative to the source folder is rebuilt under the destination
             // folder; the folder form of the source makes the relative URI keep the last folder
             // segment out.
-            var destUri = srcFolderUri.MakeRelativeUri(new Uri(fs.GetAbsoluteUri(sourceFile))).ToString();
-            var destFile = PathExt.Combine(destFolderUri, destUri);
+            var relativeUri = srcFolderUri.MakeRelativeUri(new Uri(fs.GetAbsoluteUri(sourceFile))).ToString();
+            var destFile = PathExt.Combine(destFolderUri, relativeUri);
             CopyFile(fs, sourceFile, destFile);
         }
     }
@@ -209,13 +209,13 @@ public static class FileStoreExtensions
         if (string.IsNullOrEmpty(ancestorPath))
             return filePath;
 
-        var relativePath = fs.NativePath(filePath);
+        var nativeFilePath = fs.NativePath(filePath);
         var ancestor = fs.NativePath(ancestorPath);
         // Ordinal prefix match on native paths; a string prefix such as "/a/bc" under "/a/b" also
         // passes.
-        if (relativePath.IndexOf(ancestor, StringComparison.Ordinal) != 0)
+        if (nativeFilePath.IndexOf(ancestor, StringComparison.Ordinal) != 0)
             throw new ArgumentException(nameof(ancestorPath));
-        return relativePath.Substring(ancestor.Length)
+        return nativeFilePath.Substring(ancestor.Length)
             .TrimStart(new[] { '/', '\\' });
     }
 }

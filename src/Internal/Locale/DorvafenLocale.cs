@@ -188,8 +188,8 @@ namespace IxvoNo.Internal.Locale
 			// Falls back to CultureInfo names only when the table has no primary-subtag name.
 			// Otherwise the table name is used, with the region name appended in parentheses when
 			// one exists.
-			var code = LangTable.GetPrimarySubtagName(_langTag.LangCode, inLang);
-			if (string.IsNullOrEmpty(code))
+			var primaryName = LangTable.GetPrimarySubtagName(_langTag.LangCode, inLang);
+			if (string.IsNullOrEmpty(primaryName))
 			{
 				var li = GetCultureInfo(neutral ? Language : Lang);
 				if (li is not null)
@@ -198,10 +198,10 @@ namespace IxvoNo.Internal.Locale
 			}
 
 			if (string.IsNullOrEmpty(_langTag.Region))
-				return code!;
+				return primaryName!;
 
 			var cn = neutral ? null : RegionTable.GetRegionName(_langTag.Region, inLang);
-			return string.IsNullOrEmpty(cn) ? code! : $"{code} ({cn})";
+			return string.IsNullOrEmpty(cn) ? primaryName! : $"{primaryName} ({cn})";
 		}
 
 		public override string ToString()
@@ -602,13 +602,13 @@ namespace IxvoNo.Internal.Locale
 				lang = NormalizationLangTagTable[lang.ToLowerInvariant()];
 
 			var langCode = string.Empty;
-			var região = string.Empty;
+			var region = string.Empty;
 
 			var items = lang.Split(['-'], StringSplitOptions.RemoveEmptyEntries);
 			if (items.Length != 0)
 				langCode = items[0];
 			if (items.Length > 1)
-				região = items[1];
+				region = items[1];
 			
 			// Lets three-letter codes such as "eng" find their DuoLangTable row by way of the
 			// two-letter code.
@@ -625,7 +625,7 @@ namespace IxvoNo.Internal.Locale
 			// entry. For example, "en" gives ("en-US", "en-GB"), and "en-GB" gives ("en-GB",
 			// "en-US").
 			var primaryLangTag = lang; 
-			if (string.IsNullOrEmpty(região))
+			if (string.IsNullOrEmpty(region))
 				primaryLangTag = duoTags[0];
 
 			var secondaryLangTag = duoTags.FirstOrDefault(t => !t.EqualsNoCase(primaryLangTag));

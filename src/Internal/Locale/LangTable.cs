@@ -45,10 +45,10 @@ internal static class LangTable
         string tryLang  = lang;
         // The first attempt uses the full code, so an entry keyed with subtags, such as "zh-Hant",
         // wins over its primary language "zh".
-        var    foundLst = GetEntry(tryLang);
+        var    entry = GetEntry(tryLang);
 
         // Try to get entry with primary subtag
-        if (foundLst == null && LangTag.TryParse(lang, out LangTag tag) && tag.LangCode != lang)
+        if (entry == null && LangTag.TryParse(lang, out LangTag tag) && tag.LangCode != lang)
         {
             // tryLang is replaced as well as the lookup key. When neither lookup finds an entry,
             // the fallback below returns the primary subtag instead of the full input. For
@@ -56,14 +56,14 @@ internal static class LangTable
             tryLang  = tag.LangCode;
             // The LangCode != lang guard above skips this second lookup when the primary subtag
             // equals the input, since it would repeat the lookup that just failed.
-            foundLst = GetEntry(tryLang);
+            entry = GetEntry(tryLang);
         }
 
         // An entry whose names contain neither the requested display language, its primary subtag
         // nor "en" falls through to returning the code. With the current table every entry has
         // "en", so a found entry always yields a name.
-        if (foundLst != null)
-            if (FindLangName(inLang, foundLst.LangNames) is { } found)
+        if (entry != null)
+            if (FindLangName(inLang, entry.LangNames) is { } found)
                 return found;
 
         // Fallback

@@ -76,7 +76,7 @@ public class LangTag
   {
     // Empty script or region becomes null. Variants must not be null, because Select is called on
     // them.
-    var result = new LangTag {
+    return new LangTag {
         LangCode = LangCode?.ToLowerInvariant(),
         Script = string.IsNullOrEmpty(Script)
             ? null
@@ -86,7 +86,6 @@ public class LangTag
             : Region.ToUpperInvariant(),
         Variants = Variants.Select(v => v.ToLowerInvariant()).ToArray()
     };
-    return result;
   }
 
   /// <summary>
@@ -189,15 +188,14 @@ public class LangTag
   {
     // Subtags are joined in the fixed order language, script, region, variants. Empty script and
     // region are skipped so no doubled hyphens appear.
-    var sb = new List<string> { LangCode ?? string.Empty };
+    var subtags = new List<string> { LangCode ?? string.Empty };
     if (!string.IsNullOrEmpty(Script))
-      sb.Add(Script);
+      subtags.Add(Script);
     if (!string.IsNullOrEmpty(Region))
-      sb.Add(Region);
+      subtags.Add(Region);
     if (Variants.Length > 0)
-      sb.AddRange(Variants);
-    var result = string.Join("-", sb);
-    return result;
+      subtags.AddRange(Variants);
+    return string.Join("-", subtags);
   }
   /// <summary>
   /// Test if same language
