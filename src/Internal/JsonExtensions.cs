@@ -267,7 +267,7 @@ namespace IxvoNo.Internal
              => item;
 
         private static IDictionary<string, JsonNode?> AsDictionary(this JsonObject o)
-            => o as IDictionary<string, JsonNode?>;
+            => o;
 
     }
 }

@@ -497,11 +497,10 @@ public abstract class TaskSequence<TKey, TArg, TResult> : ITaskSequence<TKey, TA
                 if (!_keyDict.ContainsKey(key))
                     continue;
 
-                CancellationTokenSource cts = new();
                 td = new()
                 {
                     Status = StatusInTaskSequence.Started,
-                    Cts = cts
+                    Cts = new()
                 };
                 _keyDict[key] = td;
             }

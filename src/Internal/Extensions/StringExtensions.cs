@@ -155,7 +155,7 @@ public static class StringExtensions
         Check.NotNull(replacement);
 
         var re = new Regex(pattern, options);
-        return re.Replace(str.ToString(), replacement);
+        return re.Replace(str, replacement);
     }
 
     /// <summary>
