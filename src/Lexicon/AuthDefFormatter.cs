@@ -167,13 +167,13 @@ public class AuthDefFormatter : ILemmaEntityFormatter<LemmaEntity>
 		return sb.ToString();
 	}
 
-	string FormatIdiomDefs(IReadOnlyList<IdiomDef> verboseDefs, string pos)
+	string FormatIdiomDefs(IReadOnlyList<IdiomDef> idiomDefs, string pos)
 	{
 		var sb = new StringBuilder();
 
-		for (var idef = 0; idef < verboseDefs.Count; idef++)
+		for (var idef = 0; idef < idiomDefs.Count; idef++)
 		{
-			var text = FormatIdiomDef(verboseDefs[idef], idef + 1, pos);
+			var text = FormatIdiomDef(idiomDefs[idef], idef + 1, pos);
 			sb.AppendDivStart("def-group");
 			{
 				sb.Append(text);

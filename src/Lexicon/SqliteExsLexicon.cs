@@ -45,20 +45,20 @@ public class SqliteExsLexicon(IServiceProvider ioC, string filePath) : IExsLexic
         if (string.IsNullOrEmpty(lemma) || _conn is null)
             return new List<IExs>();
         
-        var entityz = SqliteHelper.QuerySingle(_conn,
+        var lemmaExses = SqliteHelper.QuerySingle(_conn,
             "SELECT rowid, \"Lemma\", \"ExsIds\" FROM \"LemmaExses\" WHERE \"Lemma\" = @lemma LIMIT 1",
             ReadLemmaExsesEntity,
             ("lemma", lemma));
 
         // A word with no index row gives an empty list, not null.
-        if (entityz is null || entityz.IsEmpty)
+        if (lemmaExses is null || lemmaExses.IsEmpty)
             return new List<IExs>();
 
         var result = new List<IExs>();
 
         // One query per rowid keeps the listed order; rowids with no matching row are skipped
         // silently.
-        foreach (var rowid in entityz.ExsIds)
+        foreach (var rowid in lemmaExses.ExsIds)
         {
             var entity = SqliteHelper.QuerySingle(_conn,
                 "SELECT rowid, \"Text\", \"Trans\", \"Src\", id FROM \"Exses\" WHERE rowid = @iid LIMIT 1",

@@ -12,8 +12,8 @@ namespace IxvoNo.Lexicon
     {
     }
 
-    protected override IContentOp<string, string> ContentOp => sSContentOp;
+    protected override IContentOp<string, string> ContentOp => _contentOp;
 
-    private readonly StringContentOp sSContentOp = new StringContentOp();
+    private readonly StringContentOp _contentOp = new StringContentOp();
   }
 }

@@ -97,8 +97,8 @@ public class ValueOp<TKey, TContent> : IValueOp<TKey, TContent>
 			EntryValue().AddLink(key);
 			// Skips the link table: one 4-byte offset per link, e.g. 3 links move 12 bytes forward
 			// to the content count.
-			var contentOffsetCount = reader.ReadByte();
-			reader.BaseStream.Seek(contentOffsetCount * 4, SeekOrigin.Current);
+			var linkCount = reader.ReadByte();
+			reader.BaseStream.Seek(linkCount * 4, SeekOrigin.Current);
 			ReadContents(key);
 		}
 		return EntryValue();

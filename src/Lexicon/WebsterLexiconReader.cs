@@ -56,11 +56,7 @@ namespace IxvoNo.Lexicon
       TextResult textResult = TextResult.Empty;
 
       // Returning true from the callback signals a hit, and textResult keeps it.
-      wordMorph.Trim(lw, s =>
-      {
-        bool b = LookupSsTr(s, false, out textResult);
-        return b;
-      });
+      wordMorph.Trim(lw, s => TryLookupText(s, false, out textResult));
 
       if (!textResult.IsEmpty())
         return textResult;
@@ -69,11 +65,7 @@ namespace IxvoNo.Lexicon
       string lw2 = lw.TrimNonWordChars();
       foreach (PartOfSpeech pos in PartOfSpeech.PartOfSpeeches.Values)
       {
-        wordMorph.FindLemma(lw2, pos, (w, t) =>
-        {
-          bool b = LookupSsTr(w, true, out textResult);
-          return b;
-        });
+        wordMorph.FindLemma(lw2, pos, (w, t) => TryLookupText(w, true, out textResult));
 
         if (!textResult.IsEmpty())
           return textResult;
@@ -82,7 +74,7 @@ namespace IxvoNo.Lexicon
       return TextResult.Empty;
 
       //local methods ---------------------------
-      bool LookupSsTr(string w, bool excludePn, out TextResult tr)
+      bool TryLookupText(string w, bool excludePn, out TextResult tr)
       {
         tr = LookupTextResult(w, langCode);
         // For lemma hits, headwords starting with an uppercase letter are rejected so proper nouns

@@ -57,20 +57,20 @@ public class WnOmwLexicon : WnLexicon, IWnOmwLexicon
       omwLexicons.Open(OmwLexiconFilePaths, langCodes);
       foreach (var pf in posFlgs)
       {
-        var us = new List<int>();
-        foreach (var lxcn in omwLexicons.Lexicons)
+        var synsetOffsets = new List<int>();
+        foreach (var omwLexicon in omwLexicons.Lexicons)
         {
-          var ls = lxcn.LookupLemmas(searchString, pf);
-          foreach (var i in ls)
+          var lemmas = omwLexicon.LookupLemmas(searchString, pf);
+          foreach (var lemma in lemmas)
           {
-            if (!us.Contains(i.SynsetOffset))
-              us.Add(i.SynsetOffset);
+            if (!synsetOffsets.Contains(lemma.SynsetOffset))
+              synsetOffsets.Add(lemma.SynsetOffset);
           }
         }
 
-        if (us.Count > 0)
+        if (synsetOffsets.Count > 0)
         {
-          var search = new WnSearch(WnDb, searchString, PartOfSpeech.Of(pf), us);
+          var search = new WnSearch(WnDb, searchString, PartOfSpeech.Of(pf), synsetOffsets);
           result.Add(search);
         }
       }
@@ -87,12 +87,12 @@ public class WnOmwLexicon : WnLexicon, IWnOmwLexicon
     {
       foreach (var synset in search.SynSets)
       {
-        foreach (var lxcn in omwLexicons.Lexicons)
+        foreach (var omwLexicon in omwLexicons.Lexicons)
         {
-          if (lxcn.FromLangTag != "eng")
+          if (omwLexicon.FromLangTag != "eng")
           {
-            var key = lxcn.LexiconHeader.Name + "\t" + lxcn.LexiconHeader.SourceLangCode;
-            synset.OmwItems[key] = lxcn.LookupSynsets(synset.Hereiam, synset.PartOfSpeech.Flag);
+            var key = omwLexicon.LexiconHeader.Name + "\t" + omwLexicon.LexiconHeader.SourceLangCode;
+            synset.OmwItems[key] = omwLexicon.LookupSynsets(synset.Hereiam, synset.PartOfSpeech.Flag);
           }
         }
       }
