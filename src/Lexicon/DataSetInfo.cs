@@ -59,7 +59,7 @@ public class DataSetInfo
         public DataSetInfo Build()
         {
             Check();
-            var result = new DataSetInfo
+            return new DataSetInfo
             {
                 Config= Config,
                 IndexInfos = IndexInfos,
@@ -70,7 +70,6 @@ public class DataSetInfo
                 ContentOffset = ContentOffset,
                 ContentSize = ContentSize
             };
-            return result;
         }
 
         /// <summary>

@@ -32,7 +32,6 @@ public class DatasetWriter<TId, TContent>: IDatasetWriter
             throw new ArgumentNullException(nameof(DataSetInfoBuilder));
         }
 
-        var entryOffsetList = new List<int>();
         var entryOffsets = new Dictionary<TId, int>();
         var entryCount = 0;
 
@@ -61,7 +60,6 @@ public class DatasetWriter<TId, TContent>: IDatasetWriter
             }
 
             var offset = (int) curPosition;
-            entryOffsetList.Add(offset);
 
             var key = entry.Key;
             // A repeated key overwrites the earlier offset, so links and indexes point to the last

@@ -133,11 +133,9 @@ public class ExLiteLemmaLexicon : IExLiteLemmaLexicon
 
 		// Last() keeps the later layer on a duplicate key, which only matters if a layer returns
 		// keys it wasn't asked for.
-		var combined = userDict.Concat(mainDict).Concat(exDict)
+		return userDict.Concat(mainDict).Concat(exDict)
 			.GroupBy(p => p.Key)
 			.ToDictionary(g => g.Key, g => g.Last().Value);
-
-		return combined;
 	}
 
 	/// <summary>
@@ -201,11 +199,9 @@ public class ExLiteLemmaLexicon : IExLiteLemmaLexicon
 		var ids3 = ids2.Except(mainDict.Keys).ToList();
 		var exDict = _exLexicon?.BatchLookupIds(ids3) ?? new Dictionary<string, LiteLemmaEntity>();
 
-		var combined = userDict.Concat(mainDict).Concat(exDict)
+		return userDict.Concat(mainDict).Concat(exDict)
 			.GroupBy(p => p.Key)
 			.ToDictionary(g => g.Key, g => g.Last().Value);
-
-		return combined;
 	}
 
 	public LiteLemmaEntity LookupWithMorph(string word)

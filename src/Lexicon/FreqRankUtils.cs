@@ -10,29 +10,29 @@ public static class FreqRankUtils
     public static int FreqRatioToRank(double freqRatio)
     {
         if (freqRatio >= 0.01)
-            return 1;
+            return FreqRankEntry;
 
         if (freqRatio >= 0.002 && freqRatio < 0.01)
-            return 2;
+            return FreqRankElementary;
 
         if (freqRatio >= 0.001 && freqRatio < 0.002)
-            return 3;
+            return FreqRankMedium1;
 
         if (freqRatio >= 0.0005 && freqRatio < 0.001)
-            return 4;
+            return FreqRankMedium2;
 
         if (freqRatio >= 0.0002 && freqRatio < 0.0005)
-            return 5;
+            return FreqRankAdvanced1;
 
         // Ratios of 0.0002 and above have already returned, so this rank covers only 0.0001 to
         // just under 0.0002.
         if (freqRatio >= 0.0001 && freqRatio < 0.002)
-            return 6;
+            return FreqRankAdvanced2;
 
         if (freqRatio > 0d && freqRatio < 0.0001)
-            return 7;
+            return FreqRankLow;
 
-        return 0;
+        return FreqRankNone;
     }
 
     /// <summary>

@@ -166,8 +166,7 @@ namespace IxvoNo.Lexicon
       {
         // Deserializes into LexiconHeaderBuilderType so derived readers can supply a richer
         // builder type.
-        object? obj = JsonSerializer.Deserialize(jsonString, LexiconHeaderBuilderType, JsonSerializerOptionsEx.Default);
-        return (LexiconHeader.Builder)obj;
+        return (LexiconHeader.Builder)JsonSerializer.Deserialize(jsonString, LexiconHeaderBuilderType, JsonSerializerOptionsEx.Default);
       }
       catch (Exception e)
       {

@@ -312,14 +312,9 @@ public class LiteLemmaLexicon : LemmaDsLexicon<LiteLemmaEntity, LiteLemmaEntity.
             wordMorph.FindLemma(
                 w2,
                 pos,
-                (w, a) =>
-                {
-                    bool r = lookFuncExcludeProperNoun(w,
-                        excludePn: true,
-                        out entity);
-
-                    return r;
-                }
+                (w, a) => lookFuncExcludeProperNoun(w,
+                    excludePn: true,
+                    out entity)
             );
 
             if (!entity.IsEmpty)

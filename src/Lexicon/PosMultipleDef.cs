@@ -28,9 +28,7 @@ public class PosMultipleDef
                 this.Defs.Select(t => t.Replace("\t", "    ").Replace("\n", ";")
             ));
 
-        string str = pos + "\t" + defsStr;
-
-        return str;
+        return pos + "\t" + defsStr;
     }
 
     public string ToSimpleString()
@@ -52,9 +50,7 @@ public class PosMultipleDef
                 this.Defs.Select(t => t.Replace("\t", ", ").Replace("\n", "; ")
             ));
 
-        string str = pos + defsStr;
-
-        return str;
+        return pos + defsStr;
     }
     #region Create
 
@@ -99,9 +95,7 @@ public class PosMultipleDef
 
         foreach (var text in oneLineTexts)
         {
-            var entity = Parse(text);
-
-            yield return entity;
+            yield return Parse(text);
         }
     }
 

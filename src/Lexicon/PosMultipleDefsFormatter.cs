@@ -45,8 +45,6 @@ public class PosMultipleDefsFormatter :
             sb.Append("</div>");
         }
 
-        string html = sb.ToString();
-
-        return html;
+        return sb.ToString();
     }
 }

@@ -28,9 +28,7 @@ public class RelativesFormatter : ILemmaEntityFormatter<LemmaEntity>
         AppendTitle("Collocates", relatives.Collocates);
         sb.Append("</div>");
 
-        string html = sb.ToString();
-
-        return html;
+        return sb.ToString();
 
         void AppendTitle(string title, IReadOnlyList<RelativeWords> relativeWords)
         {

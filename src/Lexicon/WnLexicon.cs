@@ -62,13 +62,11 @@ public class WnLexicon : ILiteralLexicon, IDisposable, IRawLexicon<WnLexiconEntr
       WnSearches = searches,
     };
 
-    var hr = new HtmlResult.Builder()
+    return new HtmlResult.Builder()
     {
       HeadWord = hw,
       HtmlContent = formatter.GetHtml(),
     }.Build();
-
-    return hr;
   }
 
   public TextResult LookupTextResult(string searchString, string? langCode = null)
@@ -93,8 +91,8 @@ public class WnLexicon : ILiteralLexicon, IDisposable, IRawLexicon<WnLexiconEntr
     var word = searchString;
     if (searches.Count == 0)
     {
-      using var ilm = _wordMorphFactory.Create("eng");
-      searches = [.. LookupMorph(searchString, langCode, ilm, out word)];
+      using var wordMorph = _wordMorphFactory.Create("eng");
+      searches = [.. LookupMorph(searchString, langCode, wordMorph, out word)];
     }
 
     var hw = GetHw(word, searches);
@@ -270,7 +268,6 @@ public class WnLexicon : ILiteralLexicon, IDisposable, IRawLexicon<WnLexiconEntr
       return [];
     }
 
-    IDictionary<PartOfSpeechFlag, SearchSet> _;
     return GetWnOverviewSeaches(headword, WnDb, out _);
   }
 

@@ -34,7 +34,7 @@ public abstract class IndexReader : IIndexReader
     }
 
     /// <summary>
-    /// return entry data offset, 0 for not found
+    /// return entry data offset, DataSetIndexDef.NotFound for not found
     /// </summary>
     public abstract long Search<TKey>(TKey searchKey, IKeyOp<TKey> keyOp)
         where TKey : IComparable;

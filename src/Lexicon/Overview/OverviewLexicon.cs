@@ -62,7 +62,7 @@ public class OverviewLexicon : IDisposable
                     lexicon._liteLemma = db;
                     // Registered for disposal only after a successful open, so Dispose never
                     // touches a source that failed to open.
-                    lexicon._disposables.Add((IDisposable)db);
+                    lexicon._disposables.Add(db);
                 }));
 
         // Relatives
@@ -73,7 +73,7 @@ public class OverviewLexicon : IDisposable
                     var factory = new LemmaDsLexiconFactory(serviceProvider);
                     var db = factory.OpenLexicon(path);
                     lexicon._relatives = db;
-                    lexicon._disposables.Add((IDisposable)db);
+                    lexicon._disposables.Add(db);
                 }));
 
         // Inflections
@@ -84,7 +84,7 @@ public class OverviewLexicon : IDisposable
                     var factory = new LemmaDsLexiconFactory(serviceProvider);
                     var db = factory.OpenLexicon(path);
                     lexicon._inflections = db;
-                    lexicon._disposables.Add((IDisposable)db);
+                    lexicon._disposables.Add(db);
                 }));
 
         // EngCmn
@@ -95,7 +95,7 @@ public class OverviewLexicon : IDisposable
                     var factory = new LemmaDsLexiconFactory(serviceProvider);
                     var db = factory.OpenLexicon(path);
                     lexicon._engCmn = db;
-                    lexicon._disposables.Add((IDisposable)db);
+                    lexicon._disposables.Add(db);
                 }));
 
         // EngEng
@@ -106,7 +106,7 @@ public class OverviewLexicon : IDisposable
                     var factory = new LemmaDsLexiconFactory(serviceProvider);
                     var db = factory.OpenLexicon(path);
                     lexicon._engEng = db;
-                    lexicon._disposables.Add((IDisposable)db);
+                    lexicon._disposables.Add(db);
                 }));
 
         // EngCmnAuth
@@ -117,7 +117,7 @@ public class OverviewLexicon : IDisposable
                     var factory = new LemmaDsLexiconFactory(serviceProvider);
                     var db = factory.OpenLexicon(path);
                     lexicon._engCmnAuth = db;
-                    lexicon._disposables.Add((IDisposable)db);
+                    lexicon._disposables.Add(db);
                 }));
 
         // WebExs
@@ -128,7 +128,7 @@ public class OverviewLexicon : IDisposable
                     var factory = new ExsLexiconFactory(serviceProvider);
                     var db = factory.Create(path);
                     lexicon._webExs = db;
-                    lexicon._disposables.Add((IDisposable)db);
+                    lexicon._disposables.Add(db);
                 }));
 
         // CeDict
@@ -143,7 +143,7 @@ public class OverviewLexicon : IDisposable
                     var factory = new TextLexiconFactory(fileStore, readerLogger);
                     var db = factory.OpenLexicon(path, useMemStream: false);
                     lexicon._ceDict = db;
-                    lexicon._disposables.Add((IDisposable)db);
+                    lexicon._disposables.Add(db);
                 }));
 
         // The caller owns the returned instance and must dispose it to release every opened
