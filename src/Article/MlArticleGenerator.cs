@@ -38,7 +38,7 @@ public class MlArticleGenerator : IMlArticleGenerator
             SourceLang = sourceLang, TargetLangs = targetLangs, Paragraphs = [new()]
         };
 
-        var lang = new MlText() { SourceLang = sourceLang };
+        var sentence = new MlText() { SourceLang = sourceLang };
         var isEnd = false;
         // Update callbacks run queued on the thread pool. The same article instance is passed
         // every time, and the callback holds the article's lock while it runs.
@@ -74,17 +74,17 @@ public class MlArticleGenerator : IMlArticleGenerator
                 {
                     // Lines with no language prefix still join the current group with a null
                     // language.
-                    if (text.Lang == sourceLang && lang.LangTexts.Count > 0)
+                    if (text.Lang == sourceLang && sentence.LangTexts.Count > 0)
                     {
                         lock (article)
                         {
                             if (article.Title.LangTexts.Count == 0)
                             {
-                                article.Title = lang;
+                                article.Title = sentence;
                             }
                             else
                             {
-                                article.Paragraphs[0].Sentences.Add(lang);
+                                article.Paragraphs[0].Sentences.Add(sentence);
                             }
 
                             double n = CalcFinishedRate(wordList, article);
@@ -97,24 +97,24 @@ public class MlArticleGenerator : IMlArticleGenerator
                         }
 
                         updateArticleTaskSequence.Add(article, false);
-                        lang = new MlText() { SourceLang = sourceLang };
+                        sentence = new MlText() { SourceLang = sourceLang };
                     }
 
-                    lang.LangTexts.Add(text);
+                    sentence.LangTexts.Add(text);
                 }
             }
 
-            if (isEnd && lang.LangTexts.Count > 0)
+            if (isEnd && sentence.LangTexts.Count > 0)
             {
                 lock (article)
                 {
                     if (article.Title.LangTexts.Count == 0)
                     {
-                        article.Title = lang;
+                        article.Title = sentence;
                     }
                     else
                     {
-                        article.Paragraphs[0].Sentences.Add(lang);
+                        article.Paragraphs[0].Sentences.Add(sentence);
                     }
 
                     article.FinishedRate = 1;

@@ -37,7 +37,7 @@ public class MlTranslator : IMlTranslator
             SourceLang = sourceLang, TargetLangs = targetLangs, Paragraphs = [new()]
         };
 
-        var lang = new MlText() { SourceLang = sourceLang };
+        var sentence = new MlText() { SourceLang = sourceLang };
         var isEnd = false;
         // Tries the exact match first; the fuzzy search runs only when the last sentence is
         // missing or ambiguous.
@@ -68,17 +68,17 @@ public class MlTranslator : IMlTranslator
             {
                 if (!text.IsEmpty)
                 {
-                    if (text.Lang == sourceLang && lang.LangTexts.Count > 0)
+                    if (text.Lang == sourceLang && sentence.LangTexts.Count > 0)
                     {
                         lock (article)
                         {
                             if (article.Title.LangTexts.Count == 0)
                             {
-                                article.Title = lang;
+                                article.Title = sentence;
                             }
                             else
                             {
-                                article.Paragraphs[0].Sentences.Add(lang);
+                                article.Paragraphs[0].Sentences.Add(sentence);
                             }
 
                             var n = CalcFinishedRate(plainText, article);
@@ -89,24 +89,24 @@ public class MlTranslator : IMlTranslator
                         }
 
                         updateArticleTaskSequence.Add(article, false);
-                        lang = new MlText() { SourceLang = sourceLang };
+                        sentence = new MlText() { SourceLang = sourceLang };
                     }
 
-                    lang.LangTexts.Add(text);
+                    sentence.LangTexts.Add(text);
                 }
             }
 
-            if (isEnd && lang.LangTexts.Count > 0)
+            if (isEnd && sentence.LangTexts.Count > 0)
             {
                 lock (article)
                 {
                     if (article.Title.LangTexts.Count == 0)
                     {
-                        article.Title = lang;
+                        article.Title = sentence;
                     }
                     else
                     {
-                        article.Paragraphs[0].Sentences.Add(lang);
+                        article.Paragraphs[0].Sentences.Add(sentence);
                     }
 
                     // Final progress is measured from the text left after the last translated

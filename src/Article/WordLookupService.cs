@@ -332,9 +332,9 @@ public sealed class WordLookupService
         {
             // This is the number of words in the current batch. For example, 600 words with a size
             // of 256 give batches of 256, 256 and 88.
-            var endExclusive = Math.Min(batchSize, words.Count - index);
-            var batch = new string[endExclusive];
-            for (var innerIndex = 0; innerIndex < endExclusive; innerIndex++)
+            var count = Math.Min(batchSize, words.Count - index);
+            var batch = new string[count];
+            for (var innerIndex = 0; innerIndex < count; innerIndex++)
             {
                 batch[innerIndex] = words[index + innerIndex];
             }

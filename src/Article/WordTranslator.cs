@@ -45,9 +45,7 @@ namespace IxvoNo.Article
 
             var json = ConvertToJson(result, out _, Delimiter);
 
-            var resultJson = formatOutput ? json.Format(true) : json;
-
-            return resultJson;
+            return formatOutput ? json.Format(true) : json;
         }
 
         public string ConvertToJson(string queryResult,out List<string> invalidLines, string delimiter = Delimiter)
@@ -63,26 +61,26 @@ namespace IxvoNo.Article
 
             var lines = queryResult.Split('\n');
 
-            var mjWords = new List<MlWord>();
+            var mlWords = new List<MlWord>();
 
             foreach (var line in lines)
             {
                 // Lines that fail to decode are collected in invalidLines instead of failing the
                 // whole reply.
-                var mjWord = DecodeDelimiterString(line, delimiter);
-                if (mjWord == null)
+                var mlWord = DecodeDelimiterString(line, delimiter);
+                if (mlWord == null)
                 {
                     invalidLines.Add(line);
                     continue;
                 }
-                mjWords.Add(mjWord);
+                mlWords.Add(mlWord);
             }
 
-            var mjWordWrapper = new MlWordWrapper
+            var wrapper = new MlWordWrapper
             {
-                Words = mjWords.ToArray()
+                Words = mlWords.ToArray()
             };
-            return JsonSerializer.Serialize(mjWordWrapper, JsonSerializerOptions.Web);
+            return JsonSerializer.Serialize(wrapper, JsonSerializerOptions.Web);
         }
 
         public MlWord? DecodeDelimiterString(string mwString, string delimiter = Delimiter)
@@ -154,8 +152,8 @@ namespace IxvoNo.Article
             // as no results for the batch.
             try
             {
-                var mjwd = JsonSerializer.Deserialize<MlWordWrapper>(json, JsonSerializerOptions.Web);
-                return mjwd.Words;
+                var wrapper = JsonSerializer.Deserialize<MlWordWrapper>(json, JsonSerializerOptions.Web);
+                return wrapper.Words;
             }
             catch (Exception ex)
             {

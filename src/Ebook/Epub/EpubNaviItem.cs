@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace IxvoNo.Ebook.Epub
 {
     /// <summary>
-    /// One entry of an EPUB 3 nav document's toc list; nested lists become ReadlSubitems.
+    /// One entry of an EPUB 3 nav document's toc list; nested lists become RealSubitems.
     /// </summary>
     public class EpubNaviItem : ITocItem
     {
@@ -11,7 +11,7 @@ namespace IxvoNo.Ebook.Epub
         public string Href { get; set; } = string.Empty;
         public int SpinePos { get; set; }
         public string Cfi { get; set; }
-        public IReadOnlyList<ITocItem> TocItems => ReadlSubitems;
-        public List<EpubNaviItem> ReadlSubitems { get; set; } = new List<EpubNaviItem>();
+        public IReadOnlyList<ITocItem> TocItems => RealSubitems;
+        public List<EpubNaviItem> RealSubitems { get; set; } = new List<EpubNaviItem>();
     }
 }

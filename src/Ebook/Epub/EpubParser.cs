@@ -423,12 +423,12 @@ namespace IxvoNo.Ebook.Epub
         /// </summary>
         private string GetChildElementTextWithoutNs(XElement element, string tag)
         {
-            var value = element.Elements()
+            var child = element.Elements()
                 .Where(el => el.Name.LocalName == tag)
                 .FirstOrDefault();
             // Missing elements give the empty string, so metadata fields are never null once a
             // metadata element exists.
-            return value?.Value ?? string.Empty;
+            return child?.Value ?? string.Empty;
         }
 
         private string QueryChildTextByTagAndAttr(XElement element, string tagName, string attrName, string attrValue)
@@ -490,7 +490,7 @@ namespace IxvoNo.Ebook.Epub
                     var manifestProps = manifest[id].Properties ?? string.Empty;
                     var manifestPropsArr = manifestProps.Length > 0 ? manifestProps.Split(' ') : [];
 
-                    var manifestItem = new EpubSpineItem()
+                    var spineItem = new EpubSpineItem()
                     {
                         Id = id,
                         Linear = item.Attribute("linear")?.Value ?? string.Empty,
@@ -501,7 +501,7 @@ namespace IxvoNo.Ebook.Epub
                         CfiBase = cfiBase,
                         Cfi = "epubcfi(" + cfiBase + ")",
                     };
-                    spine.Add(manifestItem);
+                    spine.Add(spineItem);
 
                     secNum++;
                 }
@@ -531,7 +531,7 @@ namespace IxvoNo.Ebook.Epub
                 throw;
             }
 
-            return BitConverter(hash);
+            return ToLowerHexString(hash);
         }
 
 
@@ -586,12 +586,12 @@ namespace IxvoNo.Ebook.Epub
 
                         // The fragment after '#' is removed so the key matches the manifest href
                         // stored in spineIndexByUrl.
-                        var id = href.Split('#')[0];
+                        var docHref = href.Split('#')[0];
 
                         int spinePosInt;
                         // An href whose document is not in the spine maps to position 0, so such
                         // entries point at the first spine item rather than being dropped.
-                        spinePosInt = spineIndexByUrl.TryGetValue(id, out var spinePos) ? spinePos : 0;
+                        spinePosInt = spineIndexByUrl.TryGetValue(docHref, out var spinePos) ? spinePos : 0;
 
 
                         var spineItem = spinePosInt >= 0 && spinePosInt < bookSpine.Count
@@ -608,7 +608,7 @@ namespace IxvoNo.Ebook.Epub
                             Href = href,
                             Label = label,
                             SpinePos = spinePosInt,
-                            ReadlSubitems = naviItems,
+                            RealSubitems = naviItems,
                             Cfi = cfi,
                         });
                     }
@@ -674,20 +674,20 @@ namespace IxvoNo.Ebook.Epub
         private EpubTocItem GetTocItem(XElement item, IReadOnlyDictionary<string, int> spineIndexByUrl, IReadOnlyList<IEbookfileSpineItem> bookSpine)
         {
             var ns = item.Name.Namespace;
-            var minorElement = item.Element(ns + "content");
+            var contentElement = item.Element(ns + "content");
             var labelElement = item.Element(ns + "navLabel");
-            var minorElementSrc = (string)minorElement?.Attribute("src");
-            if (minorElement == null || labelElement == null || minorElementSrc == null)
+            var contentSrc = (string)contentElement?.Attribute("src");
+            if (contentElement == null || labelElement == null || contentSrc == null)
             {
                 return null;
             }
 
             var label = GetChildElementTextWithoutNs(labelElement, "text");
 
-            var id = minorElementSrc.Split('#')[0];
+            var docHref = contentSrc.Split('#')[0];
             // A navPoint whose target is not in the spine gets position 0 and no spine item, so
             // its CFI stays empty.
-            var found = spineIndexByUrl.TryGetValue(id, out var spinePos);
+            var found = spineIndexByUrl.TryGetValue(docHref, out var spinePos);
             var spineObject = found ? bookSpine[spinePos] : null;
 
             var subitems = new List<EpubTocItem>();
@@ -729,7 +729,7 @@ namespace IxvoNo.Ebook.Epub
             return new EpubTocItem
             {
                 Id = itemId,
-                Href = minorElementSrc,
+                Href = contentSrc,
                 Label = label,
                 SpinePos = spinePos,
                 RealSubitems = subitems,
@@ -785,7 +785,7 @@ namespace IxvoNo.Ebook.Epub
             }
         }
 
-        internal static string BitConverter(byte[] bytes)
+        internal static string ToLowerHexString(byte[] bytes)
         {
             if (bytes == null)
             {

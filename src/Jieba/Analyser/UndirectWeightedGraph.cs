@@ -98,13 +98,11 @@ namespace IxvoNo.Jieba.Analyser
                 }
             }
 
-            // Despite their names, 'max' ends up holding the smallest rank and 'min' the largest,
-            // because each starts at the opposite extreme.
-            double max = double.MaxValue, min = double.MinValue;
+            double min = double.MaxValue, max = double.MinValue;
             foreach (var currentValue in ranks.Values)
             {
-                if (currentValue < max) { max = currentValue; }
-                if (currentValue > min) { min = currentValue; }
+                if (currentValue < min) { min = currentValue; }
+                if (currentValue > max) { max = currentValue; }
             }
 
             foreach (var item in ranks.ToList())
@@ -112,7 +110,7 @@ namespace IxvoNo.Jieba.Analyser
                 // The smallest rank s and largest rank l map as (v - s/10) / (l - s/10). For
                 // example, with s = 0.5 and l = 2.05, the top rank becomes 1.0 and the bottom one
                 // becomes 0.45/2.0 = 0.225.
-                ranks[item.Key] = (item.Value - max / 10.0) / (min - max / 10.0);
+                ranks[item.Key] = (item.Value - min / 10.0) / (max - min / 10.0);
             }
 
 
