@@ -221,10 +221,7 @@ public abstract class MlTranslatorFactoryBase
 
     protected ILlmQuery CreateQuery(MlTranslatorLlmApiOptions options)
     {
-        var queryOptions = BuildQueryOptions(options);
-
-        var query = _llmQueryFactory.Create(options.ApiName, options.ApiKey, queryOptions);
-        return query;
+        return _llmQueryFactory.Create(options.ApiName, options.ApiKey, BuildQueryOptions(options));
     }
 
     /// <summary>
@@ -236,7 +233,7 @@ public abstract class MlTranslatorFactoryBase
         // A schema from the options takes priority over the built-in one. It is reformatted
         // without indentation before placeholders are replaced.
         var jsonSchema = options.DisableJsonSchema ? null : JsonUtils.Format(options.JsonSchema ?? JsonSchema, false);
-        var queryOptions = new LLmQueryOptions(ReplacePlaceholders(SchemaName, options))
+        return new LLmQueryOptions(ReplacePlaceholders(SchemaName, options))
         {
             ApiOptions = options,
             Description = ReplacePlaceholders(SchemaDescription, options),
@@ -244,7 +241,6 @@ public abstract class MlTranslatorFactoryBase
             SystemPrompt = ReplacePlaceholders(options.DisableJsonSchema ? SystemPrompt : SystemPromptForJson, options),
             Strict = true
         };
-        return queryOptions;
     }
 
     /// <summary>

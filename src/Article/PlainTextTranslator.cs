@@ -14,7 +14,6 @@ public class PlainTextTranslator(ILlmQuery llmQuery) : IPlainTextTranslator
 
     public async Task<string?> TranslateAsync(string plainText)
     {
-        var r = await _llmQuery.QueryAsync(plainText);
-        return r;
+        return await _llmQuery.QueryAsync(plainText);
     }
 }

@@ -42,7 +42,7 @@ public class PlainTextTranslatorFactory : IPlainTextTranslatorFactory
     private ILlmQuery CreateQuery(PlainTextTranslatorLlmApiOptions options)
     {
         var jsonSchema = IxvoNo.Internal.JsonUtils.Format(options.JsonSchema ?? JsonSchema, false);
-        var query = _llmQueryFactory.Create(options.ApiName, options.ApiKey, new LLmQueryOptions(ReplacePlaceholders(SchemaName, options))
+        return _llmQueryFactory.Create(options.ApiName, options.ApiKey, new LLmQueryOptions(ReplacePlaceholders(SchemaName, options))
         {
             ApiOptions = options,
             Description = ReplacePlaceholders(SchemaDescription, options),
@@ -50,7 +50,6 @@ public class PlainTextTranslatorFactory : IPlainTextTranslatorFactory
             SystemPrompt = ReplacePlaceholders(SystemPrompt, options),
             Strict = true
         });
-        return query;
     }
 
     private string? ReplacePlaceholders(string str, PlainTextTranslatorLlmApiOptions options)

@@ -87,8 +87,7 @@ public class EnglishMorph : IWordMorph, IDisposable
         {
             if (lw.EndsWith(postfix))
             {
-                lw = lw[..^postfix.Length];
-                return lw;
+                return lw[..^postfix.Length];
             }
         }
         return lw;

@@ -20,7 +20,7 @@ namespace IxvoNo.Catalyst.Mosaik.Core
         {
             // A null or non-string value returns a default UID128 rather than throwing, even
             // though CanConvertFrom advertises only string sources.
-            return value is string ? UID128.Parse((value as string)!) : default(UID128);
+            return value is string s ? UID128.Parse(s) : default(UID128);
         }
 
         public override bool CanConvertTo(ITypeDescriptorContext? context, Type? destinationType) {
