@@ -20,6 +20,6 @@ public class LlmQueryFactory(ILoggerFactory loggerFactory) : ILlmQueryFactory
         }
 
         var client = new OpenAIClient(new ApiKeyCredential(apiKey), clientOptions);
-        return new OpenAiILlmQuery(loggerFactory.CreateLogger<OpenAiILlmQuery>(), client, queryOptions);
+        return new OpenAiLlmQuery(loggerFactory.CreateLogger<OpenAiLlmQuery>(), client, queryOptions);
     }
 }

@@ -26,11 +26,9 @@ public class WordMemQuery: IWordMemQuery
         var batchText = string.Empty;
         // ApiOptions must be a WordMemQueryOptions; the factory sets it that way, and any other
         // type throws here.
-        var webApiOptions = (WordMemQueryOptions)_llmQuery.QueryOptions.ApiOptions!;
-        var sl = webApiOptions.SourceLang;
-        var tl = webApiOptions.TargetLang;
+        var options = (WordMemQueryOptions)_llmQuery.QueryOptions.ApiOptions!;
 
-        var wordMem = new WordMem{Word = word, SourceLang = sl, TargetLang = tl};
+        var wordMem = new WordMem{Word = word, SourceLang = options.SourceLang, TargetLang = options.TargetLang};
 
         // 这个队列执行任务，不需要返回值。仅通知正在翻译中...目的是为了让UX显示进度。而UI无需等待
         var updateTaskSequence = new QueueTaskSequence<WordMem>((a, ct) => Task.Run(()=> {updateAction?.Invoke(a);}, ct), 1);

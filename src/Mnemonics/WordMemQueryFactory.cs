@@ -53,7 +53,7 @@ Provide memorization techniques for the given word or its lemma tailored to nati
     {
         // The schema name and description also pass through replacement even though they hold no
         // placeholders.
-        var apiConfiguration = _llmQueryFactory.Create(options.ApiName, options.ApiKey, new LLmQueryOptions(ReplacePlaceholders(SchemaName, options))
+        var query = _llmQueryFactory.Create(options.ApiName, options.ApiKey, new LLmQueryOptions(ReplacePlaceholders(SchemaName, options))
         {
             Description = ReplacePlaceholders(SchemaDescription, options),
             SystemPrompt = ReplacePlaceholders(SystemPrompt, options),
@@ -61,7 +61,7 @@ Provide memorization techniques for the given word or its lemma tailored to nati
             ApiOptions = options
         });
         
-        return new WordMemQuery(_loggerFactory, apiConfiguration);
+        return new WordMemQuery(_loggerFactory, query);
     }
     
     private string? ReplacePlaceholders(string? str, WordMemQueryOptions options)

@@ -47,15 +47,15 @@ namespace IxvoNo.Omw
                 return new List<OmwSynsetContent>();
 
             // These ops must match the ones the writer used, or keys and contents decode wrongly.
-            var keyVm = new SynsetKeyOp();
-            var contentVm = new SynsetContentOp(LexiconHeader.LanguageTable);
-            var valueVm = new ValueOp<Tuple<byte, int>, OmwSynsetContent>(keyVm, contentVm);
+            var keyOp = new SynsetKeyOp();
+            var contentOp = new SynsetContentOp(LexiconHeader.LanguageTable);
+            var valueOp = new ValueOp<Tuple<byte, int>, OmwSynsetContent>(keyOp, contentOp);
             var posByte = PartOfSpeechDef.FlagToByte(posFlag);
             // The key must equal the writer's tuple, e.g. (noun byte, 2084071), which the synset
             // key op writes as byte then Int32.
             var key = Tuple.Create(posByte, synsetOffset);
             var pair = dataSet.FindByIndexKey<Tuple<byte, int>>(key,
-                valueVm, OmwLexiconDef.SynsetPrimaryIndexName);
+                valueOp, OmwLexiconDef.SynsetPrimaryIndexName);
             if (pair.IsDefault())
                 return new List<OmwSynsetContent>();
             // Callers are promised a non-null list even when the stored entry has no contents.
@@ -100,13 +100,11 @@ namespace IxvoNo.Omw
             var lemmas = LookupLemmas(searchString);
             if (lemmas.Count == 0)
                 return HtmlResult.Empty;
-            var htmlResult = new HtmlResult.Builder
+            return new HtmlResult.Builder
             {
                 HeadWord = searchString,
                 HtmlContent = $"{lemmas[0].SynsetOffset:d8}-{PartOfSpeechDef.ByteToChar(lemmas[0].PosByte)}"
             }.Build();
-
-            return htmlResult;
         }
 
         public TextResult LookupTextResult(string searchString, string? langCode = null)
@@ -135,8 +133,8 @@ namespace IxvoNo.Omw
             var dataSet = GetDataSet<string, OmwLemmaContent>(OmwLexiconDef.LemmaDataSetName);
             if ( dataSet == null)
                 return new List<OmwLemmaContent>();
-            var vm = new ValueOp<string, OmwLemmaContent>(new StringKeyOp(), new LemmaContentOp(LexiconHeader.LanguageTable));
-            var pair = dataSet.FindByIndexKey(searchString, vm, indexName);
+            var valueOp = new ValueOp<string, OmwLemmaContent>(new StringKeyOp(), new LemmaContentOp(LexiconHeader.LanguageTable));
+            var pair = dataSet.FindByIndexKey(searchString, valueOp, indexName);
             if (pair.IsDefault())
                 return new List<OmwLemmaContent>();
             // Unknown means no filtering: the stored list is returned as is.

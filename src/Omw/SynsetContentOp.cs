@@ -25,8 +25,8 @@ namespace IxvoNo.Omw
         /// </summary>
         public OmwSynsetContent Read(BinaryReader reader, Tuple<byte, int> key)
         {
-            var pos = reader.ReadByte();
-            var langCode = _languageTable[pos];
+            var langIndex = reader.ReadByte();
+            var langCode = _languageTable[langIndex];
             var attribute = reader.ReadByte();
             var subId = reader.ReadByte();
             var content = reader.ReadString();
@@ -42,13 +42,13 @@ namespace IxvoNo.Omw
         public void Write(BinaryWriter writer, Tuple<byte, int> key, OmwSynsetContent item)
         {
             // Case-insensitive, so "EN" and "en" map to the same index.
-            var pos = _languageTable.FindIndex(s =>
+            var langIndex = _languageTable.FindIndex(s =>
                 s.EqualsOrdinalIgnoreCase(item.LangCode));
-            if (pos < 0)
+            if (langIndex < 0)
                 throw new IndexOutOfRangeException(item.LangCode + " not in languageTable");
-            if (pos > byte.MaxValue)
+            if (langIndex > byte.MaxValue)
                 throw new IndexOutOfRangeException(item.LangCode + " is out of bound of byte");
-            writer.Write((byte)pos);
+            writer.Write((byte)langIndex);
             writer.Write(item.Attribute);
             writer.Write(item.SubId);
             writer.Write(item.Content);

@@ -60,12 +60,12 @@ public class TextStatResult
         double totalWeight = 0;
         // This flag stays true only if every word has FreqRank exactly 0. Negative ranks or ranks
         // above the maximum are bucketed as low without clearing it.
-        bool foundWordWithNoFreqRank = true;
+        bool allWordsUnranked = true;
 
         foreach (var wordInfo in WordInfoDictionary.Values)
         {
-            foundWordWithNoFreqRank = foundWordWithNoFreqRank && wordInfo.FreqRank == 0;
-            int freqRank = wordInfo.FreqRank <= 0 || wordInfo.FreqRank > FreqRankUtils.MaxFreqRank
+            allWordsUnranked = allWordsUnranked && wordInfo.FreqRank == FreqRankUtils.FreqRankNone;
+            int freqRank = wordInfo.FreqRank <= FreqRankUtils.FreqRankNone || wordInfo.FreqRank > FreqRankUtils.MaxFreqRank
                 ? FreqRankUtils.FreqRankLow
                 : wordInfo.FreqRank;
             double weight = 1 + Math.Log(wordInfo.Locations.Count, 2);
@@ -76,7 +76,7 @@ public class TextStatResult
             }
         }
 
-        if (foundWordWithNoFreqRank)
+        if (allWordsUnranked)
         {
             return FreqRankUtils.FreqRankNone;
         }
@@ -141,7 +141,7 @@ public class TextStatResult
         TotalWords += other.TotalWords;
         // This is the sentence count before appending. It is used to shift the other result's
         // sentence indices so they point past the existing sentences.
-        int wordCount = _sentences.Count;
+        int sentenceOffset = _sentences.Count;
         _sentences.AddRange(other.Sentences);
 
         foreach (var kvp in other.WordInfoDictionary)
@@ -165,7 +165,7 @@ public class TextStatResult
             foreach (var loc in otherInfo.Locations)
             {
                 var newLoc = new WordLocation(
-                    wordCount + loc.SentenceIndex,
+                    sentenceOffset + loc.SentenceIndex,
                     loc.Pos,
                     loc.Len);
                 existingInfo.AddLocation(newLoc);

@@ -56,26 +56,26 @@ internal class WnWordListProvider : IWordListProvider
                 {
                     var line = reader.ReadLine();
 
-                    var words = line ?? string.Empty;
+                    var text = line ?? string.Empty;
 
-                    if (words.IsNullOrEmpty())
+                    if (text.IsNullOrEmpty())
                     {
                         // Empty lines are passed through as empty strings.
-                        yield return words;
+                        yield return text;
                         continue;
                     }
 
-                    var idx = words.IndexOf(' ');
+                    var idx = text.IndexOf(' ');
 
                     if (idx < 0)
                     {
-                        yield return words;
+                        yield return text;
                         continue;
                     }
 
                     // Keeps the lemma before the first space, with underscores made spaces:
                     // "ice_cream rest" gives "ice cream". A line with no space is yielded whole.
-                    yield return words[..idx].Replace("_", " ");
+                    yield return text[..idx].Replace("_", " ");
                 }
             }
         }

@@ -8,12 +8,12 @@ namespace IxvoNo.Llm;
 /// Streams a chat completion, pushing each text fragment to the callback and returning the whole
 /// text; an empty string passed to the callback marks the end of the stream.
 /// </summary>
-public class OpenAiILlmQuery: ILlmQuery
+public class OpenAiLlmQuery: ILlmQuery
 {
     private readonly ILogger _logger;
     private readonly OpenAIClient _client;
 
-    public OpenAiILlmQuery(ILogger<OpenAiILlmQuery> logger, OpenAIClient client, LLmQueryOptions queryOptions)
+    public OpenAiLlmQuery(ILogger<OpenAiLlmQuery> logger, OpenAIClient client, LLmQueryOptions queryOptions)
     {
         _logger = logger;
         _client = client;
