@@ -43,14 +43,13 @@ namespace IxvoNo.Omw
                 throw new ArgumentException("DataSetInfos doesn't contain key " + dataSetName);
             // One index writer per index declared for this dataset in the header.
             var indexWriters = CreateIndexWriters(dataSetInfoBuilder.IndexInfos.Values);
-            var dataWriter = new DatasetWriter<string, OmwLemmaContent>
+            return new DatasetWriter<string, OmwLemmaContent>
             {
                 DataSetInfoBuilder = headerBuilder.DataSetInfos[dataSetName],
                 Entries = LemmaEntries,
                 IndexWriters = indexWriters,
                 ValueOp = new ValueOp<string, OmwLemmaContent>(new StringKeyOp(), new LemmaContentOp(headerBuilder.LanguageTable))
             };
-            return dataWriter;
         }
         
         private IDatasetWriter CreateSynsetDatasetWriter(LexiconHeader.Builder headerBuilder)
@@ -61,14 +60,13 @@ namespace IxvoNo.Omw
             if (!headerBuilder.DataSetInfos.TryGetValue(dataSetName, out var dataSetInfoBuilder))
                 throw new ArgumentException("DataSetInfos doesn't contain key " + dataSetName);
             var indexWriters = CreateIndexWriters(dataSetInfoBuilder.IndexInfos.Values);
-            var dataWriter = new DatasetWriter<Tuple<byte, int>, OmwSynsetContent>
+            return new DatasetWriter<Tuple<byte, int>, OmwSynsetContent>
             {
                 DataSetInfoBuilder = headerBuilder.DataSetInfos[dataSetName],
                 Entries = SynsetEntries,
                 IndexWriters = indexWriters,
                 ValueOp = new ValueOp<Tuple<byte, int>, OmwSynsetContent>(new SynsetKeyOp(), new SynsetContentOp(headerBuilder.LanguageTable))
             };
-            return dataWriter;
         }
         /// <summary>
         /// Creates writers in the order the index infos enumerate.

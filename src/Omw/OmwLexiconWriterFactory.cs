@@ -25,13 +25,12 @@ namespace IxvoNo.Omw
         public ILexiconWriter CreateWriter(LexiconHeader.Builder headerBuilder, IEnumerable<IDataSetEntry<string, OmwLemmaContent>> lemmaEntries,
             IEnumerable<IDataSetEntry<Tuple<byte, int>, OmwSynsetContent>> synsetEntries)
         {
-            var lexiconWriter = new OmwLexiconWriter(_fileStore, _writerLogger)
+            return new OmwLexiconWriter(_fileStore, _writerLogger)
             {
                 HeaderBuilder = headerBuilder,
                 LemmaEntries = lemmaEntries,
                 SynsetEntries = synsetEntries
             };
-            return lexiconWriter;
         }
     }
 }

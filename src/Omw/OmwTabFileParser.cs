@@ -183,14 +183,13 @@ namespace IxvoNo.Omw
                 _logger.LogError("Invalid header: {Line}", line);
                 return null;
             }
-            var header = new OmwTabFileHeader
+            return new OmwTabFileHeader
             {
                 Name = fields[0].Substring(1).Trim(),
                 LangCode = fields[1].Trim(),
                 Url = fields[2].Trim(),
                 License = fields[3].Trim()
             };
-            return header;
         }
         
         private OmwTabItem ParseLine(string line)
@@ -263,7 +262,7 @@ namespace IxvoNo.Omw
                 return null;
             }
 
-            var item = new OmwTabItem
+            return new OmwTabItem
             {
                 SynsetOffset = synSetOffset,
                 PosByte = posByte, 
@@ -272,7 +271,6 @@ namespace IxvoNo.Omw
                 SubId = subId,
                 Content = content
             };
-            return item;
         }
         
         /// <summary>

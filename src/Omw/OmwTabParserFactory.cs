@@ -14,13 +14,11 @@ namespace IxvoNo.Omw
         /// </summary>
         public IOmwTabFileParser CreateParser(Stream tabStream, ILogger log)
         {
-            var headerBuilder = GetDefaultHeaderBuilder();
-            var parser = new OmwTabFileParser(tabStream, log)
+            return new OmwTabFileParser(tabStream, log)
             {
-                HeaderBuilder = headerBuilder,
+                HeaderBuilder = GetDefaultHeaderBuilder(),
                 Log = log
             };
-            return parser;
         }
 
         /// <summary>

@@ -31,9 +31,7 @@ public class JiebaWordListProvider : IWordListProvider
             {
                 // Only the text before the first space is yielded. A blank line yields an empty
                 // string.
-                var item = reader.ReadLine()!.Split(' ')[0];
-
-                yield return item;
+                yield return reader.ReadLine()!.Split(' ')[0];
             }
         }
     }
