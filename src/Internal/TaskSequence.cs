@@ -292,8 +292,6 @@ public abstract class TaskSequence<TKey, TArg, TResult> : ITaskSequence<TKey, TA
         var needCreateNewRunner = false;
         lock (_runnerCountSyncObj)
         {
-            // A runner that exits at the same moment may leave the backlog briefly unserved until
-            // the next Add.
             if (_runnerCount < MaxConcurrency)
             {
                 needCreateNewRunner = true;
