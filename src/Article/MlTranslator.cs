@@ -110,8 +110,9 @@ public class MlTranslator : IMlTranslator
                     }
 
                     // Final progress is measured from the text left after the last translated
-                    // sentence. Fewer than 10 characters left counts as complete.
-                    int unTranslatedCount = GetUnTranslatedText(plainText, article)?.Length ?? 0;
+                    // sentence, found by fuzzy match when it is missing or repeated. Fewer than 10
+                    // characters left counts as complete.
+                    int unTranslatedCount = (GetUnTranslatedText(plainText, article) ?? FuzzyGetUnTranslatedTextAsync(plainText, article).GetAwaiter().GetResult()).Length;
                     int totalCount = plainText.Length;
                     double rate = totalCount == 0 ? 0 : (double)unTranslatedCount / totalCount;
                     article.FinishedRate = unTranslatedCount < 10 ? 1 : Math.Max(0, 1 - rate);

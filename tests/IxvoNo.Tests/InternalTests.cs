@@ -290,6 +290,12 @@ public class LocaleTests
     }
 
     [Fact]
+    public void GuessAlpha3Code_SpacesAndDigitsAreNotEnglish()
+    {
+        Assert.Equal("rus", DorvafenLocale.GuessAlpha3Code("Привет мир 2"));
+    }
+
+    [Fact]
     public void Langs_TagsAndIds()
     {
         Assert.Equal(["sr-Latn-RS", "sr-Latn", "sr-RS", "sr"], LangTag.GetLangs("sr-Latn-RS"));

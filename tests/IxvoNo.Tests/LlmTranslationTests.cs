@@ -118,6 +118,28 @@ public class LlmTranslationTests(ChatStandIn chat) : IClassFixture<ChatStandIn>
         };
         await translator.TranslateAsync(Text, "", article, _ => { }, CancellationToken.None);
         Assert.Equal(["One apple fell.", "Two birds sung.", "Three cats slept."], Sources(article));
+
+        // An answer cut short, its last sentence not word for word in the text, is not finished.
+        var cutShort = new MlTranslator(NullLogger<MlTranslator>.Instance, new AnswerQuery(MlOptions(), "en: Spring\nzh: x\nen: One apple fell!\nzh: y\n"));
+        await cutShort.TranslateAsync(Text, "Spring", null, a => streamed = a, CancellationToken.None);
+        Assert.True(streamed.FinishedRate < 0.5);
+    }
+
+    /// <summary>
+    /// A model that streams a fixed answer, then the end.
+    /// </summary>
+    private sealed class AnswerQuery(LlmApiOptions options, string answer) : ILlmQuery
+    {
+        public LLmQueryOptions QueryOptions { get; } = new("q") { ApiOptions = options };
+
+        public string ComputeHash(string key) => key;
+
+        public Task<string> QueryAsync(string userPrompt, Action<string>? updateAction = null, CancellationToken ct = default)
+        {
+            updateAction?.Invoke(answer);
+            updateAction?.Invoke("");
+            return Task.FromResult(answer);
+        }
     }
 
     [Fact]

@@ -487,11 +487,9 @@ namespace IxvoNo.Internal.Locale
 			if (string.IsNullOrWhiteSpace(searchString))
 				return [.. langs];
 
-			// Check for Latin characters (English)
-			if (Regex.IsMatch(searchString, @"\p{IsBasicLatin}"))
+			// Check for Latin letters (English); digits, spaces and punctuation add no code.
+			if (Regex.IsMatch(searchString, @"[A-Za-z]"))
 			{
-				// Basic Latin also covers digits, spaces and punctuation, so any such character
-				// adds all four codes.
 				langs.Add("eng"); // English
 				langs.Add("fra"); // French
 				langs.Add("deu"); // German
